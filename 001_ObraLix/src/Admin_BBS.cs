@@ -18,7 +18,7 @@ namespace ObraLix
 		{
 			m_LoginName = "";
 			DirName = "Admin";
-			lan_Type=lanType.ch;
+			lan_Type=lanType.GB2312;
 			Style="1";
 			CssUrl = "style/"+Style+"/"+lan_Type+"/"+DirName;
 			BeginTime=DateTime.Now;
@@ -29,7 +29,7 @@ namespace ObraLix
 		{
 			MB mb=new MB();
 			string HeadFoot1="",HeadFoot2="";
-			mb.Read(mbType.HeadFoot,"0",lan_Type,Style,ref HeadFoot1,ref HeadFoot2);
+			mb.Read(mbType.Share,"0",lan_Type,Style,ref HeadFoot1,ref HeadFoot2);
 			web.Write(web.PowerBy(HeadFoot1));
             
 

@@ -45,7 +45,7 @@ namespace ObraLix
             MB MB = new MB();
             string M1 = "";
             string S2 = "";
-            MB.Read(mbType.Master,"0",lan_Type,Style,ref M1,ref S2); 
+            MB.Read(mbType.Share,"0",lan_Type,Style,ref M1,ref S2); 
 
             web.Write(web.PowerBy(M1));
 
@@ -177,7 +177,7 @@ namespace ObraLix
             EvviTor.Safe SafeAtt = new EvviTor.Safe();
             SafeType atype = 0;
             atype = (SafeType)SafeAtt.ConvertToType(SafeSet);
-            if (atype == SafeType.高 && !web.Url_Check(RegUrl))
+            if (atype == SafeType.Middle && !web.Url_Check(RegUrl))
             {
                 web.Write("<script>alert('输入的认证网址不正确！');window.history.go(-1)</script>");
                 web.WriteEnd();    
@@ -354,11 +354,11 @@ namespace ObraLix
             web.Write("<tr class=bg5><td align=right></td><td>填写所有访问你网站的合法网址，如：http://www.site-one.example <br>有多个认证网址时用英文逗号分隔，如：http://www.site-one.example,http://www.site-two.example<br>用未填写的网址访问时，当安全级别为“高”时，权限将被限制</td></tr>");
 
             web.Write("<tr class=bg5><td align=right valign=top>安全级别</td><td>");
-            web.Write("<input type=radio name=SafeSet value='0' " + web.Checked(safe_Type.ToString(),SafeType.无.ToString()) + ">无 &nbsp;&nbsp;&nbsp;&nbsp;");
+            web.Write("<input type=radio name=SafeSet value='0' " + web.Checked(safe_Type.ToString(),SafeType.None.ToString()) + ">无 &nbsp;&nbsp;&nbsp;&nbsp;");
             web.Write("( 任何游客或会员都可以提升自已的权限，成为超管员。 )<br>");
-            web.Write("<input type=radio name=SafeSet value='1' " + web.Checked(safe_Type.ToString(), SafeType.低.ToString()) + ">低 &nbsp;&nbsp;&nbsp;&nbsp;");
+            web.Write("<input type=radio name=SafeSet value='1' " + web.Checked(safe_Type.ToString(), SafeType.Low.ToString()) + ">低 &nbsp;&nbsp;&nbsp;&nbsp;");
             web.Write("( 启用权限检验功能，对用户的操作进行验证和安全检测 )<br>");
-            web.Write("<input type=radio name=SafeSet value='2' " + web.Checked(safe_Type.ToString(), SafeType.高.ToString()) + ">中 &nbsp;&nbsp;&nbsp;&nbsp;");
+            web.Write("<input type=radio name=SafeSet value='2' " + web.Checked(safe_Type.ToString(), SafeType.Middle.ToString()) + ">中 &nbsp;&nbsp;&nbsp;&nbsp;");
             web.Write("（启用权限检验功能，对用户的操作进行验证，同时验证访问者的行为是否合法）<br>");
 
             web.Write("</td></tr>");

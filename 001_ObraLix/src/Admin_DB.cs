@@ -36,7 +36,7 @@ namespace ObraLix
 		{
 			m_LoginName="";
 			DirName="Admin";
-			lan_Type=EvviTor.lanType.简体;
+			lan_Type=EvviTor.lanType.GB2312;
 			Style="1";
 			CssUrl="style/"+Style+"/"+lan_Type+"/"+DirName;
             M = web.ck("M");
@@ -59,7 +59,7 @@ namespace ObraLix
 			EvviTor.MB M=new EvviTor.MB();
 			string PageMark="";
 			string PageCode="";
-			M.Read(EvviTor.mbType.背景,"0",lan_Type,Style,ref PageMark ,ref PageCode );
+			M.Read(EvviTor.mbType.Share,"0",lan_Type,Style,ref PageMark ,ref PageCode );
 			//选择功能
 			Admin_Menu admin_Menu;
 			switch (A) 

@@ -20,7 +20,7 @@ namespace ObraLix
         private DateTime BeginTime;
         public Admin_File()
         {
-            lan_Type =EvviTor.lanType.ZH_CN;
+            lan_Type =EvviTor.lanType.GB2312;
             Style = "1";
             this.CssUrl = "style/" + Style + "/" + this.lan_Type + "/" +  this.DirName + "/File";
             BeginTime = System.DateTime.Now;
@@ -30,7 +30,7 @@ namespace ObraLix
         {
             EvviTor.MB MB = new EvviTor.MB();
             string strTop = "", strBottom = "";
-            MB.Read(EvviTor.mbType.QuaroLin, "0", lan_Type, Style, ref strTop, ref strBottom);
+            MB.Read(EvviTor.mbType.Share, "0", lan_Type, Style, ref strTop, ref strBottom);
             web.Write(web.PowerBy(strTop));
             switch (A)
             {

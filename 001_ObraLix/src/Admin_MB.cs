@@ -730,10 +730,10 @@ public class Admin_MB
                strSQL="select top "+Page.EndDr+" * from "+tbn+" where NB1_ID="+SafeID(NB1_ID)+" order by Code1_ID";
 			   switch(dbt)
 			   {
-				case 	dbType.MDB:
+				case 	dbType.Access:
 					    List_MDB(strSQL,cn,Page.BeginDr,Page.EndDr,NB1_1,M);
 				break;
-			   case dbType.SQL:   
+			   case dbType.MSSQL:   
 					     List_SQL(strSQL,cn,Page.BeginDr,Page.EndDr,NB1_1,M);                 
 				break;
 			   default:break;
@@ -831,7 +831,7 @@ public class Admin_MB
    switch(dbt)
    {
     default:break;
-	case dbType.MDB: //目标数据库是MDB
+	case dbType.Access: //目标数据库是MDB
 
 	for(int a=0;a<Num;a++)
 	{
@@ -856,7 +856,7 @@ public class Admin_MB
 	}    
 	break;
 
-	case dbType.SQL:   //// 目标数据库是SQL
+	case dbType.MSSQL:   //// 目标数据库是SQL
 
 	for(int a=0;a<Num;a++)
 	{
@@ -1249,10 +1249,10 @@ public class Admin_MB
 
 			   switch(dbt)
 			   {
-				case 	dbType.MDB:
+				case 	dbType.Access:
 					Code_List_MDB(Code1_ID,NB1_2, NB1_1,M,strSQL,Page.BeginDr,Page.EndDr,cn);
 				break;
-			   case dbType.SQL:   
+			   case dbType.MSSQL:   
 					     Code_List_SQL(Code1_ID, NB1_2,NB1_1,M,strSQL,Page.BeginDr,Page.EndDr,cn);                 
 				break;
 			   default:break;

@@ -27,9 +27,9 @@ namespace ObraLix
 			m_LoginName = "";
 			DirName     = "Admin" ;
 
-			lan_Type = lanType.CN ;
+			lan_Type = lanType.GB2312 ;
 			Style = "1" ;
-			// With the constructor values this becomes "style/1/CN/Admin". The enum prints by
+			// With the constructor values this becomes "style/1/GB2312/Admin". The enum prints by
 			// member name. Every stylesheet and image path below is built from it, so Style or
 			// lan_Type must be set before CssUrl is computed.
 			CssUrl = "style/" + Style + "/" + lan_Type + "/" + DirName + "" ;

@@ -22,7 +22,7 @@ namespace ObraLix
         {
             m_LoginName = "";
             DirName =  "Admin";
-            lan_Type = EvviTor.lanType.c;
+            lan_Type = EvviTor.lanType.GB2312;
             Style = "1";  
             CssUrl = "style/" + Style + "/" + lan_Type + "/" + DirName ;
             BeginTime = DateTime.Now;
@@ -47,7 +47,7 @@ namespace ObraLix
             string Info = "";
             string Title = "";
             //读MB的Title  首页
-            mb.Read(mbType.Admin, "0", lan_Type, Style, ref Info, ref Title);
+            mb.Read(mbType.Share, "0", lan_Type, Style, ref Info, ref Title);
             web.Write(web.PowerBy(Info));
 
             Admin_Menu Menu;
@@ -1057,10 +1057,10 @@ namespace ObraLix
             Road.Read(dbName, ref DBA, ref DBConn);
             switch (DBA)
             {
-                case dbType.MDB:
+                case dbType.Access:
                     List_Tree_MDB(strSQL, DBConn, InputType, M);
                     break;
-                case dbType.SQL:
+                case dbType.MSSQL:
                     List_Tree_SQL(strSQL, DBConn, InputType, M);
                     break;
             }
@@ -1431,7 +1431,7 @@ namespace ObraLix
             DB db = new DB();
             switch (DBA)
             {
-                case dbType.MDB:
+                case dbType.Access:
                     int k = 0;
                     for (int i = 0; i < n; i++)
                     {
@@ -1456,7 +1456,7 @@ namespace ObraLix
                     }
                     break;
 
-                case dbType.SQL:
+                case dbType.MSSQL:
                     for (int i = 0; i < n; i++)
                     {
                         SubID = NB1_ID1[i].ToString();
@@ -1512,7 +1512,7 @@ namespace ObraLix
             DB db = new DB();
             switch (DBA)
             {
-                case dbType.MDB:
+                case dbType.Access:
                     for (int i = 0; i < n; i++)
                     {
                         SubID = NB1_ID1[i].ToString();
@@ -1544,7 +1544,7 @@ namespace ObraLix
                         }
                     }
                     break;
-                case dbType.SQL:
+                case dbType.MSSQL:
                     for (int i = 0; i < n; i++)
                     {
                         SubID = NB1_ID1[i].ToString();
@@ -1604,7 +1604,7 @@ namespace ObraLix
             DB db = new DB();
             switch (DBA)
             {
-                case dbType.MDB:
+                case dbType.Access:
                     for (int i = 0; i < n; i++)
                     {
                         SubID = NB1_ID1[i].ToString();
@@ -1621,7 +1621,7 @@ namespace ObraLix
                     }
                     break;
 
-                case dbType.SQL:
+                case dbType.MSSQL:
                     for (int i = 0; i < n; i++)
                     {
                         SubID = NB1_ID1[i].ToString();
@@ -1849,10 +1849,10 @@ namespace ObraLix
             strSQL = "select * from QuaroLin_NB1 where SubID=0 and NB1_1='" + NB1_1 + "' and NB1_ID not in(" + MoveID + ") order by NB1_3";
             switch (DBA)
             {
-                case dbType.MDB:
+                case dbType.Access:
                     Move_MDB(strSQL, DBConn, MoveID, M);
                     break;
-                case dbType.SQL:
+                case dbType.MSSQL:
                     Move_SQL(strSQL, DBConn, MoveID, M);
                     break;
             }
@@ -2146,10 +2146,10 @@ namespace ObraLix
             strSQL = "select * from QuaroLin_NB1 where SubID=0 and NB1_1='" + NB1_1 + "' and NB1_ID<>" + CopyID + " order by NB1_3";
             switch (DBA)
             {
-                case dbType.MDB:
+                case dbType.Access:
                     Copy_MDB(strSQL, DBConn, CopyID, M);
                     break;
-                case dbType.SQL:
+                case dbType.MSSQL:
                     Copy_SQL(strSQL, DBConn, CopyID, M);
                     break;
             }
@@ -2405,10 +2405,10 @@ namespace ObraLix
 
             switch (DBA)
             {
-                case dbType.MDB:
+                case dbType.Access:
                     CopySub_MDB(NB1_ID, CopyID, DBConn);
                     break;
-                case dbType.SQL:
+                case dbType.MSSQL:
                     CopySub_SQL(NB1_ID, CopyID, DBConn);
                     break;
             }

@@ -741,8 +741,8 @@ public class Admin_Power
 	SQL="select top 30 * from "+dbTB+"";
 	switch(dbType)
 	{
-	case dbType.MDB:List_MDB(M,SQL,dbConn,Page.BeginDr,Page.EndDr);break;
-	case dbType.SQL:List_SQL(M,SQL,dbConn,Page.BeginDr,Page.EndDr);break;
+	case dbType.Access:List_MDB(M,SQL,dbConn,Page.BeginDr,Page.EndDr);break;
+	case dbType.MSSQL:List_SQL(M,SQL,dbConn,Page.BeginDr,Page.EndDr);break;
 	default:break;
 	}
 	k1.Write("<tr class=bg5><td colspan=18>");
@@ -946,8 +946,8 @@ public class Admin_Power
 	SQL="select top 30 * from "+dbTB+" order by U5_1";
 	switch(dbType)
 	{
-	case dbType.MDB:User_List_MDB(SQL,dbConn,Page.BeginDr,Page.EndDr,M);break;
-	case dbType.SQL:User_List_SQL(SQL,dbConn,Page.BeginDr,Page.EndDr,M);break;
+	case dbType.Access:User_List_MDB(SQL,dbConn,Page.BeginDr,Page.EndDr,M);break;
+	case dbType.MSSQL:User_List_SQL(SQL,dbConn,Page.BeginDr,Page.EndDr,M);break;
 	default:break;
 	}
 	k1.Write("<tr class=bg5><td colspan=18>");

@@ -16,7 +16,7 @@ namespace ObraLix
 		{
 			//初始化
 			m_LoginName = "";
-			lan_Type = lanType.Native;
+			lan_Type = lanType.GB2312;
 		}
 		#endregion
 		#region "类属性赋值"

@@ -561,7 +561,7 @@ namespace ObraLix
                 case dbType.Access:
                     List_Body_MDB(M, strSQL, dbConn, aPage.BeginDr, aPage.EndDr);
                     break;
-                case dbType.SqlServer:
+                case dbType.MSSQL:
                     List_Body_SQL(M, strSQL, dbConn, aPage.BeginDr, aPage.EndDr);
                     break;
             }
@@ -742,17 +742,6 @@ namespace ObraLix
                 }
                 dbCmd.Connection.Close();
             }
-        }
-
-        private static string SqlText(string value)
-        {
-            return value == null ? "" : value.Replace("'", "''");
-        }
-
-        private static string SqlNumber(string value)
-        {
-            long number;
-            return long.TryParse(value, out number) ? number.ToString() : "0";
         }
 
     }

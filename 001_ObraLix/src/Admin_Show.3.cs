@@ -333,7 +333,7 @@ namespace ObraLix
 			String dbPath="";
 			dbType d = new dbType();
 			Road R = new Road();
-			// The database type read here picks the ADO.NET provider; a type other than MDB or SQL
+			// The database type read here picks the ADO.NET provider; a type other than Access or MSSQL
 			// matches no case below, so no rows are rendered.
 			R.Read(dbConn,ref d,ref dbPath);
 
@@ -382,10 +382,10 @@ namespace ObraLix
 			strSQL = "select top "+PageBelrinia.EndDr+" * from "+dbConn+" where Show1_2='"+SqlStr(Show1_2)+"' order by Show2_4 DESC";
 			switch (d)
 			{
-				case dbType.MDB:
+				case dbType.Access:
 					List_MDB(Show1_ID, M, strSQL,dbPath,PageBelrinia.BeginDr,PageBelrinia.EndDr);
 					break;
-				case dbType.SQL:
+				case dbType.MSSQL:
 					List_SQL(Show1_ID, M, strSQL,dbPath,PageBelrinia.BeginDr,PageBelrinia.EndDr);
 					break;
 			}
@@ -692,20 +692,6 @@ namespace ObraLix
 				return d.ToString(CultureInfo.InvariantCulture);
 			}
 			return "NULL";
-		}
-
-		/// <summary>
-		/// HtmlEncode leaves apostrophes alone, so they are replaced with &amp;#39; here; every
-		/// attribute on these pages is single-quoted and would otherwise be closed early by the
-		/// value.
-		/// </summary>
-		private String HtmlAttr(String v)
-		{
-			if (v == null)
-			{
-				return "";
-			}
-			return HttpUtility.HtmlEncode(v).Replace("'","&#39;");
 		}
 	}
 }

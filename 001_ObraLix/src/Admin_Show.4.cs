@@ -338,7 +338,7 @@ namespace ObraLix
 				case dbType.Access:
 					List_Sub_MDB(Show2_ID,M,strSQL,dbConn,PG.BeginDr,PG.EndDr);
 					break;
-				case dbType.MsSql:
+				case dbType.MSSQL:
 					List_Sub_SQL(Show2_ID,M,strSQL,dbConn,PG.BeginDr,PG.EndDr);
 					break;
 

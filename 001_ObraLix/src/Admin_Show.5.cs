@@ -11,20 +11,6 @@ namespace ObraLix
 {
     public partial class Admin_Show
     {
-        private static string SqlText(string v)
-        {
-            return v == null ? v : v.Replace("'", "''");
-        }
-
-        private static string SqlNumber(string v)
-        {
-            if (string.IsNullOrEmpty(v))
-            {
-                return v;
-            }
-            return decimal.Parse(v.Trim(), NumberStyles.Number, CultureInfo.InvariantCulture).ToString(CultureInfo.InvariantCulture);
-        }
-
         #region 类别编辑
         public void Admin_Sub(string SelDo, string Show2_ID, string Show3_ID, string M)
         {

@@ -152,10 +152,10 @@ namespace ObraLix
             //检查数据库类型
             switch (dbType)
             {
-                case EvviTor.dbType.OleDb:
+                case EvviTor.dbType.Access:
                     List_Show_MDB(width, height, Show2_ID, Show3_ID, M, strSQL, dbConn, PageBelrinia.BeginDr, PageBelrinia.EndDr);
                     break;
-                case EvviTor.dbType.SqlClient:
+                case EvviTor.dbType.MSSQL:
                     List_Show_SQL(width, height, Show2_ID, Show3_ID, M, strSQL, dbConn, PageBelrinia.BeginDr, PageBelrinia.EndDr);
                     break;
             }

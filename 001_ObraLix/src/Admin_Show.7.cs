@@ -590,10 +590,10 @@ namespace ObraLix
             
             switch (dbType)
             {
-                case EvviTor.dbType.MDB:
+                case EvviTor.dbType.Access:
                     List_Show_All_MDB(Show1_ID, Show1_2, M, SQL, DBInput, ls_PageBelrinia.BeginDr, ls_PageBelrinia.EndDr);
                     break;
-                case EvviTor.dbType.SQL:
+                case EvviTor.dbType.MSSQL:
                     List_Show_All_SQL(Show1_ID, Show1_2, M, SQL, DBInput, ls_PageBelrinia.BeginDr, ls_PageBelrinia.EndDr);
                     break;
             }
@@ -630,21 +630,6 @@ namespace ObraLix
             ls_Web.Write("</script>");
 
 
-        }
-
-        private static string SqlText(string value)
-        {
-            return value == null ? "" : value.Replace("'", "''");
-        }
-
-        private static string SqlNumber(string value)
-        {
-            decimal number;
-            if (decimal.TryParse(value, System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture, out number))
-            {
-                return number.ToString(System.Globalization.CultureInfo.InvariantCulture);
-            }
-            return "NULL";
         }
     }
 }

@@ -343,8 +343,8 @@ namespace ObraLix
 
             switch (dbType)
             {
-                case dbType.access: List_NB_MDB(Height, Width, M, strSQL, SQL, Page.BeginDr, Page.EndDr); break;
-                case dbType.sqlServer: List_NB_SQL(Height, Width, M, strSQL, SQL, Page.BeginDr, Page.EndDr); break;
+                case dbType.Access: List_NB_MDB(Height, Width, M, strSQL, SQL, Page.BeginDr, Page.EndDr); break;
+                case dbType.MSSQL: List_NB_SQL(Height, Width, M, strSQL, SQL, Page.BeginDr, Page.EndDr); break;
             }
             Web.Write("</table>");
 

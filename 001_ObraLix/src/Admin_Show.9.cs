@@ -146,10 +146,10 @@ namespace ObraLix
 			SQLstrShow1 = "select top "+page.EndDr+" * from "+Show1_ID+" "+strSQLshow1+" order by Show4_ID DESC"; 
 			switch (dbType1)
 			{
-				case dbType.MDB:
+				case dbType.Access:
 					List_NB_MDB(flagShow_renew_2,flagShow_renew_1,M,SQLstrShow1,dbConn1,page.BeginDr,page.EndDr);
 					break;
-				case dbType.SQL:
+				case dbType.MSSQL:
 					List_NB_SQL(flagShow_renew_2,flagShow_renew_1,M,SQLstrShow1,dbConn1,page.BeginDr,page.EndDr);
 					break;
 			}

@@ -24,10 +24,10 @@ namespace ObraLix{
             m_LoginName = "";
             DirName = "Admin";
 
-            lan_Type = EvviTor.lanType.CN;
+            lan_Type = EvviTor.lanType.GB2312;
 
             Style="1";
-            // With these values the path is "style/1/CN/Admin", built from the enum name of
+            // With these values the path is "style/1/GB2312/Admin", built from the enum name of
             // lan_Type, so changing the language or style changes the stylesheet folder.
             CssUrl="style/"+Style+"/"+lan_Type.ToString()+"/"+DirName;
 

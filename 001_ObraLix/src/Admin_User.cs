@@ -23,7 +23,7 @@ namespace ObraLix
 		{
 			m_LoginName="";
 			DirName="Admin";
-			lan_Type=EvviTor.lanType.cn;
+			lan_Type=EvviTor.lanType.GB2312;
 			Style="1";
 			CssUrl="style/"+Style+"/"+lan_Type+"/"+DirName;
 			BeginTime=DateTime.Now;
@@ -37,7 +37,7 @@ namespace ObraLix
 		{
 			EvviTor.MB thisMB=new MB();
 			string M_Top="",M_Bottom="";
-			thisMB.Read(EvviTor.mbType.Admin,"0",lan_Type,Style,ref M_Top,ref M_Bottom);
+			thisMB.Read(EvviTor.mbType.Share,"0",lan_Type,Style,ref M_Top,ref M_Bottom);
 			web.Write(web.PowerBy(M_Top));
 			switch(A)
 			{
@@ -193,7 +193,7 @@ namespace ObraLix
 			string DbConn="QuaroLin_U1";
 			web.Write("<link rel=stylesheet href="+CssUrl+"/Page.css type=text/css>");
 			string dbConn="";
-			dbType DbType=dbType.ACS;
+			dbType DbType=dbType.Access;
 			EvviTor.Road thisRoad=new EvviTor.Road();
 			thisRoad.Read(DbConn,ref DbType,ref dbConn);
 			DB thisDB=new DB();
@@ -228,10 +228,10 @@ namespace ObraLix
 			strSql3="select top "+thisPage.TopNum+" * from ("+strSql2+")b order by U1_ID Desc";
 			switch(DbType)
 			{
-				case dbType.MDB:
+				case dbType.Access:
 					List_MDB(strSql3,thisPage.BeginDr,thisPage.EndDr,dbConn,SearchWord);
 					break;
-				case dbType.SQL:
+				case dbType.MSSQL:
 					List_SQL(strSql3,thisPage.BeginDr,thisPage.EndDr,dbConn,SearchWord);
 					break;
 			}

@@ -11,13 +11,13 @@ namespace ObraLix
 	{
 		private string LoginName="";
 		private string Hidden,Guest;
-		EvviTor.lanType lan_Type=EvviTor.lanType.cn;
+		EvviTor.lanType lan_Type=EvviTor.lanType.GB2312;
 		string Style="1",CssUrl,DirName="User";
 		protected void Page_Load(object sender, System.EventArgs e)
 		{
 			CssUrl="style/"+Style+"/"+lan_Type+"/"+DirName;
 			User thisUser=new User();
-			thisUser.Login(mbType.Admin,ref LoginName,ref Hidden,ref Guest);
+			thisUser.Login(mbType.Share,ref LoginName,ref Hidden,ref Guest);
 			Web thisWeb=new EvviTor.Web();
 			string A=thisWeb.ck("A");
 			string We=thisWeb.ck("We");

@@ -41,8 +41,8 @@ namespace ObraLix
             string RegUrl = "";
 
             Safe safe = new Safe();
-            SafeType safe_Type = SafeType.无;
-            safe_Type = SafeType.无;
+            SafeType safe_Type = SafeType.None;
+            safe_Type = SafeType.None;
             safe.Read(ref RegUrl, ref safe_Type);
 
 
@@ -158,11 +158,11 @@ namespace ObraLix
 
 
             web.Write("<tr class=bg5><td align=right valign=top>安全级别</td><td>");
-            web.Write("<input type=radio name=SafeSet value='0' " + web.Checked(safe_Type.ToString(), SafeType.无.ToString()) + ">无 &nbsp;&nbsp;&nbsp;&nbsp;");
+            web.Write("<input type=radio name=SafeSet value='0' " + web.Checked(safe_Type.ToString(), SafeType.None.ToString()) + ">无 &nbsp;&nbsp;&nbsp;&nbsp;");
             web.Write("( 任何游客或会员都可以提升自已的权限，成为超管员。 )<br>");
-            web.Write("<input type=radio name=SafeSet value='1' " + web.Checked(safe_Type.ToString(), SafeType.低.ToString()) + ">低 &nbsp;&nbsp;&nbsp;&nbsp;");
+            web.Write("<input type=radio name=SafeSet value='1' " + web.Checked(safe_Type.ToString(), SafeType.Low.ToString()) + ">低 &nbsp;&nbsp;&nbsp;&nbsp;");
             web.Write("( 启用权限检验功能，对用户的操作进行验证和安全检测 )<br>");
-            web.Write("<input type=radio name=SafeSet value='2' " + web.Checked(safe_Type.ToString(), SafeType.中.ToString()) + ">中 &nbsp;&nbsp;&nbsp;&nbsp;");
+            web.Write("<input type=radio name=SafeSet value='2' " + web.Checked(safe_Type.ToString(), SafeType.Middle.ToString()) + ">中 &nbsp;&nbsp;&nbsp;&nbsp;");
             web.Write("( 启用权限检验功能，对用户的操作进行验证，同时验证访问者的行为是否合法 )<br>");
             web.Write("</td></tr>");
 

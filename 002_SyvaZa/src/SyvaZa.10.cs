@@ -59,9 +59,9 @@ namespace SyvaZa
         #region public void List_Admin
         public void List_Admin(string NB1_ID)
         {
-            TemplateLoader TemplateLoader = new TemplateLoader();
-            CategoryTree CategoryTree = new CategoryTree();
-            Database Database = new Database();
+            MB TemplateLoader = new MB();
+            NB CategoryTree = new NB();
+            DB Database = new DB();
             Web Web = new Web();
             StringBuilder L = new StringBuilder();
             StringBuilder B = new StringBuilder();
@@ -71,14 +71,14 @@ namespace SyvaZa
 
             #region Begin
             string MB1_ID = "", MB1_HTML = "";
-            TemplateLoader.Read(mbType.Begin, "0", lan_Type, Style, ref MB1_ID, ref MB1_HTML);
+            TemplateLoader.Read(mbType.Share, "0", lan_Type, Style, ref MB1_ID, ref MB1_HTML);
             Web.Write(Begin(MB1_HTML));
             #endregion
 
             #region Code2_5_List
             string MB13_ID = "12";
             string MB13_ID_HTML = "", MB13_ID_Tags = "";
-            TemplateLoader.Read(mbType.Code2_5, MB13_ID, lan_Type, Style, ref MB13_ID_HTML, ref MB13_ID_Tags);
+            TemplateLoader.Read(mbType.BBS, MB13_ID, lan_Type, Style, ref MB13_ID_HTML, ref MB13_ID_Tags);
             string NB1_1 = CategoryTree.Read(NB1_ID, "NB1_1");
             string NB1_2 = CategoryTree.Read(NB1_ID, "NB1_2");
             L.Append(NB1_ID).Append(",").Append(CategoryTree.SubID_All(NB1_ID));
@@ -103,8 +103,8 @@ namespace SyvaZa
             MB13_ID_HTML = MB13_ID_HTML.Replace("{--NB1_ID--}", NB1_ID);
 
             Str Str = new Str();
-            if (Str.IsIn("Share_All", MB13_ID_Tags)) { string MB2_ID = "1"; string MB2_ID_HTML = "", MB2_ID_Tags = ""; TemplateLoader.Read(mbType.Code2_5, MB2_ID, lan_Type, Style, ref MB2_ID_HTML, ref MB2_ID_Tags); MB13_ID_HTML = MB13_ID_HTML.Replace("{--Share_All--}", MB2_ID_HTML); }
-            if (Str.IsIn("Share", MB13_ID_Tags)) { string MB4_ID = "0"; string MB4_ID_HTML = "", MB4_ID_Tags = ""; TemplateLoader.Read(mbType.Code2_5, MB4_ID, lan_Type, Style, ref MB4_ID_HTML, ref MB4_ID_Tags); MB13_ID_HTML = MB13_ID_HTML.Replace("{--Share--}", MB4_ID_HTML); }
+            if (Str.IsIn("Share_All", MB13_ID_Tags)) { string MB2_ID = "1"; string MB2_ID_HTML = "", MB2_ID_Tags = ""; TemplateLoader.Read(mbType.Share, MB2_ID, lan_Type, Style, ref MB2_ID_HTML, ref MB2_ID_Tags); MB13_ID_HTML = MB13_ID_HTML.Replace("{--Share_All--}", MB2_ID_HTML); }
+            if (Str.IsIn("Share", MB13_ID_Tags)) { string MB4_ID = "0"; string MB4_ID_HTML = "", MB4_ID_Tags = ""; TemplateLoader.Read(mbType.BBS, MB4_ID, lan_Type, Style, ref MB4_ID_HTML, ref MB4_ID_Tags); MB13_ID_HTML = MB13_ID_HTML.Replace("{--Share--}", MB4_ID_HTML); }
             
             
             MB13_ID_HTML = MB13_ID_HTML.Replace("{--CssUrl--}", CssUrl);
@@ -139,7 +139,7 @@ namespace SyvaZa
                 Road.Read(TableName, ref dType, ref cs);
                 switch (dType)
                 {
-                    case dbType.MDB:
+                    case dbType.Access:
                         {
                             L.Length = 0;
                             for (int i = 0; i <= TableNum; i += 1)
@@ -172,7 +172,7 @@ namespace SyvaZa
                             T.Append(L);
                             break;
                         }
-                    case dbType.SQL:
+                    case dbType.MSSQL:
                         {
                             L.Length = 0;
                             for (int i = 0; i <= TableNum; i += 1)
@@ -225,12 +225,12 @@ namespace SyvaZa
                 string PageSQL = PageBelrinia.Get_strSQL(NumCount, TableName, x, strSQL2);
                 switch (dType)
                 {
-                    case dbType.MDB:
+                    case dbType.Access:
                         {
                             B.Append(List_MDB(ListHTML, MB13_ID_Tags, PageSQL, PageBelrinia.BeginDr, PageBelrinia.EndDr, cs));
                             break;
                         }
-                    case dbType.SQL:
+                    case dbType.MSSQL:
                         {
                             B.Append(List_SQL(ListHTML, MB13_ID_Tags, PageSQL, PageBelrinia.BeginDr, PageBelrinia.EndDr, cs));
                             break;
@@ -257,7 +257,7 @@ namespace SyvaZa
             if (!User.Online(LoginName, "")) { return; }
             if (!Regex.IsMatch(B1_TB ?? "", "^[0-9]+$") || !Regex.IsMatch(B2_ID ?? "", "^[0-9]+$")) { return; }
             Config Config = new Config();
-            Database Database = new Database();
+            DB Database = new DB();
             App App = new App();
             Web Web = new Web();
             int AMaxDr = 0;
@@ -314,7 +314,7 @@ namespace SyvaZa
         private void DelSubjectToRec(string B1_ID)
         {
             Config Config = new Config();
-            Database Database = new Database();
+            DB Database = new DB();
             Web Web = new Web();
             App App = new App();
             User User = new User();
@@ -356,7 +356,7 @@ namespace SyvaZa
                 string strSQL1 = "update " + TableName1 + " set B1_5='0' where B1_ID=" + B1_ID1;
                 Database.Write(strSQL1, TableName1);
             }
-            CategoryTree CategoryTree = new CategoryTree(); CategoryTree.Clear();
+            NB CategoryTree = new NB(); CategoryTree.Clear();
         }
         #endregion
 
@@ -366,7 +366,7 @@ namespace SyvaZa
             if (!Regex.IsMatch(B2_ID ?? "", "^[0-9]+$") || !Regex.IsMatch(B1_TB ?? "", "^[0-9]+$")) { return; }
             Web Web = new Web();
             Config Config = new Config();
-            Database Database = new Database();
+            DB Database = new DB();
             User User = new User();
             Str Str1 = new Str();
             Potence Potence = new Potence();
@@ -410,7 +410,7 @@ namespace SyvaZa
                     string strSQL2_3 = "update " + TableName2 + " set B2_6='0' where B2_ID=" + B2_ID;
                     Database.Write(strSQL2_3, TableName2);
 
-                    CategoryTree CategoryTree = new CategoryTree(); App App = new App();
+                    NB CategoryTree = new NB(); App App = new App();
                     CategoryTree.Clear();
                     App.Del("TablePage_24_Del_"+NB1_ID);
                     Web.Write("<script>window.close()</script>");
@@ -440,7 +440,7 @@ namespace SyvaZa
                 }
             if (!Regex.IsMatch(B2_ID ?? "", "^[0-9]+$") || !Regex.IsMatch(B1_TB ?? "", "^[0-9]+$")) { return; }
             string strSQL2, TableName2;
-            Database Database = new Database();
+            DB Database = new DB();
             TableName2 = "QuaroLin_B2_" + B1_TB; strSQL2 = "update " + TableName2 + " set B2_7=9 where B2_ID=" + B2_ID + " and B2_6<>'0'"; Database.Write(strSQL2, TableName2);
             if (SubID == "0" && Regex.IsMatch(B1_ID ?? "", "^[0-9]+$"))
             {

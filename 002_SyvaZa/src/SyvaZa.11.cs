@@ -11,12 +11,12 @@ namespace SyvaZa
 	{
 		private void Move(string NB1_ID, string B1_ID, string B1_TB, string SelNB)
 		{
-			TemplateLoader templateLoader = new TemplateLoader();
-			CategoryTree categoryTree = new CategoryTree();
+			MB templateLoader = new MB();
+			NB categoryTree = new NB();
 			Web web = new Web();
 			string text = "";
 			string style = "";
-			templateLoader.Read(mbType.Style, "0", this.lan_Type, this.Style, ref text, ref style);
+			templateLoader.Read(mbType.Share, "0", this.lan_Type, this.Style, ref text, ref style);
 			web.Write(this.Begin(text));
 			string text2 = "13";
 			string text3 = "";
@@ -54,7 +54,7 @@ namespace SyvaZa
 			{
 				string text7 = "";
 				string text8 = "";
-				templateLoader.Read(mbType.Style, "1", this.lan_Type, this.Style, ref text7, ref text8);
+				templateLoader.Read(mbType.Share, "1", this.lan_Type, this.Style, ref text7, ref text8);
 				text3 = text3.Replace("{--Share_All--}", text7);
 			}
 			if (str4.IsIn("Share", cssUrl))
@@ -115,11 +115,6 @@ namespace SyvaZa
 			web.Write(web.End(this.BeginTime));
 		}
 
-		private static bool IsIdList(string value)
-		{
-			return value != null && Regex.IsMatch(value, "^[0-9,]*$");
-		}
-
 		public void MoveTo(string MoveTB, string MoveID, string MoveToID)
 		{
 			User user = new User();
@@ -127,7 +122,7 @@ namespace SyvaZa
 			{
 				return;
 			}
-			Database dB = new Database();
+			DB dB = new DB();
 			if (MoveToID != "" && MoveID != "" && MoveTB != "" && IsIdList(MoveToID) && IsIdList(MoveID) && IsIdList(MoveTB))
 			{
 				string[] array = new string[5];
@@ -137,7 +132,7 @@ namespace SyvaZa
 				}
 				Potence potence = new Potence();
 				StringBuilder stringBuilder = new StringBuilder();
-				CategoryTree nB = new CategoryTree();
+				NB nB = new NB();
 				string sql = "";
 				string dbTable = "";
 				string text = "0";
@@ -369,13 +364,13 @@ namespace SyvaZa
 
 		public void Index_1()
 		{
-			TemplateLoader templateLoader = new TemplateLoader();
+			MB templateLoader = new MB();
 			Web web = new Web();
 			App app = new App();
 			StringBuilder stringBuilder = new StringBuilder();
 			string text = "";
 			string style = "";
-			templateLoader.Read(mbType.Style, "0", this.lan_Type, this.Style, ref text, ref style);
+			templateLoader.Read(mbType.Share, "0", this.lan_Type, this.Style, ref text, ref style);
 			web.Write(this.Begin(text));
 			string text2 = "4";
 			string cssUrl = "";
@@ -389,9 +384,9 @@ namespace SyvaZa
 			web.Write(web.End(this.BeginTime));
 		}
 
-		private string Index_1_Code2_3(Web web, TemplateLoader mb, StringBuilder MB, string Code2_3, string Code2_5)
+		private string Index_1_Code2_3(Web web, MB mb, StringBuilder MB, string Code2_3, string Code2_5)
 		{
-			CategoryTree nB = new CategoryTree();
+			NB nB = new NB();
 			Config config = new Config();
 			User user = new User();
 			Str str = new Str();
@@ -494,7 +489,7 @@ namespace SyvaZa
 			{
 				string text4 = "";
 				string text5 = "";
-				mb.Read(mbType.Style, "1", this.lan_Type, this.Style, ref text4, ref text5);
+				mb.Read(mbType.Share, "1", this.lan_Type, this.Style, ref text4, ref text5);
 				Code2_3 = Code2_3.Replace("{--Share_All--}", text4);
 			}
 			if (str.IsIn("Share", Code2_5))
@@ -640,13 +635,13 @@ namespace SyvaZa
 
 		public void Index_2()
 		{
-			TemplateLoader templateLoader = new TemplateLoader();
+			MB templateLoader = new MB();
 			Web web = new Web();
 			App app = new App();
 			StringBuilder stringBuilder = new StringBuilder();
 			string text = "";
 			string style = "";
-			templateLoader.Read(mbType.Style, "0", this.lan_Type, this.Style, ref text, ref style);
+			templateLoader.Read(mbType.Share, "0", this.lan_Type, this.Style, ref text, ref style);
 			web.Write(this.Begin(text));
 			string text2 = "14";
 			string cssUrl = "";
@@ -660,10 +655,10 @@ namespace SyvaZa
 			web.Write(web.End(this.BeginTime));
 		}
 
-		private string Index_2_Code2_3(Web web, TemplateLoader mb, StringBuilder MB, string Code2_3, string Code2_5)
+		private string Index_2_Code2_3(Web web, MB mb, StringBuilder MB, string Code2_3, string Code2_5)
 		{
-			CategoryTree nB = new CategoryTree();
-			Database database = new Database();
+			NB nB = new NB();
+			DB database = new DB();
 			Str str = new Str();
 			User user = new User();
 			Config config = new Config();
@@ -753,7 +748,7 @@ namespace SyvaZa
 			{
 				string text2 = "";
 				string text12 = "";
-				mb.Read(mbType.Style, "1", this.lan_Type, this.Style, ref text2, ref text12);
+				mb.Read(mbType.Share, "1", this.lan_Type, this.Style, ref text2, ref text12);
 				Code2_3 = Code2_3.Replace("{--Share_All--}", text2);
 			}
 			if (str.IsIn("Share", Code2_5))
@@ -820,10 +815,10 @@ namespace SyvaZa
 				string text11 = pageBelrinia.Get_strSQL(pageMax, sql, text8, filter);
 				switch (a)
 				{
-				case dbType.MDB:
+				case dbType.Access:
 					stringBuilder.Append(this.Index_2_MDB(text6, Code2_5, text11, pageBelrinia.BeginDr, pageBelrinia.EndDr, dbTable));
 					break;
-				case dbType.SQL:
+				case dbType.MSSQL:
 					stringBuilder.Append(this.Index_2_SQL(text6, Code2_5, text11, pageBelrinia.BeginDr, pageBelrinia.EndDr, dbTable));
 					break;
 				}

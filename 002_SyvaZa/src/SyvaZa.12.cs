@@ -34,7 +34,7 @@ namespace SyvaZa
 		{
 			EvviTor.Web web = new EvviTor.Web();
 			EvviTor.Str belriniaS = new EvviTor.Str();
-			Database belriniaDB = new Database();
+			DB belriniaDB = new DB();
 
 			String SQL;
 			string TableName;
@@ -74,12 +74,12 @@ namespace SyvaZa
 			// ActAdmin.
 			F1_7 = "0";
 			F1_8 = web.cfm("F1_8");
-			UbbConverter ubb = new UbbConverter();
+			Ubb ubb = new Ubb();
 			F1_8 = ubb.Web(belriniaS.ConvertToHTM(F1_8));
 			F1_9 = web.cfm("F1_9");
 			F1_10 = web.cfm("F1_10");
 			F1_11 = "";
-			Forum bbS = new Forum();
+			BBS bbS = new BBS();
 			bbS.PowerSet("F1_9",ref F1_9,ref F1_11);
 			F1_12 = web.cfm("F1_12");
 			// Convert.ToInt16 throws on text that is empty, non-numeric, or outside -32768..32767.
@@ -114,7 +114,7 @@ namespace SyvaZa
 				if(N_StartID>N_EndID)
 				{
 					N_EndID = N_StartID;
-					BbsTableCreator dbN=new BbsTableCreator();
+					DBN dbN=new DBN();
 					dbN.F1(F1_TB);
 				}
 				cfgZD.TableWrite(strNodeName,N_Range,N_StartID,N_EndID);
@@ -128,7 +128,7 @@ namespace SyvaZa
 			switch(dbType)
 			{
 				case dbType.Access:
-					AccessDatabase bd_mdb = new AccessDatabase();
+					MDB bd_mdb = new MDB();
 					bd_mdb.ConnSet = dbConn;
 					//向数据库中写入数据
 					SQL ="insert into "+ TableName +
@@ -154,7 +154,7 @@ namespace SyvaZa
 					SQL = "select F1_ID from "+ TableName +" where U1_1='"+SqlText(U1_1)+"' order by F1_ID DESC ";
 					F1_ID = bd_mdb.Read(SQL,"F1_ID");
 					break;
-				case dbType.SQL:
+				case dbType.MSSQL:
 					EvviTor.MS_SQL bd_sql = new MS_SQL();
 					bd_sql.ConnSet = dbConn;
 					//向数据库中写入数据(带返回插入ID)QuaroLin_F1
@@ -189,7 +189,7 @@ namespace SyvaZa
 			{
 				return "";
 			}
-			Database belriniaDB = new Database();
+			DB belriniaDB = new DB();
 
 			String SQL;
 			string SubmitHTM;
@@ -260,7 +260,7 @@ namespace SyvaZa
 			{
 				string bb = "";
 				MyVote = "";
-				Forum bbS = new Forum();
+				BBS bbS = new BBS();
 				bbS.CK(LoginName,U1_1,Power,Power_g,Power_sg,ref MyVote ,ref bb);
 
 				// When CK denies access and node "11" is flagged "Y" for this category, only names
@@ -269,7 +269,7 @@ namespace SyvaZa
 				if(MyVote!="Y")
 				{			
 					//验证作为NodeID的NB1_ID
-					CategoryTree nb = new CategoryTree();
+					NB nb = new NB();
 					EvviTor.Str belriniaS = new Str();
 					string strNodeID;
 					string State;
@@ -362,7 +362,7 @@ namespace SyvaZa
 						// filled copy per applicant row.
 						ActHTML = ActArray[0] + ActRead_MDB(TableList,F1_TB,SQL,dbConn) + ActArray[2];
 						break;
-					case dbType.SQL:
+					case dbType.MSSQL:
 						ActHTML = ActArray[0] + ActRead_SQL(TableList,F1_TB,SQL,dbConn) + ActArray[2];
 						break;
 				}
@@ -459,7 +459,7 @@ namespace SyvaZa
 
 		public void Act(string F1_ID,string F1_TB,string LoginName)
 		{
-			Database belriniaDb = new Database();
+			DB belriniaDb = new DB();
 			if(F1_ID == ""|| F1_TB == "" || !IsNumber(F1_ID) || !IsNumber(F1_TB))		//防止注入
 			{
 				return;
@@ -512,7 +512,7 @@ namespace SyvaZa
 
 		public void ActAdmin(string F1_ID, string F1_TB , string F2_ID , string F2_2 , string LoginName)
 		{
-			Database belriniaDb = new Database();
+			DB belriniaDb = new DB();
 			if(F1_ID == "" || F1_TB == "" || F2_ID == "" || !IsNumber(F1_ID) || !IsNumber(F1_TB) || !IsNumber(F2_ID))		//防止注入
 			{
 				return;
@@ -559,7 +559,7 @@ namespace SyvaZa
 		{
 			EvviTor.Web web = new EvviTor.Web();
 			EvviTor.Str belriniaS = new EvviTor.Str();
-			Database belriniaDB = new Database();
+			DB belriniaDB = new DB();
 
 			String SQL;
 			string TableName;
@@ -579,12 +579,12 @@ namespace SyvaZa
 			// throws. The value is a day count from now to the debate's end date.
 			Int16 A1_2_int = Convert.ToInt16(A1_2);
 			A1_2 = dt.AddDays(A1_2_int).ToString();
-			UbbConverter ubb = new UbbConverter();
+			Ubb ubb = new Ubb();
 			A1_3 = ubb.Web(belriniaS.ConvertToHTM(web.cfm("A1_3")));
 			A1_4 = web.cfm("A1_4");
 			A1_5 = web.cfm("A1_5");
 			A1_6 = "";
-			Forum bbS = new Forum();
+			BBS bbS = new BBS();
 			bbS.PowerSet("A1_4",ref A1_4,ref A1_6);
 
 			EvviTor.Config cfgZD =new Config();
@@ -607,7 +607,7 @@ namespace SyvaZa
 				if(N_StartID>N_EndID)
 				{
 					N_EndID = N_StartID;
-					BbsTableCreator dbN=new BbsTableCreator();
+					DBN dbN=new DBN();
 					dbN.A1(A1_TB);
 				}
 				cfgZD.TableWrite(strNodeName,N_Range,N_StartID,N_EndID);
@@ -621,7 +621,7 @@ namespace SyvaZa
 			switch(dbType)
 			{
 				case dbType.Access:
-					AccessDatabase bd_mdb = new AccessDatabase();
+					MDB bd_mdb = new MDB();
 					bd_mdb.ConnSet = dbConn;
 					//向数据库中写入数据
 					SQL ="insert into "+ TableName +
@@ -641,7 +641,7 @@ namespace SyvaZa
 					SQL = "select A1_ID from "+ TableName +" where U1_1='"+SqlText(U1_1)+"' order by A1_ID DESC ";
 					A1_ID = bd_mdb.Read(SQL,"A1_ID");
 					break;
-				case dbType.SQL:
+				case dbType.MSSQL:
 					EvviTor.MS_SQL bd_sql = new MS_SQL();
 					bd_sql.ConnSet = dbConn;
 					//向数据库中写入数据(带返回插入ID)QuaroLin_A1
@@ -665,7 +665,7 @@ namespace SyvaZa
 		#region public void Ag() 发表观点
 		public void Ag(string A1_ID,string A1_TB,string LoginName)
 		{
-			Database belriniaDb = new Database();
+			DB belriniaDb = new DB();
 			if(A1_ID == ""|| A1_TB == "" || !IsNumber(A1_ID) || !IsNumber(A1_TB))		//防止注入
 			{
 				return;
@@ -681,7 +681,7 @@ namespace SyvaZa
 			A2_1 = web.cfm("A2_1");
 			DateTime now = DateTime.Now;
 			A2_2 = now.ToString();
-			UbbConverter ubb = new UbbConverter();
+			Ubb ubb = new Ubb();
 			A2_3 = ubb.Web(belriniaS.ConvertToHTM(web.cfm("A2_3")));
 
 			TableName = "QuaroLin_A2_" + A1_TB;
@@ -704,7 +704,7 @@ namespace SyvaZa
 			{
 				return "";
 			}
-			Database belriniaDB = new Database();
+			DB belriniaDB = new DB();
 
 			String SQL;
 			string SubmitHTM;
@@ -759,13 +759,13 @@ namespace SyvaZa
 			{
 				string MyVote="";
 				string bb = "";
-				Forum bbS = new Forum();
+				BBS bbS = new BBS();
 				bbS.CK(LoginName,U1_1,A1_4,A1_5,A1_6,ref MyVote ,ref bb);
 
 				if(MyVote!="Y")
 				{			
 					//验证作为NodeID的NB1_ID
-					CategoryTree nb = new CategoryTree();
+					NB nb = new NB();
 					EvviTor.Str belriniaS = new Str();
 					string strNodeID;
 					string State;
@@ -826,7 +826,7 @@ namespace SyvaZa
 						// the {--AgList01--} and {--AgList02--} placeholders.
 						AgHTML = AgArray[0] + AgArray[2];
 						break;
-					case dbType.SQL:
+					case dbType.MSSQL:
 						AgRead_SQL(ListHTML,A1_TB,ref Ag01,ref Ag02,SQL,dbConn);
 						AgHTML = AgArray[0] + AgArray[2];
 						break;

@@ -36,7 +36,7 @@ namespace SyvaZa
 			string NBSID="";//类别允许的ID范围
 			string[] Word=new string[32];//需抓取数据的字段数组
 			for (int i=0;i<32;i++){Word[i]="";}
-			Database DB=new Database();
+			DB DB=new DB();
 			string TabName="QuaroLin_B2_"+B1_TB;//数据库表名
 			//##########从数据库获取###########
 			string strSQL="select * from "+TabName+" where B2_ID="+B2_ID+" and B2_6<>'0' and B2_7<>9";
@@ -51,7 +51,7 @@ namespace SyvaZa
 			string NB1_ID=Word[28].ToString();
 			string U1_1=Word[29].ToString();
 			if(B1_ID==""){Web.WriteEnd();}
-			CategoryTree NB=new CategoryTree();
+			NB NB=new NB();
 			string Sort=NB.Read(NB1_ID,"NB1_1");
 			string SortName=NB.Read(NB1_ID,"NB1_2");
 			B_BZ=P.IsBZ(LoginName,NB1_ID);
@@ -62,16 +62,16 @@ namespace SyvaZa
 			string ParentID=NB.ParentID(NB1_ID);
 			string ParentSort=NB.Read(ParentID,"NB1_1");
 			string ParentName=NB.Read(ParentID,"NB1_2");
-			TemplateLoader MB=new TemplateLoader();
+			MB MB=new MB();
 			string MB1_ID="0";//文章模版ID
 			string MB1_USE="";
 			HTM="";
-			MB.Read(mbType.B2,MB1_ID,lan_Type,Style,ref HTM,ref MB1_USE);
+			MB.Read(mbType.Share,MB1_ID,lan_Type,Style,ref HTM,ref MB1_USE);
 			Web.Write(Begin(HTM));
 			//读栏目
 			string MB_NB1_ID="21";//群组导航模版ID
 			string HTM_NB="";string MB_NB1_USE="";
-			MB.Read(mbType.B4,MB_NB1_ID,lan_Type,Style,ref HTM_NB,ref MB_NB1_USE);
+			MB.Read(mbType.BBS,MB_NB1_ID,lan_Type,Style,ref HTM_NB,ref MB_NB1_USE);
 			HTM_NB=HTM_NB.Replace("{--B2_ID--}",B2_ID);
 			string URL="SyvaZa.aspx?A=D2_3";
 			string[] Code=MB_NB1_USE.Split(',');
@@ -126,7 +126,7 @@ namespace SyvaZa
 			{
 				string HTM_Share_All="";
 				string Code_Share_All="";
-				MB.Read(mbType.B2,"1",lan_Type,Style,ref HTM_Share_All,ref Code_Share_All);
+				MB.Read(mbType.Share,"1",lan_Type,Style,ref HTM_Share_All,ref Code_Share_All);
 				HTM_NB=HTM_NB.Replace("{--Share_All--}",HTM_Share_All);
 			}
 			//分享到自己的目录
@@ -134,7 +134,7 @@ namespace SyvaZa
 			{
 				string HTM_Share="";
 				string Code_Share="";
-				MB.Read(mbType.B4,"0",lan_Type,Style,ref HTM_Share,ref Code_Share);
+				MB.Read(mbType.BBS,"0",lan_Type,Style,ref HTM_Share,ref Code_Share);
 				HTM_NB=HTM_NB.Replace("{--Share--}",HTM_Share);
 			}
 			HTM_NB=HTM_NB.Replace("{--CssUrl--}",CssUrl);
@@ -310,7 +310,7 @@ namespace SyvaZa
 		{
 			Web P=new Web();
 			Str Str=new Str();
-			Database DB=new Database();
+			DB DB=new DB();
 			StringBuilder Text=new StringBuilder();
 			DateTime dtNow=DateTime.Now;
 			string SQLString;
@@ -334,7 +334,7 @@ namespace SyvaZa
 			string T1_5=P.cfm("T1_5");
 			string T1_6=P.cfm("T1_6");
 			string T1_7="";
-			Forum Act=new Forum();
+			BBS Act=new BBS();
 			Act.PowerSet("T1_5",ref T1_5,ref T1_7);
 			string T1_8=P.cfm("T1_8");
 			string T1_9=P.cfm("T1_9");
@@ -358,7 +358,7 @@ namespace SyvaZa
 				if(OldNum>UseNumber)
 				{
 					UseNumber=OldNum;
-					BbsTableCreator DBN=new BbsTableCreator();
+					DBN DBN=new DBN();
 					DBN.T1(T1_TB);
 				}
 				Config.TableWrite(ConfigKEY,TopNum,OldNum,UseNumber);
@@ -371,8 +371,8 @@ namespace SyvaZa
 			R.Read(TB,ref baseKey,ref ConnSet);
 			switch(baseKey)
 			{
-				case dbType.MSAccess:
-					AccessDatabase MDB=new AccessDatabase();
+				case dbType.Access:
+					MDB MDB=new MDB();
 					MDB.ConnSet=ConnSet;
 					//文章池表数据写入
 					SQLString="insert into "+TB+"(T1_TB,U1_1,T1_1,T1_2,T1_3,T1_4,T1_5,T1_6,T1_7,"+
@@ -385,7 +385,7 @@ namespace SyvaZa
 					SQLString="select T1_ID from "+TB+" where U1_1='"+U1_1.Replace("'","''")+"' order by T1_ID DESC ";
 					T1_ID=MDB.Read(SQLString,"T1_ID");
 					break;
-				case dbType.MSSQLServer:
+				case dbType.MSSQL:
 					MS_SQL MS_SQL=new MS_SQL();
 					MS_SQL.ConnSet=ConnSet;
 					//文章池表数据写入
@@ -404,7 +404,7 @@ namespace SyvaZa
 		//投票循环
 		public string VotePage(string T1_ID,string T1_TB,string VoteHTML,string LoginName,string NB1_ID)
 		{
-			Database DB=new Database();
+			DB DB=new DB();
 			StringBuilder Text=new StringBuilder();
 			string VoteSubmit;
 			string VoteLook;
@@ -474,11 +474,11 @@ namespace SyvaZa
 				{
 					string c1="";
 					Err_Power="";
-					Forum BBS=new Forum();
+					BBS BBS=new BBS();
 					BBS.CK(LoginName,U1_1,T1_5,T1_6,T1_7,ref Err_Power,ref c1);
 					if(Err_Power!="Y")
 					{
-						CategoryTree NB=new CategoryTree();
+						NB NB=new NB();
 						Str Str=new Str();
 						//取得审核模版字段
 						string NB_Key="11";
@@ -626,7 +626,7 @@ namespace SyvaZa
 			Web Web=new Web();
 			if(T1_ID==""||T1_TB==""){return;}
 			if(!Regex.IsMatch(T1_ID??"","^[0-9]+$")||!Regex.IsMatch(T1_TB??"","^[0-9]+$")){return;}
-			Database DB=new Database();
+			DB DB=new DB();
 			Str Str=new Str();
 			User U=new User();
 
@@ -659,7 +659,7 @@ namespace SyvaZa
 			if(dtNow>VoteTime)
 			{return;}
 			//过滤权限
-			Forum BBS=new Forum();
+			BBS BBS=new BBS();
 			BBS.CK(LoginName,U1_1,T1_5,T1_6,T1_7,ref Power,ref Err_Power);
 			if(Power=="N")
 			{return;}
@@ -720,7 +720,7 @@ namespace SyvaZa
 		{
 			if(T1_ID==""||T1_TB==""||VoteNo=="")return;
 			if(!Regex.IsMatch(T1_ID??"","^[0-9]+$")||!Regex.IsMatch(T1_TB??"","^[0-9]+$"))return;
-			Database DB=new Database();
+			DB DB=new DB();
 			string SQLString="";
 			string VoteTB;
 			string U1_1,T1_4,T1_9;

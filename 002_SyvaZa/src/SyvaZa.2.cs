@@ -14,7 +14,7 @@ namespace SyvaZa
 				Web.GoTo("SyvaZa.aspx");
 
 			User User   = new User();
-			CategoryTree Tree = new CategoryTree();
+			NB Tree = new NB();
 			Config Config = new Config();
 			Str Str = new Str();
 			Potence Potence = new Potence();
@@ -286,7 +286,7 @@ namespace SyvaZa
 				s_adShow = s_adShow + "|" + B_Data;
 			B2_19 = Str.LinkWord(B2_19,s_adShow);
 			//====设定存放空间
-			Database Db  = new Database();
+			DB Db  = new DB();
 			string B_Tbn = "";
 			string B_Sql = "";
 			if ( B_Control == "3" )
@@ -349,7 +349,7 @@ namespace SyvaZa
 						if ( iMin > iStep ) 
 						{
 							iStep = iMin;
-							BbsTableCreator TableCreator = new BbsTableCreator();
+							DBN TableCreator = new DBN();
 							TableCreator.BBS(B1_TB);//初始化创建服务器上的版本数据库表
 						}
 						Config.TableWrite(TableName,iMax,iMin,iStep); //写IDB表参量
@@ -421,8 +421,8 @@ namespace SyvaZa
 				Road.Read(B_Tbn,ref B_dbType,ref B_Conn);
 				switch(B_dbType)
 				{
-				case dbType.StandardAccess://ACCESS数据库
-					AccessDatabase Access = new AccessDatabase();
+				case dbType.Access://ACCESS数据库
+					MDB Access = new MDB();
 					Access.ConnSet = B_Conn;
 					if ( B_Control == "" )
 					{
@@ -441,7 +441,7 @@ namespace SyvaZa
 					B_Sql   = "select B2_ID from "+B_Tbn+" where U1_1='"+B1_1_1+"' and B1_ID="+B1_ID+" order by B2_ID DESC ";  
 					B2_ID   = Access.Read(B_Sql,"B2_ID");
 					break;
-				case dbType.StandardMSSql://SQL数据库
+				case dbType.MSSQL://SQL数据库
 					MS_SQL MS_SQL = new MS_SQL();
 					MS_SQL.ConnSet = B_Conn;
 					if ( B_Control == "" )

@@ -18,9 +18,9 @@ Str Str1=new Str();if (! Str1.IsNum(NB1_ID)){Web1.GoTo("SyvaZa.aspx");}
 User User1=new User();
 User1.Online_Up(LoginName,"NB1_ID",NB1_ID,Guest);
 
-TemplateLoader MB1=new TemplateLoader();
-CategoryTree NB1=new CategoryTree();
-Database DB1=new Database();
+MB MB1=new MB();
+NB NB1=new NB();
+DB DB1=new DB();
 Potence Potence1=new Potence();
 Config Config1=new Config();
 System.Text.StringBuilder sbSQL=new System.Text.StringBuilder();
@@ -113,7 +113,7 @@ string tableName;
 string HTM="";
 string sCode="";
 
-MB1.Read(mbType.MB2,"0",lan_Type,Style,ref HTM,ref sCode);
+MB1.Read(mbType.Share,"0",lan_Type,Style,ref HTM,ref sCode);
 Web1.Write(Begin(HTM));
 
 if(IsNull && !IsBZ && !IsAD &&!Str1.IsIn(LoginName,Config1.Read("81"))){
@@ -127,7 +127,7 @@ if (YN=="Y" && ! Str1.IsIn(LoginName,sValue1)){
 	BeginEnd=NB1.Read2(NB1_ID,SubType,"NB2_3");
 	string LsU="";
 	string LsUOk="";
-	Forum BBS1=new Forum();
+	BBS BBS1=new BBS();
 	BBS1.CK(LoginName,"",BeginEnd,YN,sValue1,ref LsU,ref LsUOk);
 	if (LsU!="Y"){
 		Web1.Write(LsUOk);
@@ -140,7 +140,7 @@ if (YN=="Y" && ! Str1.IsIn(LoginName,sValue1)){
 SubType="7";
 Code2_5="";
 string Code2_5_Val="";
-MB1.Read(mbType.MB4,SubType,lan_Type,Style,ref Code2_5,ref Code2_5_Val);
+MB1.Read(mbType.BBS,SubType,lan_Type,Style,ref Code2_5,ref Code2_5_Val);
 
 SubType="16";
 YN=NB1.Read2(NB1_ID,SubType,"NB2_4");
@@ -172,13 +172,13 @@ Code2_5=Code2_5.Replace("{--NB1_ID--}",NB1_ID);
 if (Str1.IsIn("Share_All",Code2_5_Val)){
 string Ls="";
 string Ls2="";
-MB1.Read(mbType.MB2,"1",lan_Type,Style,ref Ls,ref Ls2);
+MB1.Read(mbType.Share,"1",lan_Type,Style,ref Ls,ref Ls2);
 Code2_5=Code2_5.Replace("{--Share_All--}",Ls);
 }
 if (Str1.IsIn("Share",Code2_5_Val)){
 string Ls="";
 string Ls2="";
-MB1.Read(mbType.MB4,"0",lan_Type,Style,ref Ls,ref Ls2);
+MB1.Read(mbType.BBS,"0",lan_Type,Style,ref Ls,ref Ls2);
 Code2_5=Code2_5.Replace("{--Share--}",Ls);
 }
 
@@ -277,10 +277,10 @@ if(arr.Length>2) {
 	   sbHTM.Length=0;
 	   string strSQL=PageBelrinia1.Get_strSQL(TableNoMax,tableName,condition,orderBy);
 	   switch(DB_Type){
-	   case dbType.Boer:
+	   case dbType.Access:
 	   sbHTM.Append(this.List_MDB(Code3_1, Code2_5_Val, strSQL, PageBelrinia1.BeginDr, PageBelrinia1.EndDr,SqlConn));
 	   break;
-	   case dbType.SQL:
+	   case dbType.MSSQL:
 	   sbHTM.Append(this.List_SQL(Code3_1, Code2_5_Val, strSQL, PageBelrinia1.BeginDr, PageBelrinia1.EndDr,SqlConn));
 	   break;}
 	   sbHTM.Append(arr[2]);
@@ -349,14 +349,14 @@ Web1.Write(Web1.End(BeginTime));}
 
 
 //BuildTopList Begin
-object BuildTopList(CategoryTree nb,string HTM,string Code2_5,string SID,string NB1_ID,dbType db_Type,int TableNoMax,string dbConn){
+object BuildTopList(NB nb,string HTM,string Code2_5,string SID,string NB1_ID,dbType db_Type,int TableNoMax,string dbConn){
   System.Text.StringBuilder Code2_5_List_ZD = new System.Text.StringBuilder();
   System.Text.StringBuilder Code2_5_List_ZD_1 = new System.Text.StringBuilder();
   string strSQL;
   string tableName="QuaroLin_B1";
   string LsF;
 	switch(db_Type){
-	case dbType.Boer:
+	case dbType.Access:
 	Code2_5_List_ZD.Length=0;
 	for(int i = 0; i <= TableNoMax; i++){
 	strSQL = "select * from "+tableName+"_"+i+"  where B1_5<>'0' and B1_7='4' ";
@@ -379,7 +379,7 @@ object BuildTopList(CategoryTree nb,string HTM,string Code2_5,string SID,string 
 	for(int i = 0; i <= TableNoMax; i++){strSQL = "select * from "+tableName+"_"+i+"  where B1_5<>'0' and NB1_ID ="+NB1_ID+" and B1_7='1' ";Code2_5_List_ZD.Append(ListTop_MDB(HTM,Code2_5,strSQL,dbConn));}
 	Code2_5_List_ZD_1.Append(Code2_5_List_ZD);
 	break;
-	case dbType.SQL:
+	case dbType.MSSQL:
 	Code2_5_List_ZD.Length=0;
 	for(int i = 0; i <= TableNoMax; i++){
 	strSQL = "select * from "+tableName+"_"+i+"  where B1_5<>'0' and B1_7='4' ";
@@ -415,18 +415,18 @@ void ShowMoneyForm(){
 	string Code1_1=Web1.ckm("NB1_1");
 	if (NB1_ID==""){Web1.GoTo("SyvaZa.aspx");}
 
-	CategoryTree NB1=new CategoryTree();
-	TemplateLoader MB1=new TemplateLoader();
+	NB NB1=new NB();
+	MB MB1=new MB();
 
 	string Ls="";
 	string Ls2="";
-	MB1.Read(mbType.MB2,"0",lan_Type,Style,ref Ls,ref Ls2);
+	MB1.Read(mbType.Share,"0",lan_Type,Style,ref Ls,ref Ls2);
 	Web1.Write(Begin(Ls));
 
 	string SubType="8";
 	string Ls_1="";
 	string Ls_2="";
-	MB1.Read(mbType.MB4,SubType,lan_Type,Style,ref Ls_2,ref Ls_1);
+	MB1.Read(mbType.BBS,SubType,lan_Type,Style,ref Ls_2,ref Ls_1);
 
 	System.Text.StringBuilder sbCode=new System.Text.StringBuilder();
 	System.Text.StringBuilder sbCache=new System.Text.StringBuilder();
@@ -464,13 +464,13 @@ void ShowMoneyForm(){
 	if (Str1.IsIn("Share_All",Ls_1)){
 	string Ls3="";
 	string Ls4="";
-	MB1.Read(mbType.MB2,"1",lan_Type,Style,ref Ls3,ref Ls4);
+	MB1.Read(mbType.Share,"1",lan_Type,Style,ref Ls3,ref Ls4);
 	Ls_2=Ls_2.Replace("{--Share_All--}",Ls3);
 	}
 	if (Str1.IsIn("Share",Ls_1)){
 	string Ls3="";
 	string Ls4="";
-	MB1.Read(mbType.MB4,"0",lan_Type,Style,ref Ls3,ref Ls4);
+	MB1.Read(mbType.BBS,"0",lan_Type,Style,ref Ls3,ref Ls4);
 	Ls_2=Ls_2.Replace("{--Share--}",Ls3);
 	}
 
@@ -543,7 +543,7 @@ void ShowMoneyForm(){
 //HandleVote
 void HandleVote(){
 Web Web1=new Web();
-CategoryTree NB1=new CategoryTree();
+NB NB1=new NB();
 
 string B1_ID=Web1.cfm("B1_ID");
 string B1_TB=Web1.cfm("B1_TB");
@@ -579,7 +579,7 @@ VoteUser(T1_ID,T1_TB,VoteNo);}
 //HandleAct
 void HandleAct(){
 Web Web1=new Web();
-CategoryTree NB1=new CategoryTree();
+NB NB1=new NB();
 
 string B1_ID=Web1.cfm("B1_ID");
 string B1_TB=Web1.cfm("B1_TB");
@@ -597,7 +597,7 @@ Web1.GoTo("SyvaZa.aspx?A=D3_1&B1_ID="+B1_ID+"&B1_TB="+B1_TB);}
 //HandleActAdmin
 void HandleActAdmin(){
 		  Web Web1=new Web();
-		  CategoryTree NB1=new CategoryTree();
+		  NB NB1=new NB();
 
 		  string B1_ID=Web1.ckm("B1_ID");
 		  string B1_TB=Web1.ckm("B1_TB");
@@ -617,7 +617,7 @@ void HandleActAdmin(){
 //HandleAgree
 void HandleAgree(){
 Web Web1=new Web();
-CategoryTree NB1=new CategoryTree();
+NB NB1=new NB();
 
 string B1_ID=Web1.cfm("B1_ID");
 string B1_TB=Web1.cfm("B1_TB");

@@ -27,9 +27,9 @@ namespace SyvaZa
       { belrinia_Web.GoTo("SyvaZa.aspx"); return; }
 
       //调用模型
-      Database belrinia_DB = new Database();
-      CategoryTree belrinia_NB = new CategoryTree();
-      TemplateLoader belrinia_MB = new TemplateLoader();
+      DB belrinia_DB = new DB();
+      NB belrinia_NB = new NB();
+      MB belrinia_MB = new MB();
       User belrinia_User = new User();
       Potence belrinia_Potence = new Potence();
       Config belrinia_Config = new Config();
@@ -200,7 +200,7 @@ namespace SyvaZa
 
       //网页公共头部分
       string cHtml1 = "", cHtml2 = "";
-      belrinia_MB.Read(mbType.Public, "0", lan_Type, Style, ref cHtml1, ref cHtml2);
+      belrinia_MB.Read(mbType.Share, "0", lan_Type, Style, ref cHtml1, ref cHtml2);
       belrinia_Web.Write(Begin(cHtml1));
 
       //如果为禁言状态
@@ -218,7 +218,7 @@ namespace SyvaZa
           vNB2_3 = belrinia_NB.Read2(NB1_ID, vType, "NB2_3");
           string CK = "";
           string CK_Exp = "";
-          Forum belrinia_BBS = new Forum();
+          BBS belrinia_BBS = new BBS();
           belrinia_BBS.CK(LoginName, "", vNB2_3, vNB2_4, vNB2_5, ref CK, ref CK_Exp);
           if (CK != "Y")
           {
@@ -250,7 +250,7 @@ namespace SyvaZa
       }
 
       //主题贴页头引用模板
-      belrinia_MB.Read(mbType.BBS_Header, pType, lan_Type, Style, ref HTML_Body, ref HTML_Body_Gd);
+      belrinia_MB.Read(mbType.BBS, pType, lan_Type, Style, ref HTML_Body, ref HTML_Body_Gd);
       vType = "17";
       vNB2_4 = belrinia_NB.Read2(NB1_ID, vType, "NB2_4");
       vNB2_5 = belrinia_NB.Read2(NB1_ID, vType, "NB2_5");
@@ -274,7 +274,7 @@ namespace SyvaZa
       {
         string HTML_Body_List_Share = "";
         string HTML_Body_Gd_List_Share = "";
-        belrinia_MB.Read(mbType.Public, "1", lan_Type, Style, ref HTML_Body_List_Share, ref HTML_Body_Gd_List_Share);
+        belrinia_MB.Read(mbType.Share, "1", lan_Type, Style, ref HTML_Body_List_Share, ref HTML_Body_Gd_List_Share);
         HTML_Body = HTML_Body.Replace("{--Share_All--}", HTML_Body_List_Share);
       }
 
@@ -282,7 +282,7 @@ namespace SyvaZa
       {
         string HTML_Body_Single_Share = "";
         string HTML_Body_Gd_Single_Share = "";
-        belrinia_MB.Read(mbType.BBS_Header, "0", lan_Type, Style, ref HTML_Body_Single_Share, ref HTML_Body_Gd_Single_Share);
+        belrinia_MB.Read(mbType.BBS, "0", lan_Type, Style, ref HTML_Body_Single_Share, ref HTML_Body_Gd_Single_Share);
         HTML_Body = HTML_Body.Replace("{--Share--}", HTML_Body_Single_Share);
       }
 
@@ -469,7 +469,7 @@ namespace SyvaZa
 
 		switch (ServerType)
 		  {
-		case dbType.ACCESS:
+		case dbType.Access:
 			sb_Temp.Append(Read_MDB(IsNull, IsBZ, IsAD, Soft_Link, cPageNumHTML, cPageActNumHTML, cPageAgNumHTML, cPageCD, List_Item, HTML_Body_Gd, ref cB2_ID, SQL, pp.BeginDr, pp.EndDr, mPrimaryKey));
 			break;
 		case dbType.MSSQL:
@@ -520,7 +520,7 @@ namespace SyvaZa
       Str belrinia_Str = new Str();
       if (belrinia_Str.IsNum(B2_ID) != true || belrinia_Str.IsNum(B1_TB) != true)
        {belrinia_Web.GoTo("SyvaZa.aspx?A=D3_1&B1_ID="+B1_ID+"&B1_TB="+B1_TB);return;}
-      Database belrinia_DB = new Database();
+      DB belrinia_DB = new DB();
 
       //用户名
       string SQL, TableName; string[] cB2 = new string[5]; int jA;

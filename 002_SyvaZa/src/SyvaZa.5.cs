@@ -51,7 +51,7 @@ namespace SyvaZa
 				return;
 			}
 
-			Database oDB = new Database();
+			DB oDB = new DB();
 			string SQL;
 			string Arr;
 			string[] NewArr = new string[5];
@@ -275,17 +275,17 @@ namespace SyvaZa
 
 		void ShowSharePage()
 		{
-			TemplateLoader oMB = new TemplateLoader();
-			CategoryTree oNB = new CategoryTree();
+			MB oMB = new MB();
+			NB oNB = new NB();
 			Web oWeb = new Web();
 			string IDS="";
 			string Temp="";
-			oMB.Read(mbType.Manage,"0",lan_Type,Style,ref IDS,ref Temp);
+			oMB.Read(mbType.Share,"0",lan_Type,Style,ref IDS,ref Temp);
 			oWeb.Write(Begin(IDS));
 			string MB1_ID="16";
 			string strHTML="";
 			string strCode="";
-			oMB.Read(mbType.List,MB1_ID,lan_Type,Style,ref strHTML,ref strCode);
+			oMB.Read(mbType.BBS,MB1_ID,lan_Type,Style,ref strHTML,ref strCode);
 			StringBuilder strN = new StringBuilder();
 			StringBuilder strHTM = new StringBuilder();
 			string strMB ="1";
@@ -294,14 +294,14 @@ namespace SyvaZa
 			{
 				string strHTML1="";
 				string strCode1="";
-				oMB.Read(mbType.Manage,"1",lan_Type,Style,ref strHTML1,ref strCode1);
+				oMB.Read(mbType.Share,"1",lan_Type,Style,ref strHTML1,ref strCode1);
 				strHTML=strHTML.Replace("{--Share_All--}",strHTML1);
 			}
 			if(oStr.IsIn("Share",strCode))
 			{
 				string strHTML1="";
 				string strCode1="";
-				oMB.Read(mbType.List,"0",lan_Type,Style,ref strHTML1,ref strCode1);
+				oMB.Read(mbType.BBS,"0",lan_Type,Style,ref strHTML1,ref strCode1);
 				strHTML=strHTML.Replace("{--Share--}",strHTML1);
 			}
 			strHTML=strHTML.Replace("{--CssUrl--}",CssUrl);
@@ -442,17 +442,17 @@ namespace SyvaZa
 			StringBuilder strTopHTML = new StringBuilder();
 			string SELECT,TB,Url1,RoadPath;
 
-			TemplateLoader oMB = new TemplateLoader();
-			CategoryTree oNB = new CategoryTree();
-			Database oDB = new Database();
+			MB oMB = new MB();
+			NB oNB = new NB();
+			DB oDB = new DB();
 			string IDS="";
 			string Temp="";
-			oMB.Read(mbType.Manage,"0",lan_Type,Style,ref IDS,ref Temp);
+			oMB.Read(mbType.Share,"0",lan_Type,Style,ref IDS,ref Temp);
 			oWeb.Write(Begin(IDS));
 			string MB1_ID = "23";
 			string strHTML="";
 			string strCode="";
-			oMB.Read(mbType.List,MB1_ID,lan_Type,Style,ref strHTML,ref strCode);
+			oMB.Read(mbType.BBS,MB1_ID,lan_Type,Style,ref strHTML,ref strCode);
 
 			Url1 = "SyvaZa.aspx?A=D2_3";
 			string[] Arr=strCode.Split(',');
@@ -473,14 +473,14 @@ namespace SyvaZa
 			{
 				string strHTML1="";
 				string strCode1="";
-				oMB.Read(mbType.Manage,"1",lan_Type,Style,ref strHTML1,ref strCode1);
+				oMB.Read(mbType.Share,"1",lan_Type,Style,ref strHTML1,ref strCode1);
 				strHTML=strHTML.Replace("{--Share_All--}",strHTML1);
 			}
 			if(oM.IsIn("Share",strCode))
 			{
 				string strHTML1="";
 				string strCode1="";
-				oMB.Read(mbType.List,"0",lan_Type,Style,ref strHTML1,ref strCode1);
+				oMB.Read(mbType.BBS,"0",lan_Type,Style,ref strHTML1,ref strCode1);
 				strHTML=strHTML.Replace("{--Share--}",strHTML1);
 			}
 			strHTML=strHTML.Replace("{--CssUrl--}",CssUrl);
@@ -528,7 +528,7 @@ namespace SyvaZa
 					case dbType.Access:
 						strHTM.Append(Check_List_MDB(strList,MB1_ID,SELECT,oPageList.BeginDr,oPageList.EndDr,RoadPath));
 						break;
-					case dbType.SQLServer:
+					case dbType.MSSQL:
 						strHTM.Append(Check_List_SQL(strList,MB1_ID,SELECT,oPageList.BeginDr,oPageList.EndDr,RoadPath));
 						break;
 				}
@@ -583,10 +583,10 @@ namespace SyvaZa
 				return;
 			}
 
-			Database oDB = new Database();
+			DB oDB = new DB();
 			string SQL;
 			Str oStr = new Str();
-			UbbConverter oUbb = new UbbConverter();
+			Ubb oUbb = new Ubb();
 			decimal MoneyValue = 0;
 			if(Sel=="5" || Sel=="6")
 			{
@@ -648,7 +648,7 @@ namespace SyvaZa
 				oDB.Write(SQL,TB);
 			}
 
-			CategoryTree oNB = new CategoryTree();
+			NB oNB = new NB();
 			Config oC = new Config();
 			string Read_E3_7 = oC.Read("75");
 			string MB1_ID="26";
@@ -692,12 +692,12 @@ namespace SyvaZa
 			{
 				MSG="操作成功！";
 			}
-			TemplateLoader oMB = new TemplateLoader();
+			MB oMB = new MB();
 			StringBuilder strN = new StringBuilder();
 			string MBID2 = "11";
 			string strHTML2="";
 			string strCode2="";
-			oMB.Read(mbType.List,MBID2,lan_Type,Style,ref strHTML2,ref strCode2);
+			oMB.Read(mbType.BBS,MBID2,lan_Type,Style,ref strHTML2,ref strCode2);
 			Regex r1 = new Regex("{--List--}");
 			string[] strTemp2= r1.Split(strHTML2);
 			if(strTemp2.Length>2)
@@ -733,16 +733,6 @@ namespace SyvaZa
 				case "6": NewSel="处罚";break;
 			}
 			return NewSel;
-		}
-
-		private static bool IsNumericId(string Value)
-		{
-			if(string.IsNullOrEmpty(Value)) return false;
-			foreach(char c in Value)
-			{
-				if(c<'0' || c>'9') return false;
-			}
-			return true;
 		}
 	}
 }

@@ -20,9 +20,9 @@ namespace SyvaZa
 
         void BuildPage()
         {
-            TemplateLoader MB = new TemplateLoader();
-            CategoryTree NB = new CategoryTree();
-            Database DB = new Database();
+            MB MB = new MB();
+            NB NB = new NB();
+            DB DB = new DB();
             Web Web = new Web();
             Config Config = new Config();
             StringBuilder StrBui = new StringBuilder();
@@ -101,14 +101,14 @@ namespace SyvaZa
             //读取菜单
             Code2_5 = "";
             Code1_2 = "";
-            MB.Read(mbType.A, "0", lan_Type, Style, ref Code2_5, ref Code1_2);
+            MB.Read(mbType.Share, "0", lan_Type, Style, ref Code2_5, ref Code1_2);
             Web.Write(Begin(Code2_5));
 
             //读取主题
             Code2_5 = "2";
             HTM = "";
             sHTM = "";
-            MB.Read(mbType.B, Code2_5, lan_Type, Style, ref HTM, ref sHTM);
+            MB.Read(mbType.BBS, Code2_5, lan_Type, Style, ref HTM, ref sHTM);
             Regex Regex = new Regex("{--IsRoot--}");
             string[] HTMArr_IsRoot = Regex.Split(HTM);
             if (HTMArr_IsRoot.Length > 2)
@@ -130,7 +130,7 @@ namespace SyvaZa
             {
                 Share_AllHTML = "";
                 ShareHTML = "";
-                MB.Read(mbType.A, "1", lan_Type, Style, ref Share_AllHTML, ref ShareHTML);
+                MB.Read(mbType.Share, "1", lan_Type, Style, ref Share_AllHTML, ref ShareHTML);
                 HTM = HTM.Replace("{--Share_All--}", Share_AllHTML);
             }
 
@@ -138,7 +138,7 @@ namespace SyvaZa
             {
                 Share_AllHTML = "";
                 ShareHTML = "";
-                MB.Read(mbType.B, "0", lan_Type, Style, ref Share_AllHTML, ref ShareHTML);
+                MB.Read(mbType.BBS, "0", lan_Type, Style, ref Share_AllHTML, ref ShareHTML);
                 HTM = HTM.Replace("{--Share--}", Share_AllHTML);
             }
 
@@ -222,10 +222,10 @@ namespace SyvaZa
                 Road.Read(tbName, ref dbType, ref dbConn);
                 switch (dbType.ToString())
                 {
-                    case "MDB":
+                    case "Access":
                         StrBuiAll.Append(ListB3_MDB(sHTM, SelPassHTML, SelNoHTML, Code1_2, strSQL, PageBelrinia.BeginDr, PageBelrinia.EndDr, dbConn));
                         break;
-                    case "SQL":
+                    case "MSSQL":
                         StrBuiAll.Append(ListB3_SQL(sHTM, SelPassHTML, SelNoHTML, Code1_2, strSQL, PageBelrinia.BeginDr, PageBelrinia.EndDr, dbConn));
                         break;
                 }
@@ -363,7 +363,7 @@ namespace SyvaZa
             if ((B3_ID == "") || (Sel == "")) { return; }
             if (!IsId(B3_ID)) { return; }
 
-            Database DB = new Database();
+            DB DB = new DB();
             string SQL, tbName;
             string[] arr = new string[8];
 
@@ -406,7 +406,7 @@ namespace SyvaZa
         void Admin_SJ_Update(string B3_1, string B3_2, string B3_3, string U1_1_2, string B1_TB, string B2_ID)
         {
             User User = new User();
-            Database DB = new Database();
+            DB DB = new DB();
             string SQL, tbName;
 
             string U3_3 = "0";
@@ -478,7 +478,7 @@ namespace SyvaZa
             if ((B3_ID == "") || (Sel == "")) { return; }
             if (!IsIdList(B3_ID)) { return; }
 
-            Database DB = new Database();
+            DB DB = new DB();
             string SQL;
 
             string tbName = "QuaroLin_B3";
@@ -506,13 +506,13 @@ namespace SyvaZa
 
         string Read_SJ(string B2_ID, string B1_TB)
         {
-            TemplateLoader MB = new TemplateLoader();
+            MB MB = new MB();
             StringBuilder StrBuiAll = new StringBuilder();
             string dbConn;
             string Code2_5 = "11";
             string HTM = "";
             string sHTM = "";
-            MB.Read(mbType.B, Code2_5, lan_Type, Style, ref HTM, ref sHTM);
+            MB.Read(mbType.BBS, Code2_5, lan_Type, Style, ref HTM, ref sHTM);
 
             Regex Regex = new Regex("{--List--}");
             string[] HTMArr_List = Regex.Split(HTM);
@@ -536,10 +536,10 @@ namespace SyvaZa
                 {
                     switch (dbType.ToString())
                     {
-                        case "MDB":
+                        case "Access":
                             StrBuiAll.Append(ReadSJ_MDB(ListItem, strSQL, PageBelrinia.BeginDr, PageBelrinia.EndDr, dbConn));
                             break;
-                        case "SQL":
+                        case "MSSQL":
                             StrBuiAll.Append(ReadSJ_SQL(ListItem, strSQL, PageBelrinia.BeginDr, PageBelrinia.EndDr, dbConn));
                             break;
                     }

@@ -39,7 +39,7 @@ namespace SyvaZa
 			}
 			StringBuilder BulderX=new StringBuilder();
 				
-			Database db=new Database();
+			DB db=new DB();
 			string Cmd="select * from QuaroLin_B2_"+B1_TB+" where B2_ID="+B2_ID;
 			string RS="QuaroLin_B2_"+B1_TB;
 			// The column list order fixes the indexes below. B1_ID is 0, B2_n is n, A1_ID is 21
@@ -79,7 +79,7 @@ namespace SyvaZa
 			bool IsBZ=P.IsBZ(LoginName,NB1_ID);
 			bool IsAD=P.IsAD(LoginName,NB1_ID);
 
-			CategoryTree _NB=new CategoryTree();
+			NB _NB=new NB();
 			string NB_Name=_NB.Read(NB1_ID,"NB1_1");
 			string NB_Code=_NB.Read(NB1_ID,"NB1_2");
 				
@@ -220,8 +220,8 @@ namespace SyvaZa
 						LockSet=_NB.Read2(NB1_ID,UbbNo,"NB2_3");
 						string OK="";
 						string N="";
-						Forum _Forum=new Forum();
-						// Forum.CK decides from setting 8. OK must come back as "Y" to continue;
+						BBS _Forum=new BBS();
+						// BBS.CK decides from setting 8. OK must come back as "Y" to continue;
 						// otherwise N holds the message written to the page.
 						_Forum.CK(LoginName,"",LockSet,IsBlack,BlackAll,ref OK,ref N);
 						if(OK!="Y")
@@ -241,15 +241,15 @@ namespace SyvaZa
 			{
 				HtmlSet=BlackAll;
 			}
-			TemplateLoader _MB=new TemplateLoader();
+			MB _MB=new MB();
 			string BeginCode="";
 			string BeginCode2="";
-			_MB.Read(mbType.Code_Other,"0",lan_Type,Style,ref BeginCode,ref BeginCode2);
+			_MB.Read(mbType.Share,"0",lan_Type,Style,ref BeginCode,ref BeginCode2);
 			W.Write(Begin(BeginCode));
 			string MsgType="9";//Left list
 			string Code_Content="";
 			string Code_Content2="";
-			_MB.Read(mbType.Code_List,MsgType,lan_Type,Style,ref Code_Content,ref Code_Content2);
+			_MB.Read(mbType.BBS,MsgType,lan_Type,Style,ref Code_Content,ref Code_Content2);
 			string ToPage="SyvaZa.aspx?A=D2_3";
 			Code_Content=Code2_5_List(_NB,Code_Content,Code_Content2,ToPage,CssUrl,NB_SID,NB1_ID,NB_Name,NB_Code,NB_PID,NB_PCode,NB_PCode2);
 			Code_Content=Code_Content.Replace("{--B2_ID--}",B2_ID);
@@ -260,14 +260,14 @@ namespace SyvaZa
 			{
 				string MB_Share_All="";
 				string MBC_Share_All="";
-				_MB.Read(mbType.Code_Other,"1",lan_Type,Style,ref MB_Share_All,ref MBC_Share_All);
+				_MB.Read(mbType.Share,"1",lan_Type,Style,ref MB_Share_All,ref MBC_Share_All);
 				Code_Content=Code_Content.Replace("{--Share_All--}",MB_Share_All);
 			}
 			if(S.IsIn("Share",Code_Content2))
 			{
 				string MB_Share="";
 				string MBC_Share="";
-				_MB.Read(mbType.Code_List,"0",lan_Type,Style,ref MB_Share,ref MBC_Share);
+				_MB.Read(mbType.BBS,"0",lan_Type,Style,ref MB_Share,ref MBC_Share);
 				Code_Content=Code_Content.Replace("{--Share--}",MB_Share);
 			}
 			Code_Content=Code_Content.Replace("{--CssUrl--}",CssUrl);
@@ -385,30 +385,30 @@ namespace SyvaZa
 		private void Back(string Code)
 		{
 			Str S=new Str();
-			TemplateLoader _MB=new TemplateLoader();
+			MB _MB=new MB();
 			Web W=new Web();
 			string BeginCode="";
 			string BeginCode2="";
-			_MB.Read(mbType.Code_Other,"0",lan_Type,Style,ref BeginCode,ref BeginCode2);
+			_MB.Read(mbType.Share,"0",lan_Type,Style,ref BeginCode,ref BeginCode2);
 			W.Write(Begin(BeginCode));
 
 			string MsgType="14";
 			string Code_Content="";
 			string Code_Content2="";
-			_MB.Read(mbType.Code_List,MsgType,lan_Type,Style,ref Code_Content,ref Code_Content2);
+			_MB.Read(mbType.BBS,MsgType,lan_Type,Style,ref Code_Content,ref Code_Content2);
 			Code_Content=Code_Content.Replace("{--Code--}",Code);
 			if(S.IsIn("Share_All",Code_Content2))
 			{
 				string MB_Share_All="";
 				string MBC_Share_All="";
-				_MB.Read(mbType.Code_Other,"1",lan_Type,Style,ref MB_Share_All,ref MBC_Share_All);
+				_MB.Read(mbType.Share,"1",lan_Type,Style,ref MB_Share_All,ref MBC_Share_All);
 				Code_Content=Code_Content.Replace("{--Share_All--}",MB_Share_All);
 			}
 			if(S.IsIn("Share",Code_Content2))
 			{
 				string MB_Share="";
 				string MBC_Share="";
-				_MB.Read(mbType.Code_List,"0",lan_Type,Style,ref MB_Share,ref MBC_Share);
+				_MB.Read(mbType.BBS,"0",lan_Type,Style,ref MB_Share,ref MBC_Share);
 				Code_Content=Code_Content.Replace("{--Share--}",MB_Share);
 			}
 			Code_Content=Code_Content.Replace("{--CssUrl--}",CssUrl);
@@ -418,7 +418,7 @@ namespace SyvaZa
 		private void IFrame()
 		{
 			Web W=new Web();
-			TemplateLoader _MB =new TemplateLoader();
+			MB _MB =new MB();
 			string IsIframe;
 			string _F=W.ck("Frame");
 			IsIframe=W.CookiesRead("IsIFrame");
@@ -444,7 +444,7 @@ namespace SyvaZa
 				string MsgType="1";
 				string Code_Content="";
 				string Code_Content2="";
-				_MB.Read(mbType.Code_List,MsgType,lan_Type,Style,ref Code_Content,ref Code_Content2);
+				_MB.Read(mbType.BBS,MsgType,lan_Type,Style,ref Code_Content,ref Code_Content2);
 				W.Write(Code_Content);
 			}
 			else
@@ -487,14 +487,14 @@ namespace SyvaZa
 		private void Left()
 		{
 			Web W=new Web();
-			TemplateLoader _MB=new TemplateLoader();
-			CategoryTree _NB=new CategoryTree();
+			MB _MB=new MB();
+			NB _NB=new NB();
 			W.Write(Begin_TreeLeft());
 			string NB1ID="";
 			string MsgType="3";
 			string Code_Content="";
 			string Code_Content2="";
-			_MB.Read(mbType.Code_List,MsgType,lan_Type,Style,ref Code_Content,ref Code_Content2);
+			_MB.Read(mbType.BBS,MsgType,lan_Type,Style,ref Code_Content,ref Code_Content2);
 			// The second template part lists, comma-separated, which category trees to render.
 			// Each name maps to a fixed root id from 1 to 5. Unknown names are ignored.
 			string[] _ID=Code_Content2.Split(',');
@@ -532,13 +532,13 @@ namespace SyvaZa
 		private void Middle()
 		{
 			Web W=new Web();
-			TemplateLoader _MB=new TemplateLoader();
-			CategoryTree _NB=new CategoryTree();
+			MB _MB=new MB();
+			NB _NB=new NB();
 			W.Write(Begin_TreeLeft());
 			string MsgType="17";
 			string Code_Content="";
 			string Code_Content2="";
-			_MB.Read(mbType.Code_List,MsgType,lan_Type,Style,ref Code_Content,ref Code_Content2);
+			_MB.Read(mbType.BBS,MsgType,lan_Type,Style,ref Code_Content,ref Code_Content2);
 			Code_Content=Code_Content.Replace("{--CssUrl--}",CssUrl);
 			W.Write(Code_Content);
 			
@@ -580,7 +580,7 @@ namespace SyvaZa
 			B2_4="";
 
 			//goodset
-			Forum _Forum=new Forum();
+			BBS _Forum=new BBS();
 			_Forum.PowerSet("B2_2",ref B2_2,ref B2_4);
 			B2_5=W.cfm("B2_5");
 			switch(B2_5)
@@ -628,7 +628,7 @@ namespace SyvaZa
 			B2_19=W.cfm("B2_19");
 			#region ====portable ubb
 			
-			UbbConverter U=new UbbConverter();
+			Ubb U=new Ubb();
 			// Order matters here. The raw text is HTML-converted before UBB conversion. Uploads
 			// are inserted into the converted text, and bad-word filtering runs last on the final
 			// HTML.
@@ -701,7 +701,7 @@ namespace SyvaZa
 			// Single quotes are doubled because the body is placed inside a quoted SQL literal
 			// below. A null body is stored as an empty string.
 			B2_19=(B2_19??"").Replace("'","''");
-			AccessDatabase m=new AccessDatabase();
+			MDB m=new MDB();
 			Web W=new Web();
 			FileBelrinia F=new FileBelrinia();
 			Config C=new Config();
@@ -762,7 +762,7 @@ namespace SyvaZa
 			{
 				return "";
 			}
-			AccessDatabase m=new AccessDatabase();
+			MDB m=new MDB();
 			Web W=new Web();
 			FileBelrinia F=new FileBelrinia();
 			Config C=new Config();
@@ -806,7 +806,7 @@ namespace SyvaZa
 			{
 				return;
 			}
-			AccessDatabase m=new AccessDatabase();
+			MDB m=new MDB();
 			Web W=new Web();
 			FileBelrinia F=new FileBelrinia();
 			Config C=new Config();

@@ -9,17 +9,9 @@ namespace SyvaZa
 {
 	public partial class SyvaZa : Page
 	{
-		private static string SqlText(string Text)
-		{
-			if (Text==null)
-			{
-				return Text;
-			}
-			return Text.Replace("'","''");
-		}
 		private void Work(string NB1_ID,string B1_ID,string B1_TB,string SendType,string B2_18,string U1_1,ref int Money)
 		{
-			CategoryTree NB=new CategoryTree();
+			NB NB=new NB();
 			string  str;
 			int     count;
 			DateTime Now =DateTime.Now;
@@ -31,7 +23,7 @@ namespace SyvaZa
 			
 			Config Config=new Config();			
 			Str Str=new Str();
-			Database DB=new Database();
+			DB DB=new DB();
 			App App=new App();
 			User User=new User();
 				
@@ -189,7 +181,7 @@ namespace SyvaZa
 		}
 		private void UpLoad(ref string chr,ref string B1_16)
 		{
-			Database DB=new Database();
+			DB DB=new DB();
 			Str Str=new Str();
 			FileBelrinia FileBelrinia=new FileBelrinia();
 			int State=0;
@@ -563,7 +555,7 @@ namespace SyvaZa
 		}
 		private void UpLoadDel()
 		{
-			Database DB=new Database();
+			DB DB=new DB();
 			string str1;
 			string str3="QuaroLin_F3";
 			string Type="";
@@ -575,7 +567,7 @@ namespace SyvaZa
 			str1="select * from "+str3+" where F3_12<1 and F3_11='1'";
 			switch (dbType)
 			{
-				case dbType.MDB:
+				case dbType.Access:
 					UpLoadDel_MDB(str1,Type);
 					break;
 				case dbType.MSSQL:

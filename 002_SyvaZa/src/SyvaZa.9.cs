@@ -7,6 +7,7 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using System.Data.OleDb;
 using System.Data.SqlClient;
+using EvviTor;
 
 namespace SyvaZa
 {
@@ -81,7 +82,7 @@ namespace SyvaZa
             }
         }
 
-        private string Code2_5_List(CategoryTree nb, string Code2_3, string Code2_5, string Url, string CssUrl, string SID, string NB1_ID, string NB1_1, string NB1_2, string NB1_ID_Parent, string NB1_1_Parent, string NB1_2_Parent)
+        private string Code2_5_List(NB nb, string Code2_3, string Code2_5, string Url, string CssUrl, string SID, string NB1_ID, string NB1_1, string NB1_2, string NB1_ID_Parent, string NB1_1_Parent, string NB1_2_Parent)
         {
             string[] Code = Code2_5.Split(',');
             int Conut = Code.Length;
@@ -139,7 +140,7 @@ namespace SyvaZa
             return Code2_3;
         }
 
-        private string Code2_5_Read(EvviTor.Str str, CategoryTree nb, EvviTor.User user, string HTM, string Code2_5, string NewSet, string CssUrl, string Matter, string U1_1, string B2_1, string B2_14, string B2_16, string B2_17, string B2_18)
+        private string Code2_5_Read(EvviTor.Str str, NB nb, EvviTor.User user, string HTM, string Code2_5, string NewSet, string CssUrl, string Matter, string U1_1, string B2_1, string B2_14, string B2_16, string B2_17, string B2_18)
         {
             string[] Code = Code2_5.Split(',');
             int Conut = Code.Length;
@@ -270,7 +271,7 @@ namespace SyvaZa
                     break;
             }
 
-            CategoryTree NB = new CategoryTree();
+            NB NB = new NB();
 
             HTM = HTM.Replace("{--SortName--}", NB.Read(NB1_ID, "NB1_2"));
             HTM = HTM.Replace("{--NB1_ID--}", NB1_ID);
@@ -427,7 +428,7 @@ namespace SyvaZa
             if (SubID == "0") B2_ID_Root = B2_ID;
 
             EvviTor.User User = new EvviTor.User();
-            Database DB = new Database();
+            DB DB = new DB();
             EvviTor.Show Show = new EvviTor.Show();
             EvviTor.Potence Potence = new EvviTor.Potence();
             EvviTor.Config Config = new EvviTor.Config();
@@ -497,7 +498,7 @@ namespace SyvaZa
                 if (IsNull68 == true && IsBZ == false && IsAD == false)
                 {
 
-                    Forum BBS = new Forum();
+                    BBS BBS = new BBS();
                     BBS.CK(this.LoginName, "", B2_2, B2_3, B2_4, ref rType, ref IfCan);
                     if (rType == "Y")
                     {
@@ -568,7 +569,7 @@ namespace SyvaZa
 
             if (SHOW != "") B2_19 = B2_19 + SHOW;  //判断显示
 
-            CategoryTree NB = new CategoryTree();
+            NB NB = new NB();
             Stra = "18";
             string NBTime = NB.Read2(NB1_ID, Stra, "NB2_3");
             string NBTimeIf = NB.Read2(NB1_ID, Stra, "NB2_4");

@@ -93,21 +93,21 @@ namespace SyvaZa
             System.Text.StringBuilder TxtList = new System.Text.StringBuilder();
             System.Text.StringBuilder ListTopHTML = new System.Text.StringBuilder();
 
-            TemplateLoader MB = new TemplateLoader();	//选择
+            MB MB = new MB();	//选择
             Str Str = new Str();
             Web Web = new Web();
-            CategoryTree NB = new CategoryTree(); //导航 (SQL) 版块
+            NB NB = new NB(); //导航 (SQL) 版块
             string strSQL, strSQLid, SpaceUrl;
             string strHtm = "";
             string strHtm_Url = "";
-            MB.Read(mbType.Skin, "0", lan_Type, Style, ref strHtm, ref strHtm_Url);
+            MB.Read(mbType.Share, "0", lan_Type, Style, ref strHtm, ref strHtm_Url);
             // The skin header is written before the page template is read, so output order is
             // header, page body, then footer.
             Web.Write(this.Begin(strHtm));
             string MB_No1 = "15";
             string Htm_Url = "";
             string Htm = "";
-            MB.Read(mbType.Page, MB_No1, lan_Type, Style, ref Htm, ref Htm_Url);
+            MB.Read(mbType.BBS, MB_No1, lan_Type, Style, ref Htm, ref Htm_Url);
             SpaceUrl = "SyvaZa.aspx?A=D2_3";
 
             #region 切换导航
@@ -130,18 +130,16 @@ namespace SyvaZa
             }
             #endregion
             Htm = Htm.Replace("{--NB1_ID--}", NB1_ID);
-            // Str.IsIn is a containment test, so "Share_All" in Htm_Url also satisfies the "Share"
-            // check below and both blocks can run.
             if (Str.IsIn("Share_All", Htm_Url))
             {
                 string strHtmX = ""; string strHtm_UrlX = "";
-                MB.Read(mbType.Skin, "1", lan_Type, Style, ref strHtmX,ref strHtm_UrlX);
+                MB.Read(mbType.Share, "1", lan_Type, Style, ref strHtmX,ref strHtm_UrlX);
                 Htm = Htm.Replace("{--Share_All--}", strHtmX);
             }
             if (Str.IsIn("Share", Htm_Url))
             {
                 string strHtmX = ""; string strHtm_UrlX = "";
-                MB.Read(mbType.Page, "0", lan_Type, Style, ref strHtmX, ref strHtm_UrlX);
+                MB.Read(mbType.BBS, "0", lan_Type, Style, ref strHtmX, ref strHtm_UrlX);
                 Htm = Htm.Replace("{--Share--}", strHtmX);
             }
             Htm = Htm.Replace("{--CssUrl--}", this.CssUrl);
@@ -178,7 +176,7 @@ namespace SyvaZa
                 Config Config = new Config();
                 Config.TableRead(B1_No, ref MaxDrPerTable, ref MaxTableBegin, ref MaxDr);
 
-                Database DB = new Database();
+                DB DB = new DB();
                 PageBelrinia PageBelrinia = new PageBelrinia();
                 //B1_5 1表示无读取权限除非是版块发布
                 int counter = 0;
@@ -226,7 +224,7 @@ namespace SyvaZa
                 strSQL = PageBelrinia.Get_strSQL(MaxTableBegin, DBtable, StrSQLwhere, Order);
 
                 string DBconn = "";
-                dbType dbType = dbType.Null;
+                dbType dbType = dbType.Stop;
                 Road Road = new Road();
                 Road.Read(DBtable, ref dbType, ref DBconn);
                 switch (dbType)
@@ -236,7 +234,7 @@ namespace SyvaZa
                         // and Code2_5. Any dbType other than Access or SQL appends no rows.
                         HtmTemp.Append(this.List_MDB(HtmArray[1], Htm_Url, strSQL, PageBelrinia.BeginDr, PageBelrinia.EndDr, DBconn));
                         break;
-                    case dbType.SQL:
+                    case dbType.MSSQL:
                         HtmTemp.Append(this.List_SQL(HtmArray[1], Htm_Url, strSQL, PageBelrinia.BeginDr, PageBelrinia.EndDr, DBconn));
                         break;
                 }	//End switch
@@ -270,7 +268,7 @@ namespace SyvaZa
                 return;
             }
             string DBtable = "QuaroLin_B1";
-            string dbConn = ""; dbType dbType = dbType.Null;
+            string dbConn = ""; dbType dbType = dbType.Stop;
             Road Road = new Road();
             // Connection and database type are looked up under the topic table name, while the
             // query targets the reply shard, so both are assumed to live in the same database.
@@ -282,7 +280,7 @@ namespace SyvaZa
                 case dbType.Access:
                     this.Del_MDB(strSQL, dbConn);
                     break;
-                case dbType.SQL:
+                case dbType.MSSQL:
                     this.Del_SQL(strSQL, dbConn);
                     break;
             }	//End switch
@@ -410,7 +408,7 @@ namespace SyvaZa
                 return;
             }
             string DBtable = "QuaroLin_B1";	//主题及其答复数据库
-            string dbConn = ""; dbType dbType = dbType.Null;
+            string dbConn = ""; dbType dbType = dbType.Stop;
             Road Road = new Road();
             Road.Read(DBtable, ref dbType, ref dbConn);
             DBtable = "QuaroLin_B2_" + B1_TB;
@@ -420,7 +418,7 @@ namespace SyvaZa
                 case dbType.Access:
                     this.Del_True_MDB(strSQL, dbConn);
                     break;
-                case dbType.SQL:
+                case dbType.MSSQL:
                     this.Del_True_SQL(strSQL, dbConn);
                     break;
             }	//End switch
@@ -512,7 +510,7 @@ namespace SyvaZa
                 return;
             }
             string DBtable = "QuaroLin_B1";
-            string dbConn = ""; dbType dbType = dbType.Null;
+            string dbConn = ""; dbType dbType = dbType.Stop;
             Road Road = new Road();
             Road.Read(DBtable, ref dbType, ref dbConn);
             DBtable = "QuaroLin_B2_" + B1_TB;
@@ -522,7 +520,7 @@ namespace SyvaZa
                 case dbType.Access:
                     this.UnDelSubject_MDB(strSQL, dbConn);
                     break;
-                case dbType.SQL:
+                case dbType.MSSQL:
                     this.UnDelSubject_SQL(strSQL, dbConn);
                     break;
             }	//End switch
@@ -590,18 +588,18 @@ namespace SyvaZa
             System.Text.StringBuilder TxtList = new System.Text.StringBuilder();
             System.Text.StringBuilder ListTopHTML = new System.Text.StringBuilder();
 
-            TemplateLoader MB = new TemplateLoader();	//选择
-            CategoryTree NB = new CategoryTree(); //导航 (SQL) 版块
+            MB MB = new MB();	//选择
+            NB NB = new NB(); //导航 (SQL) 版块
             Web Web = new Web();
             string strSQL, strSQLid, SpaceUrl;
             string strHtm = "";
             string strHtm_Url = "";
-            MB.Read(mbType.Skin, "0", lan_Type, Style, ref  strHtm, ref strHtm_Url);
+            MB.Read(mbType.Share, "0", lan_Type, Style, ref  strHtm, ref strHtm_Url);
             Web.Write(this.Begin(strHtm));
             string MB_No1 = "18";
             string Htm_Url = "";
             string Htm = "";
-            MB.Read(mbType.Page, MB_No1, lan_Type, Style, ref Htm, ref Htm_Url);
+            MB.Read(mbType.BBS, MB_No1, lan_Type, Style, ref Htm, ref Htm_Url);
             SpaceUrl = "SyvaZa.aspx?A=D2_3";
 
             #region 切换导航
@@ -627,13 +625,13 @@ namespace SyvaZa
             if (Str.IsIn("Share_All", Htm_Url))
             {
                 string strHtmX = ""; string strHtm_UrlX = "";
-                MB.Read(mbType.Skin, "1", lan_Type, Style, ref strHtmX, ref strHtm_UrlX);
+                MB.Read(mbType.Share, "1", lan_Type, Style, ref strHtmX, ref strHtm_UrlX);
                 Htm = Htm.Replace("{--Share_All--}", strHtmX);
             }
             if (Str.IsIn("Share", Htm_Url))
             {
                 string strHtmX = ""; string strHtm_UrlX = "";
-                MB.Read(mbType.Page, "0", lan_Type, Style, ref strHtmX, ref strHtm_UrlX);
+                MB.Read(mbType.BBS, "0", lan_Type, Style, ref strHtmX, ref strHtm_UrlX);
                 Htm = Htm.Replace("{--Share--}", strHtmX);
             }
 
@@ -663,7 +661,7 @@ namespace SyvaZa
                 Config Config = new Config();
                 Config.TableRead(B1_No, ref MaxDrPerTable, ref MaxTableBegin, ref MaxDr);
 
-                Database DB = new Database();
+                DB DB = new DB();
                 PageBelrinia PageBelrinia = new PageBelrinia();
                 int counter = 0;
                 // Only rows with B2_6 = '0' are listed, so featured ones ("4") are excluded.
@@ -704,7 +702,7 @@ namespace SyvaZa
                 PageBelrinia.Init();
                 strSQL = PageBelrinia.Get_strSQL(MaxTableBegin, DBtable, StrSQLwhere, Order);
                 string DBconn = "";
-                dbType dbType = dbType.Null;
+                dbType dbType = dbType.Stop;
                 Road Road = new Road();
                 Road.Read(DBtable, ref dbType, ref DBconn);
                 switch (dbType)
@@ -712,7 +710,7 @@ namespace SyvaZa
                     case dbType.Access:
                         HtmTemp.Append(this.List_DelRev_MDB( HtmArray[1], Htm_Url, strSQL, PageBelrinia.BeginDr, PageBelrinia.EndDr, DBconn));
                         break;
-                    case dbType.SQL:
+                    case dbType.MSSQL:
                         HtmTemp.Append(this.List_DelRev_SQL( HtmArray[1], Htm_Url, strSQL, PageBelrinia.BeginDr, PageBelrinia.EndDr, DBconn));
                         break;
                 }	//End switch

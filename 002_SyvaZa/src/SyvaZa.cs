@@ -37,7 +37,7 @@ namespace SyvaZa
             Hidden = "";
             LoginName = "";
             DirName = "BBS";
-            lan_Type = lanType.GBK;
+            lan_Type = lanType.GB2312;
 
 
             Style = "1";
@@ -233,12 +233,12 @@ namespace SyvaZa
                 W.GoTo("SyvaZa.aspx");
                 return;
             }
-            CategoryTree N = new CategoryTree();
-            TemplateLoader M = new TemplateLoader();
-            Database Da = new Database();
+            NB N = new NB();
+            MB M = new MB();
+            DB Da = new DB();
             Str S = new Str();
             string MB_1 = "", MB_2 = "";
-            M.Read(mbType.Common, "0", lan_Type, Style, ref MB_1, ref MB_2);
+            M.Read(mbType.Share, "0", lan_Type, Style, ref MB_1, ref MB_2);
             W.Write(Begin(MB_1));
 
 
@@ -515,7 +515,7 @@ namespace SyvaZa
             if (S.IsIn("Share_All", MB_5))
             {
                 string MB3_1 = "", MB3_2 = "";
-                M.Read(mbType.Common, "1", lan_Type, Style, ref MB3_1, ref MB3_2);
+                M.Read(mbType.Share, "1", lan_Type, Style, ref MB3_1, ref MB3_2);
 
                 Code_MB = Code_MB.Replace("{--Share_All--}", MB3_1);
 

@@ -37,9 +37,9 @@ namespace SyvaZa
             Potence nPotence = new Potence();
             Config nConfig = new Config();
             Web nWeb = new Web();
-            Database nDB = new Database();
+            DB nDB = new DB();
             App nApp = new App();
-            CategoryTree nNB = new CategoryTree();
+            NB nNB = new NB();
             StringBuilder getStr = new StringBuilder();
             StringBuilder NoPower = new StringBuilder();
             string sqlStr;
@@ -592,7 +592,7 @@ namespace SyvaZa
             {
                 tempStr[tni] = "";
             }
-            Database nDB = new Database();
+            DB nDB = new DB();
             B2_TB = "QuaroLin_B2_" + B1_TB;
             sqlStr = "select NB1_ID,U1_1,SubID,B1_ID from " + B2_TB + " where B2_ID=" + B2_ID;
             nDB.Read(sqlStr, B2_TB, "NB1_ID,U1_1,SubID,B1_ID",ref tempStr);
@@ -607,7 +607,7 @@ namespace SyvaZa
         {
             Config nConfig = new Config();
             User nUser = new User();
-            Database nDB = new Database();
+            DB nDB = new DB();
             string sqlStr,B1_1,b1_Name;
             int Conf_Score = nConfig.Read("16", 2);
             int Conf_Score2 = nConfig.Read("17",1);
@@ -652,7 +652,7 @@ namespace SyvaZa
                 sqlStr = "update " + B1_1 + " set B1_5='2' where B1_ID=" + B1_ID;
                 nDB.Write(sqlStr, B1_1);
             }
-            CategoryTree nNB = new CategoryTree();
+            NB nNB = new NB();
             App nApp = new App();
             nNB.Clear();
             nApp.Del("TablePage_24_DelRev_" + NB1_ID);
@@ -687,10 +687,10 @@ namespace SyvaZa
                 strSQL = "select F1_ID,F1_TB,A1_ID,A1_TB,T1_ID,T1_TB,B1_ID,B2_ID,B1_TB,SubID,NB1_ID from " + DB_Name + " where B2_6='0'";
                 switch (nDbType)
                 {
-                    case dbType.OLEDB:
+                    case dbType.Access:
                         Del_Clear_MDB(strSQL, strConn);
                         break;
-                    case dbType.SQL:
+                    case dbType.MSSQL:
                         Del_Clear_SQL(strSQL, strConn);
                         break;
                 }
@@ -766,7 +766,7 @@ namespace SyvaZa
         /// <param name="B2_ID">主题ID</param>
         private void TrueDel(string B1_TB,string B2_ID)
         {
-            Database nDB = new Database();
+            DB nDB = new DB();
             string sqlStr, B2_Str;
             string[] tempStr = new string[10];
             for (int tni = 0; tni < 10; tni++)
@@ -803,7 +803,7 @@ namespace SyvaZa
             string F1_ID, string F1_TB, string A1_ID, string A1_TB,
             string T1_ID, string T1_TB, string B1_ID, string SubID, string NB1_ID)
         {
-            Database nDB = new Database();
+            DB nDB = new DB();
             Str nStr = new Str();
             Web nWeb = new Web();
             FileBelrinia nFileBelrinia = new FileBelrinia();

@@ -27,7 +27,7 @@ namespace PelveTra
         {
             LoginName = "";
             DirName = "Message";
-            lan_Type = lanType.Chinese;
+            lan_Type = lanType.GB2312;
             Style = "1";
             CssUrl = "style/" + Style + "/" + lan_Type + "/" + DirName;
 
@@ -36,7 +36,7 @@ namespace PelveTra
 
             // 标记在线
             User U = new User();
-            U.Login(mbType.WANG_MSG_HEAD, ref LoginName, ref Hidden, ref Guest);
+            U.Login(mbType.Message, ref LoginName, ref Hidden, ref Guest);
 
             // 读取执行类型
             Web fw = new Web();
@@ -173,14 +173,14 @@ namespace PelveTra
             // Head
             string HeadHTM = "";
             string HeadCode = "";
-            msg.Read(mbType.WANG_MSG_RETURN, "0", lan_Type, Style, ref HeadHTM, ref HeadCode);
+            msg.Read(mbType.Share, "0", lan_Type, Style, ref HeadHTM, ref HeadCode);
             fw.Write(Begin(HeadHTM));
 
             // HTM
             string i = "6";
             string HTM = "";
             string Code_ii = "";
-            msg.Read(mbType.WANG_MSG_FACE, i, lan_Type, Style, ref HTM, ref Code_ii);
+            msg.Read(mbType.Message, i, lan_Type, Style, ref HTM, ref Code_ii);
 
             HTM = HTM.Replace("{--Code--}", Code);
 
@@ -189,7 +189,7 @@ namespace PelveTra
                 // Share_All
                 string Share_AllHTM = "";
                 string Share_AllCode = "";
-                msg.Read(mbType.WANG_MSG_RETURN, "1", lan_Type, Style, ref Share_AllHTM, ref Share_AllCode);
+                msg.Read(mbType.Share, "1", lan_Type, Style, ref Share_AllHTM, ref Share_AllCode);
                 HTM = HTM.Replace("{--Share_All--}", Share_AllHTM);
                 HTM = HTM.Replace("{--CssUrl--}", CssUrl);
             }
@@ -199,7 +199,7 @@ namespace PelveTra
                 // Share
                 string ShareHTM = "";
                 string ShareCode = "";
-                msg.Read(mbType.WANG_MSG_FACE, "0", lan_Type, Style, ref ShareHTM, ref ShareCode);
+                msg.Read(mbType.Message, "0", lan_Type, Style, ref ShareHTM, ref ShareCode);
                 HTM = HTM.Replace("{--Share--}", ShareHTM);
             }
 
@@ -218,14 +218,14 @@ namespace PelveTra
             // Head
             string HeadHTM = "";
             string HeadCode = "";
-            msg.Read(mbType.WANG_MSG_RETURN, "0", lan_Type, Style, ref HeadHTM, ref HeadCode);
+            msg.Read(mbType.Share, "0", lan_Type, Style, ref HeadHTM, ref HeadCode);
             fw.Write(Begin(HeadHTM));
 
             // HTM
             string i = "1";
             string HTM = "";
             string Code_ii = "";
-            msg.Read(mbType.WANG_MSG_FACE, i, lan_Type, Style, ref HTM, ref Code_ii);
+            msg.Read(mbType.Message, i, lan_Type, Style, ref HTM, ref Code_ii);
 
             if (M1_1 != "")
             {
@@ -240,7 +240,7 @@ namespace PelveTra
                 // Share_All
                 string Share_AllHTM = "";
                 string Share_AllCode = "";
-                msg.Read(mbType.WANG_MSG_RETURN, "1", lan_Type, Style, ref Share_AllHTM, ref Share_AllCode);
+                msg.Read(mbType.Share, "1", lan_Type, Style, ref Share_AllHTM, ref Share_AllCode);
                 HTM = HTM.Replace("{--Share_All--}", Share_AllHTM);
                 HTM = HTM.Replace("{--cssUrl--}", CssUrl);
             }
@@ -250,7 +250,7 @@ namespace PelveTra
                 // Share
                 string ShareHTM = "";
                 string ShareCode = "";
-                msg.Read(mbType.WANG_MSG_FACE, "0", lan_Type, Style, ref ShareHTM, ref ShareCode);
+                msg.Read(mbType.Message, "0", lan_Type, Style, ref ShareHTM, ref ShareCode);
                 HTM = HTM.Replace("{--Share--}", ShareHTM);
             }
 
@@ -339,14 +339,14 @@ namespace PelveTra
             // Head
             string HeadHTM = "";
             string HeadCode = "";
-            msg.Read(mbType.WANG_MSG_RETURN, "0", lan_Type, Style, ref HeadHTM, ref HeadCode);
+            msg.Read(mbType.Share, "0", lan_Type, Style, ref HeadHTM, ref HeadCode);
             fw.Write(Begin(HeadHTM));
 
             // HTM
             string i = "2";
             string HTM = "";
             string Code_ii = "";
-            msg.Read(mbType.WANG_MSG_FACE, i, lan_Type, Style, ref HTM, ref Code_ii);
+            msg.Read(mbType.Message, i, lan_Type, Style, ref HTM, ref Code_ii);
 
             // 查看总数目
             string TableNo = U.TableNo(LoginName);
@@ -440,7 +440,7 @@ namespace PelveTra
                         PathMDB = PathOrString;
                         sRet.Append(List_MDB(MidHTM, Code_ii, strSQL, PathMDB, pp.BeginDr, pp.EndDr));
                         break;
-                    case dbType.SQL:
+                    case dbType.MSSQL:
                         // PathOrString: 数据库链接
                         string DSN;
                         DSN = PathOrString;
@@ -462,7 +462,7 @@ namespace PelveTra
                 // Share_All
                 string Share_AllHTM = "";
                 string Share_AllCode = "";
-                msg.Read(mbType.WANG_MSG_RETURN, "1", lan_Type, Style, ref Share_AllHTM, ref Share_AllCode);
+                msg.Read(mbType.Share, "1", lan_Type, Style, ref Share_AllHTM, ref Share_AllCode);
                 HTM = HTM.Replace("{--Share_All--}", Share_AllHTM);
             }
 
@@ -471,7 +471,7 @@ namespace PelveTra
                 // Share
                 string ShareHTM = "";
                 string ShareCode = "";
-                msg.Read(mbType.WANG_MSG_FACE, "0", lan_Type, Style, ref ShareHTM, ref ShareCode);
+                msg.Read(mbType.Message, "0", lan_Type, Style, ref ShareHTM, ref ShareCode);
                 HTM = HTM.Replace("{--Share--}", ShareHTM);
             }
 
@@ -662,12 +662,12 @@ namespace PelveTra
             string i = "3";
             string HTM = "";
             string Code_ii = "";
-            msg.Read(mbType.WANG_MSG_FACE, i, lan_Type, Style, ref HTM, ref Code_ii);
+            msg.Read(mbType.Message, i, lan_Type, Style, ref HTM, ref Code_ii);
 
             // Head
             string HeadHTM = "";
             string HeadCode = "";
-            msg.Read(mbType.WANG_MSG_RETURN, "0", lan_Type, Style, ref HeadHTM, ref HeadCode);
+            msg.Read(mbType.Share, "0", lan_Type, Style, ref HeadHTM, ref HeadCode);
             fw.Write(Begin(HeadHTM));
 
             
@@ -763,7 +763,7 @@ namespace PelveTra
                         PathMDB = PathOrString;
                         sRet.Append(ListDel_MDB(MidHTM, Code_ii, strSQL, PathMDB, pp.BeginDr, pp.EndDr));
                         break;
-                    case dbType.SQL:
+                    case dbType.MSSQL:
                         // PathOrString: 数据库链接
                         string DSN;
                         DSN = PathOrString;
@@ -785,7 +785,7 @@ namespace PelveTra
                 // Share_All
                 string Share_AllHTM = "";
                 string Share_AllCode = "";
-                msg.Read(mbType.WANG_MSG_RETURN, "1", lan_Type, Style, ref Share_AllHTM, ref Share_AllCode);
+                msg.Read(mbType.Share, "1", lan_Type, Style, ref Share_AllHTM, ref Share_AllCode);
                 HTM = HTM.Replace("{--Share_All--}", Share_AllHTM);
 
                 HTM = HTM.Replace("{--CssUrl--}", CssUrl);
@@ -796,7 +796,7 @@ namespace PelveTra
                 // Share
                 string ShareHTM = "";
                 string ShareCode = "";
-                msg.Read(mbType.WANG_MSG_FACE, "0", lan_Type, Style, ref ShareHTM, ref ShareCode);
+                msg.Read(mbType.Message, "0", lan_Type, Style, ref ShareHTM, ref ShareCode);
                 HTM = HTM.Replace("{--Share--}", ShareHTM);
             }
 
@@ -991,14 +991,14 @@ namespace PelveTra
             // Head
             string HeadHTM = "";
             string HeadCode = "";
-            msg.Read(mbType.WANG_MSG_RETURN, "0", lan_Type, Style, ref HeadHTM, ref HeadCode);
+            msg.Read(mbType.Share, "0", lan_Type, Style, ref HeadHTM, ref HeadCode);
             fw.Write(Begin(HeadHTM));
 
             // HTM
             string i = "4";
             string HTM = "";
             string Code_ii = "";
-            msg.Read(mbType.WANG_MSG_FACE, i, lan_Type, Style, ref HTM, ref Code_ii);
+            msg.Read(mbType.Message, i, lan_Type, Style, ref HTM, ref Code_ii);
 
             string strSQL;
 
@@ -1066,7 +1066,7 @@ namespace PelveTra
                 // Share_All
                 string Share_AllHTM = "";
                 string Share_AllCode = "";
-                msg.Read(mbType.WANG_MSG_RETURN, "1", lan_Type, Style, ref Share_AllHTM, ref Share_AllCode);
+                msg.Read(mbType.Share, "1", lan_Type, Style, ref Share_AllHTM, ref Share_AllCode);
                 HTM = HTM.Replace("{--Share_All--}", Share_AllHTM);
                 HTM = HTM.Replace("{--CssUrl--}", CssUrl);
             }
@@ -1076,7 +1076,7 @@ namespace PelveTra
                 // Share
                 string ShareHTM = "";
                 string ShareCode = "";
-                msg.Read(mbType.WANG_MSG_FACE, "0", lan_Type, Style, ref ShareHTM, ref ShareCode);
+                msg.Read(mbType.Message, "0", lan_Type, Style, ref ShareHTM, ref ShareCode);
                 HTM = HTM.Replace("{--Share--}", ShareHTM);
             }
 

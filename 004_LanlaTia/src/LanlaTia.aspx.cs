@@ -16,7 +16,7 @@ namespace LanlaTia
         string Guest;
 
         //语言
-        lanType lan_Type = lanType.cn;
+        lanType lan_Type = lanType.GB2312;
         //风格
         string Style = "1";
 
@@ -31,7 +31,7 @@ namespace LanlaTia
             BeginTime = System.DateTime.Now;
 
             User c = new User();
-            c.Login(mbType.center, ref LoginName, ref Hidden, ref Guest);
+            c.Login(mbType.Search, ref LoginName, ref Hidden, ref Guest);
 
             Web b = new Web();
             switch (b.ck("A"))
@@ -102,19 +102,19 @@ namespace LanlaTia
             string TypeValue1 = "1";
             string Value = "";
             string t = "";
-            c.Read(mbType.Index, TypeValue1, lan_Type, Style, ref Value, ref t);
+            c.Read(mbType.Search, TypeValue1, lan_Type, Style, ref Value, ref t);
             if (b.IsIn("Share_All", t))
             {
                 string Share_Value1 = "";
                 string t1 = "";
-                c.Read(mbType.List, "1", lan_Type, Style, ref Share_Value1, ref t1);
+                c.Read(mbType.Share, "1", lan_Type, Style, ref Share_Value1, ref t1);
                 Value = Value.Replace("{--Share_All--}", Share_Value1);
             }
             if (b.IsIn("Share", t))
             {
                 string Share_SkinType1 = "";
                 string Share_SkinValue1 = "";
-                c.Read(mbType.Index, "0", lan_Type, Style, ref Share_SkinValue1, ref Share_SkinType1);
+                c.Read(mbType.Search, "0", lan_Type, Style, ref Share_SkinValue1, ref Share_SkinType1);
                 Value = Value.Replace("{--Share--}", Share_SkinValue1);
 
             }
@@ -134,7 +134,7 @@ namespace LanlaTia
             string STYLE_HTML_HEAD = "";
             string Share_SkinType00 = "";
 
-            c.Read(mbType.List, "0", lan_Type, Style, ref STYLE_HTML_HEAD, ref Share_SkinType00);
+            c.Read(mbType.Share, "0", lan_Type, Style, ref STYLE_HTML_HEAD, ref Share_SkinType00);
             a.Write(Begin(STYLE_HTML_HEAD));
 
             Value = Value.Replace("{--CssUrl--}", CssUrl);
@@ -183,12 +183,12 @@ namespace LanlaTia
             string Share_SkinType1 = "";
             string Share_SkinValue1;
             string Share_SkinType2;
-            c.Read(mbType.Index, TypeValue1, lan_Type, Style, ref STYLE_HTML_LIST, ref Share_SkinType1);
+            c.Read(mbType.Search, TypeValue1, lan_Type, Style, ref STYLE_HTML_LIST, ref Share_SkinType1);
             if (b.IsIn("Share_All", Share_SkinType1))
             {
                 Share_SkinValue1 = "";
                 Share_SkinType2 = "";
-                c.Read(mbType.List, "1", lan_Type, Style, ref Share_SkinValue1, ref Share_SkinType2);
+                c.Read(mbType.Share, "1", lan_Type, Style, ref Share_SkinValue1, ref Share_SkinType2);
                 STYLE_HTML_LIST = STYLE_HTML_LIST.Replace("{--Share_All--}", Share_SkinValue1);
             }
             if (b.IsIn("Share", Share_SkinType1))
@@ -196,7 +196,7 @@ namespace LanlaTia
 
                 Share_SkinValue1 = "";
                 Share_SkinType2 = "";
-                c.Read(mbType.Index, "0", lan_Type, Style, ref Share_SkinValue1, ref Share_SkinType2);
+                c.Read(mbType.Search, "0", lan_Type, Style, ref Share_SkinValue1, ref Share_SkinType2);
                 STYLE_HTML_LIST = STYLE_HTML_LIST.Replace("{--Share--}", Share_SkinValue1);
 
             }
@@ -218,7 +218,7 @@ namespace LanlaTia
 
                 string B2_TB1 = "QuaroLin_B2";
                 string dbConn1 = "";
-                dbType idbType1 = dbType.not;
+                dbType idbType1 = dbType.Stop;
                 Road ga = new Road();
                 ga.Read(B2_TB1, ref idbType1, ref dbConn1);
 
@@ -291,10 +291,10 @@ namespace LanlaTia
 
                 switch (idbType1)
                 {
-                    case dbType.access:
+                    case dbType.Access:
                         Buffer.Append(ListB2_MDB(STYLE_HTML_HEAD, url, strSQL, Page.BeginDr, Page.EndDr, dbConn1).ToString());
                         break;
-                    case dbType.sql:
+                    case dbType.MSSQL:
                         Buffer.Append(ListB2_SQL(STYLE_HTML_HEAD, url, strSQL, Page.BeginDr, Page.EndDr, dbConn1).ToString());
                         break;
                 }
@@ -309,7 +309,7 @@ namespace LanlaTia
             string STYLE_HTML_HEAD00 = "";
             string Share_SkinType00 = "";
 
-            c.Read(mbType.List, "0", lan_Type, Style, ref STYLE_HTML_HEAD00, ref Share_SkinType00);
+            c.Read(mbType.Share, "0", lan_Type, Style, ref STYLE_HTML_HEAD00, ref Share_SkinType00);
             a.Write(Begin(STYLE_HTML_HEAD00));
 
             STYLE_HTML_LIST = STYLE_HTML_LIST.Replace("{--CssUrl--}", CssUrl);

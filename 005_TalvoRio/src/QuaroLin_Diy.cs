@@ -24,7 +24,7 @@ namespace TalvoRio
 		{
 			LoginName="";
 			DirName="Diy";
-			lan_Type=EvviTor.lanType.B5;
+			lan_Type=EvviTor.lanType.BIG5;
 			Style="1";
 			//更换CSS目录
 			CssUrl="style/"+Style+"/"+lan_Type+"/"+DirName;
@@ -33,7 +33,7 @@ namespace TalvoRio
 			//实例化User
 			EvviTor.User phpNet_User=new EvviTor.User();
 			//读取状态帐号密码判断是否合法
-			phpNet_User.Login(EvviTor.mbType.Console,ref LoginName,ref Hidden,ref Guest);
+			phpNet_User.Login(EvviTor.mbType.DIY,ref LoginName,ref Hidden,ref Guest);
 			//首页
 			Index();
 		}
@@ -70,8 +70,8 @@ namespace TalvoRio
 				//模板
 				EvviTor.Str phpStr=new EvviTor.Str();
 				EvviTor.mbType mbT=new EvviTor.mbType();
-				mbT=EvviTor.mbType.Null;
-				mbT=phpNetMB.ConvertToType(ClassA);
+				mbT=EvviTor.mbType.DIY;
+				mbT=(EvviTor.mbType)phpNetMB.ConvertToType(ClassA);
 				phpNetMB.Read(mbT,ClassB,lan_Type,Style,ref s_File,ref s_Share);
 				//取得信息
 				if(phpStr.IsIn("Share_All",s_Share)){

@@ -20,7 +20,7 @@ namespace TalvoRio
             Style = "1";
             CssUrl = "style/" + Style + "/" + lan_Type + "/" + DirName;
             User user = new User();
-            user.Login(mbType.MB4, ref LoginName, ref Hidden, ref Guest);
+            user.Login(mbType.BBS, ref LoginName, ref Hidden, ref Guest);
             Web web = new Web();
             string A = web.ck("A");
             switch (A)

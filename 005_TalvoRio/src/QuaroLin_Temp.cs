@@ -24,7 +24,7 @@ namespace TalvoRio
 		{
 			LoginName="";
 			DirName="User";
-			lan_Type=EvviTor.lanType.B5;
+			lan_Type=EvviTor.lanType.BIG5;
 			Style="1";
 			//记时开始
 			BeginTime=System.DateTime.Now;

@@ -25,14 +25,14 @@ namespace TalvoRio
 		{
 			LoginName="";
 			DirName="User";
-			lan_Type=EvviTor.lanType.B5;
+			lan_Type=EvviTor.lanType.BIG5;
 			Style="1";
 			//更换CSS目录
 			CssUrl="style/"+Style+"/"+lan_Type+"/"+DirName;
 			//实例化User
 			EvviTor.User phpNet_User=new EvviTor.User();
 			//读取状态帐号密码判断是否合法
-			phpNet_User.Login(EvviTor.mbType.Console,ref LoginName,ref Hidden,ref Guest);
+			phpNet_User.Login(EvviTor.mbType.User,ref LoginName,ref Hidden,ref Guest);
 			//首部
 			Response.Write("<link rel=stylesheet href="+CssUrl+"/style.css type=text/css>");
 		}
@@ -360,7 +360,7 @@ namespace TalvoRio
 			}
 			EvviTor.Road Road10 = new EvviTor.Road();
 			string ConnSet_10="";
-			EvviTor.dbType SType_10=EvviTor.dbType.Null;
+			EvviTor.dbType SType_10=EvviTor.dbType.Stop;
 			Road10.Read("QuaroLin_F3_"+s_U1_TB,ref SType_10,ref ConnSet_10);
 			EvviTor.MDB EvviTorDB_10;		//声明Access类
 			EvviTor.MS_SQL EvviTorSQL_10;	//声明MSSQL类
@@ -374,7 +374,7 @@ namespace TalvoRio
 					sql="select F3_ID from QuaroLin_F3_"+s_U1_TB+" where U1_1='"+SqlText(LoginName)+"' order by F3_ID DESC ";
 					s_ResultID=EvviTorDB_10.Read(sql,"F3_ID");
 				break;
-				case EvviTor.dbType.SQL:
+				case EvviTor.dbType.MSSQL:
 					EvviTorSQL_10=new EvviTor.MS_SQL();				//实例化MS_SQL类
 					EvviTorSQL_10.ConnSet=ConnSet_10;				//连接地址
 					sql="insert into QuaroLin_F3_"+s_U1_TB+"( F3_TB,U1_1,F3_1,F3_2,F3_3,F3_4,F3_5,F3_6,F3_7,F3_8,F3_9,F3_10,F3_11,F3_12,F3_13,F3_14) values("+s_U1_TB+",'"+SqlText(LoginName)+"','"+s_File+"','"+SqlText(s_FileExt)+"',"+s_FileSizeByte+",'"+s_Ding+"','"+s_ServerPath+"','"+s_U1_1_4+"','"+s_U1_1_6+"','"+s_U1_1_7+"','"+s_U1_1_8+"',"+s_F3_13+",'"+s_IsBaoHan+"',"+s_OtherFileID+",'"+s_Width+"','"+s_Height+"')";

@@ -15,7 +15,7 @@ namespace TalvoRio
     public class TalvoRio : System.Web.UI.Page
     {
         private string LoginName, Hidden, Guest;
-        private lanType lan_Type=lanType.CN;
+        private lanType lan_Type=lanType.GB2312;
         private string Style = "1";
         private string CssUrl;
         private string DirName = "User";
@@ -96,7 +96,7 @@ namespace TalvoRio
             MB MB = new MB();
 
             string T = "", T2 = "";
-            MB.Read(mbType.Common, "0", lan_Type, Style, ref T, ref T2);
+            MB.Read(mbType.Share, "0", lan_Type, Style, ref T, ref T2);
             W.Write(Begin(T));
 
             string NB = "1";
@@ -107,7 +107,7 @@ namespace TalvoRio
             if (S.IsIn("Share_All", SStr2))
             {
                 string SStr_A = "", SStr_A2 = "";
-                MB.Read(mbType.Common, "1", lan_Type, Style, ref SStr_A, ref SStr_A2);
+                MB.Read(mbType.Share, "1", lan_Type, Style, ref SStr_A, ref SStr_A2);
                 SStr = SStr.Replace("{--Share_All--}", SStr_A);
             }
 
@@ -132,7 +132,7 @@ namespace TalvoRio
             Str S = new Str();
 
             string T = "", T2 = "";
-            MB.Read(mbType.Common, "0", lan_Type, Style, ref T, ref T2);
+            MB.Read(mbType.Share, "0", lan_Type, Style, ref T, ref T2);
             W.Write(Begin(T));
 
             string NB = "2";
@@ -143,7 +143,7 @@ namespace TalvoRio
             if (S.IsIn("Share_All", SStr2))
             {
                 string SStr_A = "", SStr_A2 = "";
-                MB.Read(mbType.Common, "1", lan_Type, Style, ref SStr_A, ref SStr_A2);
+                MB.Read(mbType.Share, "1", lan_Type, Style, ref SStr_A, ref SStr_A2);
                 SStr = SStr.Replace("{--Share_All--}", SStr_A);
             }
            
@@ -304,7 +304,7 @@ namespace TalvoRio
             Language L =new Language();
 
             string T = "", T2 = "";
-            MB.Read(mbType.Common, "0", lan_Type, Style, ref T, ref T2);
+            MB.Read(mbType.Share, "0", lan_Type, Style, ref T, ref T2);
             W.Write(Begin(T));
 
             string NB = "3";
@@ -460,7 +460,7 @@ namespace TalvoRio
                     case "Share_All":
                         string Share_All = "";
                         string Share_All2 = "";
-                        MB.Read(mbType.Common, "1", lan_Type, Style, ref Share_All, ref Share_All2);
+                        MB.Read(mbType.Share, "1", lan_Type, Style, ref Share_All, ref Share_All2);
                         SStr = SStr.Replace("{--Share_All--}", Share_All);
                         break;
                     case "Share":
@@ -484,7 +484,7 @@ namespace TalvoRio
             MB MB = new MB();
 
             string T = "", T2 = "";
-            MB.Read(mbType.Common, "0", lan_Type, Style, ref T, ref T2);
+            MB.Read(mbType.Share, "0", lan_Type, Style, ref T, ref T2);
             W.Write(Begin(T));
 
             string NB = "4";
@@ -497,7 +497,7 @@ namespace TalvoRio
             if (S.IsIn("Share_All", SStr2))
             {
                 string SStr_A = "", SStr_A2 = "";
-                MB.Read(mbType.Common, "1", lan_Type, Style, ref SStr_A, ref SStr_A2);
+                MB.Read(mbType.Share, "1", lan_Type, Style, ref SStr_A, ref SStr_A2);
                 SStr = SStr.Replace("{--Share_All--}", SStr_A);
             }
 
@@ -571,7 +571,7 @@ namespace TalvoRio
             }
 
             string T = "", T2b = "";
-            MB.Read(mbType.Common, "0", lan_Type, Style, ref T, ref T2b);
+            MB.Read(mbType.Share, "0", lan_Type, Style, ref T, ref T2b);
             W.Write(Begin(T));
 
             string NB = "5";
@@ -585,7 +585,7 @@ namespace TalvoRio
             if (S.IsIn("Share_All", SStr2))
             {
                 string SStr_A = "", SStr_A2 = "";
-                MB.Read(mbType.Common, "1", lan_Type, Style, ref SStr_A, ref SStr_A2);
+                MB.Read(mbType.Share, "1", lan_Type, Style, ref SStr_A, ref SStr_A2);
                 SStr = SStr.Replace("{--Share_All--}", SStr_A);
             }
             
@@ -643,7 +643,7 @@ namespace TalvoRio
             StringBuilder SB = new StringBuilder();                        
 
             string T = "", T2 = "";
-            MB.Read(mbType.Common, "0", lan_Type, Style, ref T, ref T2);
+            MB.Read(mbType.Share, "0", lan_Type, Style, ref T, ref T2);
             W.Write(Begin(T));
 
             Show SW = new Show();
@@ -673,7 +673,7 @@ namespace TalvoRio
                     case "Share_All":
                         string Share_All = "";
                         string Share_All2 = "";
-                        MB.Read(mbType.Common, "1", lan_Type, Style, ref Share_All, ref Share_All2);
+                        MB.Read(mbType.Share, "1", lan_Type, Style, ref Share_All, ref Share_All2);
                         SStr = SStr.Replace("{--Share_All--}", Share_All);
                         break;
                     case "Share":
@@ -793,7 +793,7 @@ namespace TalvoRio
             }
 
             string T = "", T2 = "";
-            MB.Read(mbType.Common, "0", lan_Type, Style, ref T, ref T2);
+            MB.Read(mbType.Share, "0", lan_Type, Style, ref T, ref T2);
             W.Write(Begin(T));
 
             string NB = "8";
@@ -806,7 +806,7 @@ namespace TalvoRio
             if (S.IsIn("Share_All", SStr2))
             {
                 string SStr_A = "", SStr_A2 = "";
-                MB.Read(mbType.Common, "1", lan_Type, Style, ref SStr_A, ref SStr_A2);
+                MB.Read(mbType.Share, "1", lan_Type, Style, ref SStr_A, ref SStr_A2);
                 SStr = SStr.Replace("{--Share_All--}", SStr_A);
             }
 
@@ -946,7 +946,7 @@ namespace TalvoRio
             U4_13 = RegTimeInt.ToString();
 
             string T = "", T2 = "";
-            MB.Read(mbType.Common, "0", lan_Type, Style, ref T, ref T2);
+            MB.Read(mbType.Share, "0", lan_Type, Style, ref T, ref T2);
             W.Write(Begin(T));
 
             string NB = "9";
@@ -959,7 +959,7 @@ namespace TalvoRio
             if (S.IsIn("Share_All", SStr2))
             {
                 string SStr_A = "", SStr_A2 = "";
-                MB.Read(mbType.Common, "1", lan_Type, Style, ref SStr_A, ref SStr_A2);
+                MB.Read(mbType.Share, "1", lan_Type, Style, ref SStr_A, ref SStr_A2);
                 SStr = SStr.Replace("{--Share_All--}", SStr_A);
             }
 
@@ -1113,7 +1113,7 @@ namespace TalvoRio
             MB MB = new MB();
 
             string T = "", T2 = "";
-            MB.Read(mbType.Common, "0", lan_Type, Style, ref T, ref T2);
+            MB.Read(mbType.Share, "0", lan_Type, Style, ref T, ref T2);
             W.Write(Begin(T));
 
             string NB = "10";
@@ -1126,7 +1126,7 @@ namespace TalvoRio
             if (S.IsIn("Share_All", SStr2))
             {
                 string SStr_A = "", SStr_A2 = "";
-                MB.Read(mbType.Common, "1", lan_Type, Style, ref SStr_A, ref SStr_A2);
+                MB.Read(mbType.Share, "1", lan_Type, Style, ref SStr_A, ref SStr_A2);
                 SStr = SStr.Replace("{--Share_All--}", SStr_A);
             }
            
@@ -1153,7 +1153,7 @@ namespace TalvoRio
             User U = new User();
 
             string T = "", T2 = "";
-            MB.Read(mbType.Common, "0", lan_Type, Style, ref T, ref T2);
+            MB.Read(mbType.Share, "0", lan_Type, Style, ref T, ref T2);
             W.Write(Begin(T));
 
             string LN = S.CheckEName(W.cfm("U1_1").ToLower());
@@ -1233,7 +1233,7 @@ namespace TalvoRio
             if (S.IsIn("Share_All", SStr2))
             {
                 string SStr_A = "", SStr_A2 = "";
-                MB.Read(mbType.Common, "1", lan_Type, Style, ref SStr_A, ref SStr_A2);
+                MB.Read(mbType.Share, "1", lan_Type, Style, ref SStr_A, ref SStr_A2);
                 SStr = SStr.Replace("{--Share_All--}", SStr_A);
             }
             
@@ -1267,7 +1267,7 @@ namespace TalvoRio
             }
 
             string T = "", T2 = "";
-            MB.Read(mbType.Common, "0", lan_Type, Style, ref T, ref T2);
+            MB.Read(mbType.Share, "0", lan_Type, Style, ref T, ref T2);
             W.Write(Begin(T));
 
             string NB = "15";
@@ -1320,7 +1320,7 @@ namespace TalvoRio
             if (S.IsIn("Share_All", SStr2))
             {
                 string SStr_A = "", SStr_A2 = "";
-                MB.Read(mbType.Common, "1", lan_Type, Style, ref SStr_A, ref SStr_A2);
+                MB.Read(mbType.Share, "1", lan_Type, Style, ref SStr_A, ref SStr_A2);
                 SStr = SStr.Replace("{--Share_All--}", SStr_A);
             }
 
@@ -1505,7 +1505,7 @@ namespace TalvoRio
 
             string Strs,StrEnd;
             string T = "", T2 = "";
-            MB.Read(mbType.Common, "0", lan_Type, Style, ref T, ref T2);
+            MB.Read(mbType.Share, "0", lan_Type, Style, ref T, ref T2);
             W.Write(Begin(T));
 
             //----开始读取“在线会员列表”模板-------
@@ -1611,7 +1611,7 @@ namespace TalvoRio
             if (S.IsIn("Share_All", SStr2))
             {
                 string SStr_A = "", SStr_A2 = "";
-                MB.Read(mbType.Common, "1", lan_Type, Style, ref SStr_A, ref SStr_A2);
+                MB.Read(mbType.Share, "1", lan_Type, Style, ref SStr_A, ref SStr_A2);
                 SStr = SStr.Replace("{--Share_All--}", SStr_A);
             }
 

@@ -32,7 +32,7 @@ namespace TalvoRio
             CssUrl = "style/" + Style + "/" + lan_Type + "/" + DirName;
             BeginTime = DateTime.Now;
             User user = new User();
-            user.Login(mbType.MB3, ref LoginName, ref Hidden, ref Guest);
+            user.Login(mbType.Index, ref LoginName, ref Hidden, ref Guest);
             D1_1();
 
         }
@@ -110,22 +110,22 @@ namespace TalvoRio
             MB mb = new MB();
             string MBNametmp = "";
             string MBName = "";
-            mb.Read(mbType.MB0, "0", lan_Type, Style, ref MBNametmp, ref MBName);
+            mb.Read(mbType.Share, "0", lan_Type, Style, ref MBNametmp, ref MBName);
             web.Write(Begin(MBName));
 
             string MB = "1";
             string MBTitle = "", MBContent = "";
-            mb.Read(mbType.MB2, MB, lan_Type, Style, ref MBTitle, ref MBContent);
+            mb.Read(mbType.Index, MB, lan_Type, Style, ref MBTitle, ref MBContent);
             if (str.IsIn("Share_All", MBContent))
             {
                 string SMB = "", SMBName = "";
-                mb.Read(mbType.MB0, "1", lan_Type, Style, ref SMB, ref SMBName);
+                mb.Read(mbType.Share, "1", lan_Type, Style, ref SMB, ref SMBName);
                 MBTitle = MBTitle.Replace("{--Share_All--}", SMBName);
             }
             if (str.IsIn("Share", MBContent))
             {
                 string fMB = "", fMBName = "";
-                mb.Read(mbType.MB1, "0", lan_Type, Style, ref fMB, ref fMBName);
+                mb.Read(mbType.Index, "0", lan_Type, Style, ref fMB, ref fMBName);
                 MBTitle = MBTitle.Replace("{--Share--}", fMB);
             }
             MBTitle = MBTitle.Replace("{--CssUrl--}", CssUrl);

@@ -3,9 +3,7 @@ namespace EvviTor
     using System;
     using System.Web;
 
-    using Fenritia.Common.Tools;
 
-    using Fenritia.Utilities.ArrayString;
     /// <summary>
     /// Builds the numbered per-member, forum, article and file sub-tables and produces the CREATE
     /// TABLE and CREATE INDEX scripts for the shared tables. Every sub-table name is a base name,

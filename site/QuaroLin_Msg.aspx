@@ -1,0 +1,1 @@
+<%@ Page Language="C#" Inherits="PelveTra.QuaroLin_Msg" %>
