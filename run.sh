@@ -47,6 +47,7 @@ http {
 		listen 127.0.0.1:$PORT;
 		root $DATA/www;
 		index index.aspx;
+		charset utf-8;
 		location / {
 			include /etc/nginx/fastcgi_params;
 			fastcgi_param SCRIPT_FILENAME \$document_root\$fastcgi_script_name;

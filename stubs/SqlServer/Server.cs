@@ -234,6 +234,7 @@ namespace SqlServerStub
         readonly Dictionary<string, Dictionary<string, string>> tables = new Dictionary<string, Dictionary<string, string>>(StringComparer.OrdinalIgnoreCase);
         long schemaVersion = -1;
         bool schemaChecked;
+        long Count;   // rows of the last statement
 
         public Session(TcpClient c, string dataDir) { client = c; dir = dataDir; }
 
@@ -241,6 +242,7 @@ namespace SqlServerStub
         {
             try
             {
+                client.NoDelay = true;
                 net = client.GetStream();
                 byte type, status;
                 byte[] msg;
@@ -282,21 +284,20 @@ namespace SqlServerStub
             return b;
         }
 
-        // The response, split into packets of the negotiated size.
+        // The response, split into packets of the negotiated size, written at once.
         void Send(Tds t)
         {
             var data = t.M.ToArray();
-            int max = packetSize - 8, o = 0;
+            var o = new MemoryStream();
+            int max = packetSize - 8, i = 0;
             do
             {
-                int n = Math.Min(max, data.Length - o);
-                bool last = o + n >= data.Length;
-                var h = new byte[] { 4, (byte)(last ? 1 : 0), (byte)((n + 8) >> 8), (byte)(n + 8), 0, 51, ++packetId, 0 };
-                net.Write(h, 0, 8);
-                net.Write(data, o, n);
-                o += n;
-            } while (o < data.Length);
-            net.Flush();
+                int n = Math.Min(max, data.Length - i);
+                o.Write(new byte[] { 4, (byte)(i + n >= data.Length ? 1 : 0), (byte)((n + 8) >> 8), (byte)(n + 8), 0, 51, ++packetId, 0 }, 0, 8);
+                o.Write(data, i, n);
+                i += n;
+            } while (i < data.Length);
+            net.Write(o.GetBuffer(), 0, (int)o.Length);
         }
 
         void Handle(byte type, byte status, byte[] m)
@@ -309,17 +310,25 @@ namespace SqlServerStub
                 lastIdentity = null;
                 t.EnvChange(18, new byte[] { 0, 0 });
             }
-            switch (type)
+            try
             {
-                case 0x12: PreLogin(t); break;
-                case 0x10: Login(m, t); break;
-                case 0x01:
-                    int h = BitConverter.ToInt32(m, 0);
-                    Exec(Encoding.Unicode.GetString(m, h, m.Length - h), null, t, false);
-                    break;
-                case 0x03: Rpc(m, t); break;
-                case 0x06: t.Done(0xFD, 0x20, 0, 0); break;
-                default: t.Error(50000, "Request type " + type + " is not supported."); t.Done(0xFD, 2, 0, 0); break;
+                switch (type)
+                {
+                    case 0x12: PreLogin(t); break;
+                    case 0x10: Login(m, t); break;
+                    case 0x01:
+                        int h = BitConverter.ToInt32(m, 0);
+                        Exec(Encoding.Unicode.GetString(m, h, m.Length - h), null, t, false);
+                        break;
+                    case 0x03: Rpc(m, t); break;
+                    case 0x06: t.Done(0xFD, 0x20, 0, 0); break;
+                    default: throw new NotSupportedException("Request type " + type + " is not supported.");
+                }
+            }
+            catch (Exception e) when (!(e is IOException))
+            {
+                t.Error(50000, e.Message);
+                t.Done(0xFD, 2, 0, 0);
             }
             Send(t);
         }
@@ -345,9 +354,9 @@ namespace SqlServerStub
             int ib = BitConverter.ToUInt16(m, 68), cch = BitConverter.ToUInt16(m, 70);
             string name = cch > 0 ? Encoding.Unicode.GetString(m, ib, cch * 2) : "master";
             packetSize = Math.Max(512, Math.Min(32767, size > 0 ? size : 4096));
-            db = new SqliteConnection("Data Source=" + Path.Combine(dir, name + ".db") + ";Version=3");
+            // WAL: readers and writers of the other sessions don't block each other; a busy database is retried.
+            db = new SqliteConnection("Data Source=" + Path.Combine(dir, name + ".db") + ";Version=3;Journal Mode=WAL;Synchronous=Normal;Default Timeout=30");
             db.Open();
-            using (var c = new SqliteCommand("PRAGMA busy_timeout=30000; PRAGMA journal_mode=WAL", db)) c.ExecuteNonQuery();
 
             var env = new Tds();
             env.BStr(name); env.BStr("master");
@@ -446,8 +455,6 @@ namespace SqlServerStub
             if (rpc) { t.U8(0x79); t.I32(0); t.Done(0xFE, 0, 0, 0); }
         }
 
-        long Count;
-
         // One statement: its tokens into r; returns the DONE status bits (0x10 count, 0x02 error).
         int Run(Stmt s, List<KeyValuePair<string, object>> ps, Tds r)
         {
@@ -496,9 +503,12 @@ namespace SqlServerStub
             }
             catch (SqliteException e)
             {
-                string msg = e.Message.Split('\n').Last().Trim();
-                Fail(r, msg.Contains("no such table") ? 208 : msg.Contains("no such column") ? 207 : msg.Contains("syntax error") ? 102
-                    : msg.Contains("already exists") ? 2714 : msg.Contains("NOT NULL") ? 515 : 50000, msg);
+                string msg = e.Message.Split('\n').Last().Trim(), name = msg.Substring(msg.IndexOf(':') + 1).Trim();
+                if (msg.StartsWith("no such table")) Fail(r, 208, "Invalid object name '" + name + "'.");
+                else if (msg.StartsWith("no such column")) Fail(r, 207, "Invalid column name '" + name + "'.");
+                else if (msg.StartsWith("table ") && msg.EndsWith("already exists"))
+                    Fail(r, 2714, "There is already an object named '" + msg.Split(' ')[1].Trim('[', ']') + "' in the database.");
+                else Fail(r, msg.Contains("syntax error") ? 102 : msg.Contains("already exists") ? 1913 : msg.Contains("NOT NULL") ? 515 : 50000, msg);
             }
             return 2;
         }

@@ -19,7 +19,11 @@ namespace SqlServerStub
         public string Sql, Table, Error;
         public int ErrorNumber;
         public bool On, ExplicitId, HasIdentity;
-        public override string ToString() { return Kind == StmtKind.Error ? "error " + ErrorNumber + ": " + Error : Sql; }
+        public override string ToString()
+        {
+            return Kind == StmtKind.Error ? "error " + ErrorNumber + ": " + Error : Kind == StmtKind.Identity ? "select @@identity"
+                : Kind == StmtKind.IdentityInsert ? "set identity_insert " + Table + (On ? " on" : " off") : Kind == StmtKind.None ? "" : Sql;
+        }
     }
 
     public class SqlError : Exception
@@ -295,15 +299,16 @@ namespace SqlServerStub
             if (type.StartsWith("datetime")) return "'" + ToDate(v) + "'";
             if (IsNumber(type))
             {
+                // '' is 0 for int and float; a decimal (and any other text) is refused, as SQL Server does.
                 v = v.Trim();
-                if (v == "") return "0";
-                bool whole = type == "identity" || type.StartsWith("int") || type.EndsWith("int") || type == "bit";
+                bool whole = type.StartsWith("int") || type.EndsWith("int") || type == "bit", fl = type.StartsWith("float") || type == "real";
                 long n;
                 decimal d;
+                if (v == "" && (whole || fl)) return "0";
                 if (whole && long.TryParse(v, NumberStyles.Integer, Inv, out n)) return n.ToString(Inv);
                 if (!whole && decimal.TryParse(v, NumberStyles.Float, Inv, out d)) return d.ToString(Inv);
-                throw new SqlError(245, "Conversion failed when converting the nvarchar value '" + v + "' to data type "
-                    + (type == "identity" ? "numeric" : type.Split('(')[0]) + ".");
+                if (whole) throw new SqlError(245, "Conversion failed when converting the nvarchar value '" + v + "' to data type int.");
+                throw new SqlError(8114, "Error converting data type nvarchar to " + (fl ? "float." : "numeric."));
             }
             if (assign)
             {
