@@ -42,6 +42,34 @@ namespace QuaroLin.Tests
 				Thread.Sleep(1000);
 			}
 			Install(b, "0");
+			foreach (string sel in Groups) b.Post("ObraLix.aspx", "A", "D1_4", "We", "Admin_DB", "M", "", "Sel", sel);
+			SetRoad(b, "2");
+			Copy(b, "2", "2", "1");   // templates, Access to MSSQL
+			Copy(b, "3", "2", "1");   // categories
+		}
+
+		/// <summary>Admin_DB's 28 table groups.</summary>
+		public static readonly string[] Groups = "1 1_1 1_2 1_3 1_4 1_5 4 4_1 4_2 4_3 4_4 4_5 4_6 5 5_1 5_2 5_3 5_4 5_5 5_6 5_7 5_8 6 6_1 6_2 6_3 6_4 6_5".Split(' ');
+
+		/// <summary>Admin_Road: road 0 switched to the given kind, the other fields as installed.</summary>
+		public string SetRoad(Browser b, string kind)
+		{
+			return b.Post("ObraLix.aspx", "A", "D1_2", "We", "Admin_Road", "Road", "0", "I0", AccessFile, "I1", "127.0.0.1," + SqlPort,
+				"I2", "sa", "I3", "quarolin", "I4", "QuaroLin", "I5", kind, "I6", "");
+		}
+
+		/// <summary>Admin_DB's copy tool: D1_2_Post, then the D1_2 pages it chains to (1 = MSSQL, 2 = Access); returns the last page.</summary>
+		public string Copy(Browser b, string sel, string source, string target)
+		{
+			b.Post("ObraLix.aspx", "A", "D1_2_Post", "We", "Admin_DB", "M", "", "GoOn", "", "dbSource", source, "dbTarget", target, "dbMax", "50", "dbNo", "0", "Sel", sel);
+			string url = "ObraLix.aspx?A=D1_2&We=Admin_DB&M=&Sel=" + sel + "&dbSource=" + source + "&dbTarget=" + target + "&ClearData=&dbBegin=0&dbNo=0&TableNoMax=0&Total=0&dbMax=50", page = "";
+			for (int i = 0; i < 100 && url != null; i++)
+			{
+				page = b.Get(url);
+				var m = System.Text.RegularExpressions.Regex.Match(page, "url=\"([^\"]*)\"");
+				url = m.Success ? WebUtility.HtmlDecode(m.Groups[1].Value) : null;
+			}
+			return page;
 		}
 
 		/// <summary>Setup step 1: the install page saved with security level None and road 0 of the given kind.</summary>
@@ -57,6 +85,16 @@ namespace QuaroLin.Tests
 		{
 			var l = new TcpListener(IPAddress.Loopback, 0); l.Start();
 			int p = ((IPEndPoint)l.LocalEndpoint).Port; l.Stop(); return p;
+		}
+
+		/// <summary>First column of the first row of a query on the site's database, as the SQL Server stand-in keeps it.</summary>
+		public string Db(string sql)
+		{
+			using (var c = new Mono.Data.Sqlite.SqliteConnection("Data Source=" + Path.Combine(Data, "db", "QuaroLin.db") + ";Journal Mode=WAL"))
+			{
+				c.Open();
+				using (var cmd = c.CreateCommand()) { cmd.CommandText = sql; return Convert.ToString(cmd.ExecuteScalar()); }
+			}
 		}
 
 		public string WebRoot(string file) { return Path.Combine(Data, "www", file); }
