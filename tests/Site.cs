@@ -46,6 +46,24 @@ namespace QuaroLin.Tests
 			SetRoad(b, "2");
 			Copy(b, "2", "2", "1");   // templates, Access to MSSQL
 			Copy(b, "3", "2", "1");   // categories
+			// Steps 5-6: two members register; "admin" becomes super administrator (group 1, power "0").
+			Admin = Register("admin", "secret1", "admin@example.com", "站长");
+			Member = Register("member2", "secret2", "m2@example.com", "会员二");
+			Admin.Post("ObraLix.aspx", "A", "D1_2", "We", "Admin_Power", "M", "", "U5_2", "超级管理组", "U5_1", "1", "U5_4", "all");
+			Admin.Post("ObraLix.aspx", "A", "D1_6", "We", "Admin_Power", "U5_ID", "1", "M", "", "U5_3", "0");
+			Admin.Post("ObraLix.aspx", "A", "D1_9", "We", "Admin_Power", "M", "", "U1_1", "admin", "U4_12", "adminpw", "U5_1", "1", "U6_2", "0");
+			Admin.Post("ObraLix.aspx", "A", "D1_4", "We", "Admin_Road");   // restart: the power cache is read again
+		}
+
+		/// <summary>The super administrator and a plain member, each logged in in a browser of its own.</summary>
+		public readonly Browser Admin, Member;
+
+		/// <summary>Registers a member through TalvoRio.aspx D1_2 -> D1_3; the new member is logged in in the returned browser.</summary>
+		public Browser Register(string name, string pwd, string email, string nick)
+		{
+			var b = new Browser(this);
+			b.Post("TalvoRio.aspx?A=D1_3", "LoginName", name, "LoginPwd", pwd, "LoginPwd2", pwd, "Email", email, "CName", nick, "Sex", "1");
+			return b;
 		}
 
 		/// <summary>Admin_DB's 28 table groups.</summary>

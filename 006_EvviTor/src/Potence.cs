@@ -463,7 +463,7 @@ namespace EvviTor
        MyPower=U5_3+","+U6_1;
        MyPower=MyPower.TrimEnd(',');
        if(a.IsIn("0",MyPower)){return false;}	
-       return (a.IsIn(Power,MyPower));
+       return (!a.IsIn(Power,MyPower));
     }
 
     /// <summary>

@@ -211,7 +211,8 @@ namespace EvviTor
             inSQL += U2_10 + "','";
             inSQL += U2_11 + "','";
             inSQL += U2_12 + "','";
-            inSQL += U2_13 + "')";
+            inSQL += U2_13 + "','";
+            inSQL += U2_14 + "')";
             db.Write(inSQL, DBField);
 
             inSQL = "insert into QuaroLin_U3_" + szBat + "(" + Field("U3") + ") values('";
