@@ -77,7 +77,7 @@ namespace ObraLix
         {
             try
             {
-                string root = System.IO.Path.GetFullPath(ServerPath == "" ? "." : ServerPath).TrimEnd('\\', '/') + "\\";
+                string root = System.IO.Path.GetFullPath(ServerPath == "" ? "." : ServerPath).TrimEnd('\\', '/') + System.IO.Path.DirectorySeparatorChar;
                 return System.IO.Path.GetFullPath(FullPath).StartsWith(root, StringComparison.OrdinalIgnoreCase);
             }
             catch (Exception)
@@ -376,10 +376,10 @@ namespace ObraLix
                 {
                     System.IO.DirectoryInfo fil1 = (System.IO.DirectoryInfo)fil;
                     ParentID = fil1.GetDirectories(FileType).Length;
-                    PathF = PathDir + "/" + fil1.ToString();
+                    PathF = PathDir + "/" + fil1.Name;
                     Type = "<img src=" + CssUrl + "/open2.gif align=absmiddle>";
                     web.Write("<tr>");
-                    web.Write("<td class=FileName><span oncontextmenu=showMenu2();SetPath('" + web.UrlEncode(fil1.ToString()) + "') ><a href=" + Url + "&path=" + web.UrlEncode(PathF) + ">" + Type + fil1 + "</a></span></td>");
+                    web.Write("<td class=FileName><span oncontextmenu=showMenu2();SetPath('" + web.UrlEncode(fil1.Name) + "') ><a href=" + Url + "&path=" + web.UrlEncode(PathF) + ">" + Type + fil1.Name + "</a></span></td>");
                     web.Write("<td></td>");
                     web.Write("<td></td>");
                     web.Write("</tr>");
@@ -429,7 +429,7 @@ namespace ObraLix
                     web.Write("<tr class=bgtr>");
                     web.Write("<td class=FileName>");
                     web.Write("<span oncontextmenu=showMenu();SetFile('" + Str.ToNum(file.Name,1) + "') >");
-                    web.Write("<a href=" + PathDir + "/" + file + " target=_blank><img src=" + CssUrl + "/" + FileBelrinia.Exp(FileExt) + ".gif align=absmiddle> ");
+                    web.Write("<a href=" + PathDir + "/" + file.Name + " target=_blank><img src=" + CssUrl + "/" + FileBelrinia.Exp(FileExt) + ".gif align=absmiddle> ");
                     web.Write(file.Name);
                     web.Write("</a></span>");
                     web.Write("</td>");
@@ -464,7 +464,7 @@ namespace ObraLix
                     W = 6;
                     Count++;
                     ParentID = fil1.GetDirectories(FileType).Length;
-                    PathF = fil1.ToString();
+                    PathF = fil1.Name;
                     Type = "<img src=" + Img1 + " align=absmiddle><img src=" + CssUrl + "/f0.gif align=absmiddle>";
                     if(ParentID>0)
                     {
@@ -477,7 +477,7 @@ namespace ObraLix
                         c = " class=now ";
                     }
                   
-                    web.Write("<div class=r>" + Type + "<a " + c + " href=" + Url + "&path=" + web.UrlEncode(PathF) + ">" + fil1 + "</a></div>");
+                    web.Write("<div class=r>" + Type + "<a " + c + " href=" + Url + "&path=" + web.UrlEncode(PathF) + ">" + fil1.Name + "</a></div>");
                     web.Write("<div ID=T" + Count + " style=display:none>");
                     if (ParentID > 0)
                     {
@@ -514,7 +514,7 @@ namespace ObraLix
                     Count++;
                     string sID = ParentID + "_" + Count;
                     FileCount = fil1.GetDirectories("*.*").Length;
-                    PathF = Path2 + "/" + fil1;
+                    PathF = Path2 + "/" + fil1.Name;
                     Type = "<img src=" + Img1 + " align=absmiddle><img src=" + CssUrl + "/f0.gif align=absmiddle>";
                     if (FileCount > 0)
                     {
@@ -528,7 +528,7 @@ namespace ObraLix
                     }
                     web.Write("<div class=r>");
                     web.Write("<img src="+CssUrl+"/temp.gif width=" + W + " height=1>");
-                    web.Write(Type + "<a " + c + " href=" + Url + "&path=" + web.UrlEncode(PathF) + ">" + fil1 + "</a>");
+                    web.Write(Type + "<a " + c + " href=" + Url + "&path=" + web.UrlEncode(PathF) + ">" + fil1.Name + "</a>");
                     web.Write("</div>");
                     web.Write("<div ID=T" + sID + " style=display:none>");
                     if (FileCount > 0)
@@ -617,13 +617,13 @@ namespace ObraLix
                     {
                         System.IO.DirectoryInfo fil1 = (System.IO.DirectoryInfo)fil;
                         int ParentID = fil1.GetDirectories("*.*").Length;
-                        ServerPathT2 = path + "\\" + fil1.ToString();
+                        ServerPathT2 = path + "\\" + fil1.Name;
                         ServerPathT2 = ServerPathT2.Replace("\\\\", "\\");
                         string Type = "<img src=" + CssUrl + "/open2.gif align=absmiddle>";
                         web.Write("<tr class=bgtr>");
                         web.Write("<td>");
                         web.Write("<span class=m2 oncontextmenu=showMenu();SetPath('" + web.UrlEncode(ServerPathT2) + "') onmouseover=className='m1' onmouseout=className='m2' >");
-                        web.Write("<a href=ObraLix.aspx?We=Admin_File&A=D1_4&path=" + web.UrlEncode(ServerPathT2) + "&Post=" + Post + ">" + Type + fil1 + "</a>");
+                        web.Write("<a href=ObraLix.aspx?We=Admin_File&A=D1_4&path=" + web.UrlEncode(ServerPathT2) + "&Post=" + Post + ">" + Type + fil1.Name + "</a>");
                         web.Write("</span>");
                         web.Write("</td>");
                         web.Write("<td></td>");
@@ -774,7 +774,7 @@ namespace ObraLix
                 case "2":
                     if (FileName == "")
                     {
-                        web.GoTo("ObraLix.aspx?A=D1_2&path=" + web.UrlEncode(path));
+                        web.GoTo("ObraLix.aspx?We=Admin_File&A=D1_2&path=" + web.UrlEncode(path));
                     }
                     web.SessionWrite("CutPath", path);
                     web.SessionWrite("CutFile", FileName);
@@ -783,7 +783,7 @@ namespace ObraLix
                 case "3":
                     if (FileName == "")
                     {
-                        web.GoTo("ObraLix.aspx?A=D1_2&path=" + web.UrlEncode(path));
+                        web.GoTo("ObraLix.aspx?We=Admin_File&A=D1_2&path=" + web.UrlEncode(path));
                     }
                     web.SessionWrite("CopyPath", path);
                     web.SessionWrite("CopyFile", FileName);
@@ -804,7 +804,7 @@ namespace ObraLix
                 case "8":
                     if (PathName == "")
                     {
-                        web.GoTo("ObraLix.aspx?A=D1_2&path=" + web.UrlEncode(path));
+                        web.GoTo("ObraLix.aspx?We=Admin_File&A=D1_2&path=" + web.UrlEncode(path));
                     }
                     web.SessionWrite("CutDirPath", path);
                     web.SessionWrite("CutPathName", PathName);
@@ -859,7 +859,7 @@ namespace ObraLix
             web.Write("<iframe name=temp target=temp src=temp.aspx marginwidth=0 marginheight=0 scrolling=no width=1 height=1 frameborder=0></iframe>");
             web.Write("<tr>");
             web.Write("<td>");
-            web.Write("路径：<a href=ObraLix.aspx?A=D1_2&M=0&path=" + web.UrlEncode(path) + ">" + path + "</a>");
+            web.Write("路径：<a href=ObraLix.aspx?We=Admin_File&A=D1_2&M=0&path=" + web.UrlEncode(path) + ">" + path + "</a>");
             web.Write("&nbsp;&nbsp;文件名：");
             web.Write(FileName +" &nbsp;&nbsp;&nbsp;&nbsp;Ctrl + S 存盘&nbsp;&nbsp;&nbsp;&nbsp;<span ID=MSG style=color:red></span>");
             web.Write("</td>");

@@ -338,7 +338,7 @@ public class Admin_MB
    string NB1_ID, NB1_1,Code1_ID,Code2_ID,Code2_1,Code2_3,Code2_5,Code2_6,Code2_7,M,CtrlS;
    NB1_1 = web.cf("NB1_1")   ; 
    M= web.cf("M") ;
-   string CtrlS2=web.cf("");
+   string CtrlS2=web.cf("CtrlS");
    Code1_ID= web.cfa("Code1_ID");
    Code2_ID= web.cfa("Code2_ID");  
 
@@ -797,6 +797,7 @@ public class Admin_MB
 				SB.Append ("<input type=hidden name=M value='"+M+"'>"); 
 				SB.Append ("<input type=hidden name=A value='D2_4'>"); 
 				SB.Append ("<input type=hidden name=We value='Admin_MB'>"); 
+				SB.Append ("<input type=radio name=Sel value='3' checked style=display:none>"); 
 				SB.Append ("</td>");
 				SB.Append ("<td><input type=hidden name=NB1_1 value='"+NB1_1+"'></td>"); 
 				SB.Append ("<td><input type=hidden name=Code1_ID value='"+Code1_ID+"'></td>"); 
@@ -920,7 +921,7 @@ public class Admin_MB
                 web.Write ("<table width=100% >"); 
 				web.Write ("<tr><td>"); 
 		        web.Write ("类型:"+NB.Name(NB1_1)+" > "); 
-			    web.Write ("<a href=ObraLix.aspx?We=Admin_NB&A=D2_1&M=2,5&NB1_1=0 >类别设置</a> > ");
+			    web.Write ("<a href=ObraLix.aspx?We=Admin_NB&A=D1_3&M=2,5&NB1_1=0 >类别设置</a> > ");
 		         web.Write ("<a href=ObraLix.aspx?We=Admin_MB&A=D1_1&M="+M+"&NB1_ID="+SuperID+"&NB1_1="+NB1_1+" >"+Supers+"</a>");
 			    if(SuperID != NB1_ID)
 				{
@@ -1793,7 +1794,7 @@ public class Admin_MB
 	   if(Code1_1=="1")
 	   {
         App   App=new App();
-	    string ss_ApplicationCacheKey = "DIY_"+Code1_2+"_"+Code1_2+"_"+lan_Type+"_"+Style;
+	    string ss_ApplicationCacheKey = "DIY_"+Code1_1+"_"+Code1_2+"_"+(lanType)Convert.ToInt32(Code2_6)+"_"+Style;
 	   App.Del( ss_ApplicationCacheKey);
 	   }   
    

@@ -392,7 +392,7 @@ namespace ObraLix
 			//+++++++++++++++++++++++++++++++++++++++
 			HttpContext.Current.Response.Write ("<div onclick=X('A2_4') class=dh2 onmouseover=className='dh1' onmouseout=className='dh2'><img ID=PA2_4 src="+CssUrl+"/img/line_2_1.gif align=absmiddle>形象中心</div>");
 			HttpContext.Current.Response.Write ("<div class=dh3 ID=A2_4 style=display:none>");
-			HttpContext.Current.Response.Write ("<div><img src="+CssUrl+"/img/line_1_1.gif align=absmiddle><a href=ObraLix.aspx?We=Admin_Show&A=D1_3&M=2,4&Sel=4 >参数设置</a></div>");
+			HttpContext.Current.Response.Write ("<div><img src="+CssUrl+"/img/line_1_1.gif align=absmiddle><a href=ObraLix.aspx?We=Admin_Config&A=D1_3&M=2,4&Sel=4 >参数设置</a></div>");
 			HttpContext.Current.Response.Write ("<div><img src="+CssUrl+"/img/line_1_1.gif align=absmiddle><a href=ObraLix.aspx?We=Admin_NB&A=D1_1&M=2,4&NB1_1=4 >新增类别</a></div>");
 			HttpContext.Current.Response.Write ("<div><img src="+CssUrl+"/img/line_1_1.gif align=absmiddle><a href=ObraLix.aspx?We=Admin_NB&A=D1_3&M=2,4&NB1_1=4 >形象策划</a></div>");
 			HttpContext.Current.Response.Write ("</div>");

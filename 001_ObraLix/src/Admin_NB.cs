@@ -353,7 +353,7 @@ namespace ObraLix
             NB1_1 = NumList(web.cfm("NB1_1"));
             NB1_1_NB1_1 = NB1_1;
             NB2_2 = NumList(web.cfm("NB2_2"));
-            NB2_3 = web.cfm("NB2_3");
+            NB2_3 = NB.Read2(NB1_ID, NB2_2, "NB2_3");
             NB2_4 = web.cfm("NB2_4");
             NB2_5 = web.cfm("NB2_5");
 
@@ -380,7 +380,7 @@ namespace ObraLix
             #endregion
             //写缓存
             NB.Cache2_Write(NB1_ID, NB2_2, NB2_3, NB2_4, NB2_5);
-            if (web.cfm("") == "Y")
+            if (web.cfm("CtrlS") == "Y")
             {
                 web.Write("<script>try{parent.document.all.MSG.innerHTML='<font color=blue>存盘完毕...</font>';}catch(e){};</script>");
             }
@@ -1717,6 +1717,7 @@ namespace ObraLix
             string strSQL;
             strSQL = "insert into QuaroLin_NB1(NB1_1,NB1_2,NB1_3,NB1_4,NB1_5,SubID) values('" + NB1_1 + "','" + NB1_2 + "'," + NB1_3 + ",'" + NB1_4 + "','" + NB1_5 + "'," + SubID + ")";
             DB.Write(strSQL, dbName);
+            new NB().Clear();
         }
         #endregion
 
@@ -2412,6 +2413,7 @@ namespace ObraLix
                     CopySub_SQL(NB1_ID, CopyID, DBConn);
                     break;
             }
+            new NB().Clear();
         }
 
         /// <summary>

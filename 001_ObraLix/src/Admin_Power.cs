@@ -171,7 +171,7 @@ public class Admin_Power
 
 	if(U5_ID==""){k1.Write("<script>alert('非法操作！');window.history.go(-1)</script>");k1.WriteEnd();}
 	Edit(U5_ID,U5_3,M);
-	k1.GoTo("ObraLix.aspx?A=D2_1D4_2&M="+M);
+	k1.GoTo("ObraLix.aspx?We=Admin_Power&A=D1_3&M="+M);
 	}
 	void D1_7()
 	{
@@ -331,7 +331,7 @@ public class Admin_Power
 	else
 	{
 	User s=new User();
-	s.Update(U1_1,"U4_12",k.Password(U1_1,U4_12),dbTable);//插入 
+	s.Update(U1_1,"U4_12",k.Password(U1_1,U4_12),"QuaroLin_U4");//插入 
 	}
   	k1.GoTo("ObraLix.aspx?We=Admin_Power&A=D2_1&M="+M);
 	}
@@ -363,7 +363,7 @@ public class Admin_Power
 
 	User s2=new User();
 	if(m_LoginName==""){k1.Write("<script>alert('请先到前台登陆！');window.history.go(-1)</script>");k1.WriteEnd();}
-	string U4_12=s2.ReadCache(m_LoginName,"U4_12"); 
+	string U4_12=s2.Read(m_LoginName,"U4_12","QuaroLin_U4"); 
 	String U4_12Temp;   
 	Potence s=new Potence();
 	U4_12Temp=s.Password(m_LoginName,LU4_12);
@@ -451,10 +451,10 @@ public class Admin_Power
 	SQL="select * from QuaroLin_U5 where U5_1='"+SqlStr(U5_1)+"'";
 	if(db.IsNull(SQL,dbTB_U5))
 	{
-	SQL="insert into QuaroLin_U5(U5_1,U5_2,U5_3) values('"+SqlStr(U5_1)+"','"+SqlStr(U5_2)+"','"+SqlStr(U5_3)+"')";
+	SQL="insert into QuaroLin_U5(U5_1,U5_2,U5_3,U5_4) values('"+SqlStr(U5_1)+"','"+SqlStr(U5_2)+"','"+SqlStr(U5_3)+"','"+SqlStr(U5_4)+"')";
 	db.Write(SQL,dbTB_U5);
 	Potence s=new Potence();s.ClearPower();
-	k1.GoTo("ObraLix.aspx?A=D2_1D4_2&M="+M);
+	k1.GoTo("ObraLix.aspx?We=Admin_Power&A=D1_3&M="+M);
 	}
 	else
 	{k1.Write("<script>alert('已有相同编码的权限');window.history.go(-1)</script>");}		
@@ -738,7 +738,7 @@ public class Admin_Power
 	FieldList_Str=k1.ck("NextPageInputYN");
 	Page.NextPage=Default_N1;Page.NextPageInput=Default_N2;Page.NextPageInputYN=FieldList_Str;
 	Page.Init();
-	SQL="select top 30 * from "+dbTB+"";
+	SQL="select top "+Page.EndDr+" * from "+dbTB+"";
 	switch(dbType)
 	{
 	case dbType.Access:List_MDB(M,SQL,dbConn,Page.BeginDr,Page.EndDr);break;
@@ -805,6 +805,7 @@ public class Admin_Power
 	cmd.Connection=SQLConn;
 	cmd.Connection.Open();														
     SqlDataReader odbcDr=cmd.ExecuteReader();
+	for( int i=0; i< BeginDr ; i++){odbcDr.Read();}
 	for( int i=BeginDr; i< EndDr ; i++)
 	{	
 	if(odbcDr.Read())
@@ -832,6 +833,7 @@ public class Admin_Power
 	cmd.Connection=Conn;
     cmd.Connection.Open();														
     OleDbDataReader odbcDr=cmd.ExecuteReader();
+	for( int i=0; i< BeginDr ; i++){odbcDr.Read();}
 	for( int i=BeginDr; i< EndDr ; i++)
 	{	
 	if(odbcDr.Read())
@@ -908,6 +910,7 @@ public class Admin_Power
 	SQL="insert into QuaroLin_U6(U1_1,U5_1,U6_2,U6_3,U1_1_2) values('"+SqlStr(U1_1)+"','"+SqlStr(U5_1)+"','"+SqlStr(U6_2)+"','"+System.DateTime.Now+"','"+SqlStr(m_LoginName)+"')";
 	db.Write(SQL,dbUserTable);
 	s.Update(U1_1,"U4_12",Potence.Password(U1_1,Password),"QuaroLin_U4");//插入 
+	Potence.ClearAdmin();
 	}
 	//列表
 	public void User_List(string M)
@@ -943,7 +946,7 @@ public class Admin_Power
 	FieldList_Str=k1.ck("NextPageInputYN");
 	Page.NextPage=Default_N1;Page.NextPageInput=Default_N2;Page.NextPageInputYN=FieldList_Str;
 	Page.Init();
-	SQL="select top 30 * from "+dbTB+" order by U5_1";
+	SQL="select top "+Page.EndDr+" * from "+dbTB+" order by U5_1";
 	switch(dbType)
 	{
 	case dbType.Access:User_List_MDB(SQL,dbConn,Page.BeginDr,Page.EndDr,M);break;
@@ -1009,6 +1012,7 @@ public class Admin_Power
 	cmd.Connection=SQLConn;
 	cmd.Connection.Open();														
     SqlDataReader odbcDr=cmd.ExecuteReader();
+	for( int i=0; i< BeginDr ; i++){odbcDr.Read();}
 	for( int i=BeginDr; i< EndDr ; i++)
 	{	
 	if(odbcDr.Read())
@@ -1037,6 +1041,7 @@ public class Admin_Power
 	cmd.Connection=Conn;
     cmd.Connection.Open();														
     OleDbDataReader odbcDr=cmd.ExecuteReader();
+	for( int i=0; i< BeginDr ; i++){odbcDr.Read();}
 	for( int i=BeginDr; i< EndDr ; i++)
 	{	
 	if(odbcDr.Read())
@@ -1349,7 +1354,7 @@ public class Admin_Power
 	k1.Write("<form name=L method=post action='ObraLix.aspx' onsubmit=return(ck())>");
 	k1.Write("<table width=100% class=bg5 cellspacing=1 cellpadding=3 >");
 	k1.Write("<tr class=bg1><td colspan=8>");
-	k1.Write("<table width=100% ><tr><td>&nbsp;当前操作：<a href=ObraLix.aspx?A=D5_1&M=3 style=color:#00f>权限设置</a> >  [ <a href=# onclick=window.history.go(-1)>返回</a> ]</td></tr></table>");
+	k1.Write("<table width=100% ><tr><td>&nbsp;当前操作：<a href=ObraLix.aspx?We=Admin_Power&A=D1_3&M=1,2 style=color:#00f>权限设置</a> >  [ <a href=# onclick=window.history.go(-1)>返回</a> ]</td></tr></table>");
 	k1.Write("</td></tr>");
 	k1.Write("<tr><td align=right>帐号：</td><td width=80% >"+HtmlStr(m_LoginName)+"</td></tr>");
 	k1.Write("<tr><td align=right>密码：</td><td><input name=U4_12 size=30 maxlength=250 type=password> 登陆后台的密码 </td></tr>");
@@ -1366,7 +1371,7 @@ public class Admin_Power
 	k1.Write("<script>");
 	k1.Write("function ck()");
 	k1.Write("{");
-	k1.Write("if(Txt2(document.L.U2_13.value,'管理员登陆密码')==0) {document.L.U2_13.select(); return false;}");
+	k1.Write("if(Txt2(document.L.U4_12.value,'管理员登陆密码')==0) {document.L.U4_12.select(); return false;}");
 	k1.Write("}");
 	k1.Write("</script>");
 	}

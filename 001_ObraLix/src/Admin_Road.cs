@@ -154,7 +154,7 @@ namespace ObraLix
 			web.Write("<form name=L method=post action='ObraLix.aspx'>");
 			web.Write("<table width=100% class=bg5 >");
 			web.Write("<tr class=bg1><td colspan=8>");
-			web.Write("<table width=100%><tr><td>&nbsp;当前操作:<a href=ObraLix.aspx?A=D2_1&M=1,3 >数据库</a> >  [ <a href=# onclick=window.history.go(-1)>返回</a> ]</td></tr></table>");
+			web.Write("<table width=100%><tr><td>&nbsp;当前操作:<a href=ObraLix.aspx?We=Admin_DB&A=Tools&M=1,3 >数据库</a> >  [ <a href=# onclick=window.history.go(-1)>返回</a> ]</td></tr></table>");
 			web.Write("</td></tr>");
 			web.Write("<tr><td align=right >通道编号</td><td><font color=red></font>" + System.Web.HttpUtility.HtmlEncode(c1) + "</td></tr>");
 			web.Write("<tr><td align=right>选择启用数据库</td><td width=78% >");

@@ -244,7 +244,7 @@ namespace ObraLix
 			web.Write("<td colspan=18>");
 			web.Write("<table width=100% >");
 			web.Write("<tr align=center>");
-			web.Write("<td align=left>&nbsp;&nbsp;<input type=checkbox name=chkall onclick=CheckAll('L','U1_1')>全选</td>");
+			web.Write("<td align=left>&nbsp;&nbsp;<input type=checkbox name=chkall onclick=CheckAll('Reg','U1_1')>全选</td>");
 			web.Write("<td><input type=radio name=SelDo value='1'>删除</td>");
 			web.Write("<td><input type=radio name=SelDo value='2'>认证</td>");
 			web.Write("<td><input type=radio name=SelDo value='3'>取消认证</td>");
@@ -265,7 +265,7 @@ namespace ObraLix
 			web.Write("function Ck2()");
 			web.Write("{");
 			web.Write("n=Reg.elements.length;S=0;");
-			web.Write("for(i=0;i<n;i++){if(Reg.elements[i].name=='Code1_ID'){if(Reg.elements[i].checked==true){S++;}}}");
+			web.Write("for(i=0;i<n;i++){if(Reg.elements[i].name=='U1_1'){if(Reg.elements[i].checked==true){S++;}}}");
 			web.Write("if(S<1){alert(d43.innerHTML);return false;}");
 			web.Write("S=0;");
 			web.Write("for(i=0;i<n;i++){if(Reg.elements[i].name=='SelDo'){if(Reg.elements[i].checked==true){S++;}}}");

@@ -71,7 +71,7 @@ namespace PelveTra
         private void D1_0()
         {
             Web fw = new Web();
-            string U1_1_2 = fw.ckm("");
+            string U1_1_2 = fw.ckm("U1_1_2");
             string M1_1 = Server.UrlDecode(fw.ckm("M1_1"));
             D1_0(U1_1_2, M1_1);
         }
@@ -79,7 +79,7 @@ namespace PelveTra
         private void D1_1()
         {
             Web fw = new Web();
-            string U1_1_2 = fw.cfm("");
+            string U1_1_2 = fw.cfm("U1_1_2");
             string M1_1 = fw.cfm("M1_1");
             string M1_5 = fw.cfm("M1_5");
             Send(U1_1_2, M1_1, M1_5);
@@ -280,8 +280,8 @@ namespace PelveTra
                 return;
             }
 
-            // 自动表名
-            string TableNo = U.TableNo(LoginName);
+            // 自动表名: 收件人的短信表
+            string TableNo = U.TableNo(U1_1_2);
 
             string strSQL;
 
@@ -312,8 +312,6 @@ namespace PelveTra
             StrSql.Write(strSQL, TableName);
 
             // 未读取短信提示
-            TableNo = U.TableNo(U1_1_2);
-            TableName = "QuaroLin_M1_" + TableNo;
             strSQL = "select count(*) as c from " + TableName + " where U1_1_2='" + SqlText(U1_1_2) + "' and M1_3='0' and M1_2='0'";
             string U3_21;
             U3_21 = StrSql.Max(strSQL, TableName).ToString();
@@ -503,6 +501,7 @@ namespace PelveTra
                 myCommand.Connection = myConnection;
                 myCommand.Connection.Open();
                 SqlDataReader myReader = myCommand.ExecuteReader();
+                for (int i = 0; i < BeginDr; i++) myReader.Read();
 
                 for (int i = BeginDr; i < EndDr; i++)
                 {
@@ -567,6 +566,7 @@ namespace PelveTra
                 myCommand.Connection = myConnection;
                 myCommand.Connection.Open();
                 OleDbDataReader myReader = myCommand.ExecuteReader();
+                for (int i = 0; i < BeginDr; i++) myReader.Read();
 
                 for (int i = BeginDr; i < EndDr; i++)
                 {
@@ -708,7 +708,7 @@ namespace PelveTra
             pp.MaxDr = MaxDr;
 
             // 查看WebUrl
-            pp.Url = "D1_2";
+            pp.Url = "D1_4";
 
             // 跳转输入框
             g = "NextPageInput";
@@ -828,6 +828,7 @@ namespace PelveTra
                 myCommand.Connection = myConnection;
                 myCommand.Connection.Open();
                 SqlDataReader myReader = myCommand.ExecuteReader();
+                for (int i = 0; i < BeginDr; i++) myReader.Read();
 
                 for (int i = BeginDr; i < EndDr; i++)
                 {
@@ -893,6 +894,7 @@ namespace PelveTra
                 myCommand.Connection = myConnection;
                 myCommand.Connection.Open();
                 OleDbDataReader myReader = myCommand.ExecuteReader();
+                for (int i = 0; i < BeginDr; i++) myReader.Read();
 
                 for (int i = BeginDr; i < EndDr; i++)
                 {

@@ -90,7 +90,7 @@ namespace EvviTor
       StringBuilder s=new StringBuilder();
       string f="",Power="";
       int max=MaxNum();
-      for(int i=0;i<max;i++)
+      for(int i=0;i<=max;i++)
       { 
         Read(i.ToString(),ref Power,ref f);
         if(Power!=""){s.Append(Power).Append(",");}
