@@ -895,9 +895,6 @@ namespace ObraLix
 				case "23":
 					if(potence.IsNull(m_LoginName,"68"))Msg_NoPower();//更高权限才能设置！
 					break;
-				case "15":	//论坛只在成员名单NB2_5中查找，酋长也记入成员名单
-					foreach(string s in NB2_3.Split(','))if(s!="" && !str.IsIn(s,NB2_5))NB2_5+=(NB2_5==""?"":",")+s;
-					break;
 			}
 
 			Keys="select * from "+TB+" where NB2_1='"+NB2_1+"' and NB2_2='"+NB2_2+"' and NB1_ID="+NB1_ID;

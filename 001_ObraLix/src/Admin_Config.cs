@@ -276,7 +276,7 @@ namespace ObraLix
 
             Send.SmtpServer = S1_2[0].ToString();
             S3 = S1_2[1].ToString();
-            if (S3 != "") { Send.SmtpPort = Convert.ToInt16(S3); }
+            if (S3 != "") { Send.SmtpPort = Convert.ToInt32(S3); }
             Send.SmtpUserName = S1_2[2].ToString();
             Send.SmtpUserPassword = S1_2[3].ToString();
             Send.From=Send.SmtpUserName;

@@ -215,7 +215,7 @@ namespace ObraLix
                 aBelrinia.WriteEnd();
             }
 
-            if (!x.IsNum(Show3_4))
+            if (!x.IsNum(Show3_4.TrimStart('-')))
             {
                 aBelrinia.Write("<script>alert(d34);window.history.go(-1)</script>");
                 aBelrinia.WriteEnd();

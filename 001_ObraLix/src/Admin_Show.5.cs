@@ -32,10 +32,10 @@ namespace ObraLix
 
             switch (SelDo)
             {
-                case "1": //编辑资料
+                case "2": //编辑资料
                     Edit_Sub(Show2_ID, Convert.ToString(xID[0]), M);
                     break;
-                case "2": //删除						
+                case "1": //删除						
                     Where = "QuaroLin_Show2"; //指定表名
                     foreach (string x in xID)
                     {

@@ -607,6 +607,7 @@ namespace ObraLix
             ls_Web.Write("<input type=hidden name=M value='" + HttpUtility.HtmlEncode(M) + "'>");
             ls_Web.Write("<input type=hidden name=Show1_ID value='" + HttpUtility.HtmlEncode(Show1_ID) + "'>");
             ls_Web.Write("<input type=hidden name=A value='D3_1'>");
+            ls_Web.Write("<input type=hidden name=We value='Admin_Show'>");
             ls_Web.Write("</td>");
             ls_Web.Write("<td width=50% align=right><input type=submit DataSrc='#Language_Data_Page' DataFld='d5' value=' 执 行 '></td>");
             ls_Web.Write("</table>");
@@ -623,9 +624,6 @@ namespace ObraLix
             ls_Web.Write("n=Reg.elements.length;S=0;");
             ls_Web.Write("for(i=0;i<n;i++){if(Reg.elements[i].name=='Show3_ID'){if(Reg.elements[i].checked==true){S++;}}}");
             ls_Web.Write("if(S<1){alert(d6);return false;}");
-            ls_Web.Write("S=0;");
-            ls_Web.Write("for(i=0;i<n;i++){if(Reg.elements[i].name=='SelDo'){if(Reg.elements[i].checked==true){S++;}}}");
-            ls_Web.Write("if(S<1){alert(d7);return false;}");
             ls_Web.Write("}");
             ls_Web.Write("</script>");
 

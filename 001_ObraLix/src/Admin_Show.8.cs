@@ -378,9 +378,6 @@ namespace ObraLix
                         Web.Write("n=Reg.elements.length;S=0;");
                         Web.Write("for(i=0;i<n;i++){if(Reg.elements[i].name=='Show4_ID'){if(Reg.elements[i].checked==true){S++;}}}");
                         Web.Write("if(S<1){alert(d6);return false;}");
-                        Web.Write("S=0;");
-                        Web.Write("for(i=0;i<n;i++){if(Reg.elements[i].name=='SelDo'){if(Reg.elements[i].checked==true){S++;}}}");
-                        Web.Write("if(S<1){alert(d7);return false;}");
                         Web.Write("}");
                         Web.Write("</script>");
         }

@@ -377,6 +377,7 @@ namespace ObraLix
 			DB db=new DB();
 			string SQLstr = "update QuaroLin_Show4 set NB1_ID=0 where Show4_ID in ("+IdList(Show4_ID)+")";
 			db.Write(SQLstr,"QuaroLin_Show4");
+			new Show().Clear4();
 		}//function
 //添加
 		private void AddItem(string Show4_ID, string NB1_ID, string NB1_1, string M) {
@@ -384,6 +385,7 @@ namespace ObraLix
 			string SQLstr;
 			SQLstr = "update QuaroLin_Show4 set NB1_ID="+IdList(NB1_ID)+" where Show4_ID in ("+IdList(Show4_ID)+")";
 			db.Write(SQLstr,"QuaroLin_Show4");
+			new Show().Clear4();
 		}//function
 		private static string IdList(string ids)
 		{

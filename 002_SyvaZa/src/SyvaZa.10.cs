@@ -181,7 +181,7 @@ namespace SyvaZa
                                 L.Append(ListTop_SQL(ListHTML, MB13_ID_Tags, strSQL, cs));
                             }
                             T.Append(L); L.Length = 0;
-                            SubID_All = CategoryTree.SubID_All(SID);
+                            SubID_All = NB1_ID + "," + CategoryTree.SubID_All(SID);
                             SubID_All = SubID_All.TrimEnd(',');
                             for (int i = 0; i <= TableNum; i += 1)
                             {
@@ -383,7 +383,7 @@ namespace SyvaZa
             string SubID = Str[2].ToString();
             string B1_ID = Str[3].ToString();
             if (U1_1 == "") { Web.WriteEnd(); }
-            if (!Str1.IsIn(U1_1, Config.Read("73")))
+            if (!Str1.IsIn(LoginName, Config.Read("73")))
             { if (Potence.IsNull(LoginName, "68")) { Web.Write("<script>alert('没有权限！')</script>"); Web.GoTo("SyvaZa.aspx?A=D2_3&NB1_ID=" + NB1_ID); } }
             {
                 AMaxDr = System.Convert.ToInt32(Config.Read("51", 0)) - 1; Config.Write("51", AMaxDr.ToString());

@@ -213,7 +213,7 @@ namespace SyvaZa
 									text4
 								});
 								dB.Write(sql, "QuaroLin_NB2");
-								nB.Cache2_Write(text4, "100", text5, text6, text7);
+								nB.Cache2_Write(text4, "101", text5, text6, text7);
 								num3 = 0;
 								num4 = 0;
 								sql = "select NB2_3,NB2_4,NB2_5 from QuaroLin_NB2 where NB1_ID=" + MoveToID + " and NB2_1='1' and NB2_2='101'";
@@ -647,11 +647,12 @@ namespace SyvaZa
 			string cssUrl = "";
 			string text3 = "";
 			templateLoader.Read(mbType.BBS, text2, this.lan_Type, this.Style, ref cssUrl, ref text3);
-			if (app.Reset("Index_2", 3))
+			string key = "Index_2_" + web.ck("NextPage") + "_" + web.ck("NextPageInput") + "_" + web.ck("NextPageInputYN");
+			if (app.Reset(key, 3))
 			{
-				app.Write("Index_2", this.Index_2_Code2_3(web, templateLoader, stringBuilder, cssUrl, text3));
+				app.Write(key, this.Index_2_Code2_3(web, templateLoader, stringBuilder, cssUrl, text3));
 			}
-			web.Write(app.Read("Index_2"));
+			web.Write(app.Read(key));
 			web.Write(web.End(this.BeginTime));
 		}
 

@@ -236,7 +236,7 @@ namespace SyvaZa
 				Tree.Append(ListHTML[2]);
 				HTM_NB=Tree.ToString();
 				HTM_NB=HTM_NB.Replace("{--Subject--}",B2_18);
-				HTM_NB=HTM_NB.Replace("{--Hit--}",B2_13);
+				HTM_NB=HTM_NB.Replace("{--Hit--}","");
 			}
 			Web.Write(HTM_NB);
 			Web.Write(Web.End(BeginTime));
@@ -258,8 +258,8 @@ namespace SyvaZa
 				{
 					if(myReader.Read())
 					{
-						HTM=HTM.Replace("{--B2_ID--}",myReader["B2_ID"].ToString());
-						NewSSS.Append(List(HTM,Code2_5,myReader["NB1_ID"].ToString(),myReader["U1_1"].ToString(),
+						string Row=HTM.Replace("{--B2_ID--}",myReader["B2_ID"].ToString());
+						NewSSS.Append(List(Row,Code2_5,myReader["NB1_ID"].ToString(),myReader["U1_1"].ToString(),
 							"",myReader["B1_TB"].ToString(),myReader["B1_ID"].ToString(),
 							myReader["B2_1"].ToString(),"","0","0",
 							myReader["B2_6"].ToString(),"0","",
@@ -289,8 +289,8 @@ namespace SyvaZa
 				{
 					if(myReader.Read())
 					{
-						HTM=HTM.Replace("{--B2_ID--}",myReader["B2_ID"].ToString());
-						NewSSS.Append(List(HTM,Code2_5,myReader["NB1_ID"].ToString(),myReader["U1_1"].ToString(),
+						string Row=HTM.Replace("{--B2_ID--}",myReader["B2_ID"].ToString());
+						NewSSS.Append(List(Row,Code2_5,myReader["NB1_ID"].ToString(),myReader["U1_1"].ToString(),
 							"",myReader["B1_TB"].ToString(),myReader["B1_ID"].ToString(),
 							myReader["B2_1"].ToString(),"","0","0",
 							myReader["B2_6"].ToString(),"0","",

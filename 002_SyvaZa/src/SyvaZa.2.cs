@@ -277,6 +277,7 @@ namespace SyvaZa
 						B2_7 = "9";
 				}
 			}
+			B1_6 = B2_7;
 			//===文章脚注
 			B_Mode        = "22";
 			B_State       = Tree.Read2(NB1_ID,B_Mode,"NB2_4");
@@ -463,7 +464,7 @@ namespace SyvaZa
 			Bak(B1_TB,B2_ID,B_BakData,B_Control);
 			if ( B_Control != "3" )
 			{
-				Work(NB1_ID,B1_ID,B1_TB,B_Edit,B2_18,LoginName,ref iMoney);
+				Work(NB1_ID,B1_ID,B1_TB,B_Edit,B2_18,B_Edit=="2"?B1_1_2:LoginName,ref iMoney);
 			}
 			Web.GoTo("SyvaZa.aspx?A=D2_4&NB1_ID="+NB1_ID+"&Money="+iMoney+"&B1_ID="+B1_ID+"&B1_TB="+B1_TB+"&B2_7="+B2_7);
 		}

@@ -66,7 +66,7 @@ SubType="15";
 YN=NB1.Read2(NB1_ID,SubType,"NB2_4");
 sValue1=NB1.Read2(NB1_ID,SubType,"NB2_5");
 if (YN=="Y"){
-Ls_6=YN;
+Ls_6=NB1.Read2(NB1_ID,SubType,"NB2_3");
 Ls_5=sValue1;
 if(IsNull && !IsBZ && !IsAD && !Str1.IsIn(LoginName,Ls_6) && !Str1.IsIn(LoginName,Ls_5)){
 Web1.Write("<script>alert('你没有加入这个部落群组！不能进入这个版块！')</script>");
@@ -387,7 +387,7 @@ object BuildTopList(NB nb,string HTM,string Code2_5,string SID,string NB1_ID,dbT
 	Code2_5_List_ZD_1.Append(Code2_5_List_ZD);
 
 	Code2_5_List_ZD.Length=0;
-	LsF=nb.SubID_All(SID);//subID2
+	LsF=NB1_ID+","+nb.SubID_All(SID);//subID2
 	LsF=LsF.TrimEnd(',');
 	for(int i=0;i<=TableNoMax;i++){strSQL = "select * from "+tableName+"_"+i+"  where B1_5<>'0' and NB1_ID in("+LsF+") and B1_7='3' ";Code2_5_List_ZD.Append(ListTop_SQL(HTM,Code2_5,strSQL,dbConn));}
 	Code2_5_List_ZD_1.Append(Code2_5_List_ZD);

@@ -128,7 +128,7 @@ namespace SyvaZa
       vNB2_5 = belrinia_NB.Read2(NB1_ID, vType, "NB2_5");
       if (vNB2_4 == "Y")
       {
-        vNB2_4_37 = vNB2_4;
+        vNB2_4_37 = belrinia_NB.Read2(NB1_ID, vType, "NB2_3");
         vNB2_5_37 = vNB2_5;
 
         if ((IsNull == true && IsBZ == false && IsAD == false) && (belrinia_Str.IsIn(LoginName, vNB2_4_37) == false) && (belrinia_Str.IsIn(LoginName, vNB2_5_37) == false))

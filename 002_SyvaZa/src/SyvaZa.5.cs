@@ -30,7 +30,7 @@ namespace SyvaZa
 			string B2_ID = oWeb.cfm("B2_ID");
 			string B1_TB = oWeb.cfm("B1_TB");
 			string ReadB2_ID = oWeb.cfm("B2_ID_Do4");
-			string ReadB1_ID = oWeb.cfm("");
+			string ReadB1_ID = oWeb.cfm("U1_1_Do4");
 			if(oUser.Online(LoginName,"")==false)
 			{
 				oWeb.Write("<body><script>alert('请登陆！')</script>");
@@ -526,10 +526,10 @@ namespace SyvaZa
 				switch(DBType)
 				{
 					case dbType.Access:
-						strHTM.Append(Check_List_MDB(strList,MB1_ID,SELECT,oPageList.BeginDr,oPageList.EndDr,RoadPath));
+						strHTM.Append(Check_List_MDB(strList,strCode,SELECT,oPageList.BeginDr,oPageList.EndDr,RoadPath));
 						break;
 					case dbType.MSSQL:
-						strHTM.Append(Check_List_SQL(strList,MB1_ID,SELECT,oPageList.BeginDr,oPageList.EndDr,RoadPath));
+						strHTM.Append(Check_List_SQL(strList,strCode,SELECT,oPageList.BeginDr,oPageList.EndDr,RoadPath));
 						break;
 				}
 				strHTM.Append(strTemp[2]);

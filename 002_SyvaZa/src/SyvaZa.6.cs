@@ -411,7 +411,7 @@ namespace SyvaZa
 
             string U3_3 = "0";
             string U3_4 = "0";
-            string U3_5 = "0";
+            string U3_12 = "0";
             string U3_9 = "0";
             string U3_10 = "0";
             string U3_22 = "0";
@@ -420,7 +420,7 @@ namespace SyvaZa
             {
                 U3_3 = User.ReadCache(U1_1_2, "U3_3");
                 U3_4 = User.ReadCache(U1_1_2, "U3_4");
-                U3_5 = User.ReadCache(U1_1_2, "U3_5");
+                U3_12 = User.ReadCache(U1_1_2, "U3_12");
                 U3_9 = User.ReadCache(U1_1_2, "U3_9");
                 U3_10 = User.ReadCache(U1_1_2, "U3_10");
                 U3_22 = User.ReadCache(U1_1_2, "U3_22");
@@ -446,7 +446,7 @@ namespace SyvaZa
                     case "4":
                         Num = Convert.ToInt32(U3_10); i = Num + Num3_3; User.Update(U1_1_2, "U3_10", i, "QuaroLin_U3"); break;
                     case "5":
-                        Num = Convert.ToInt32(U3_5); i = Num + Num3_3; User.Update(U1_1_2, "U3_5", i, "QuaroLin_U3"); break;
+                        Num = Convert.ToInt32(U3_12); i = Num + Num3_3; User.Update(U1_1_2, "U3_12", i, "QuaroLin_U3"); break;
                     default:
                         break;
                 }

@@ -143,10 +143,10 @@ namespace SyvaZa
 			BlackAll=_NB.Read2(NB1_ID,UbbNo,"NB2_5");
 			if(IsBlack=="Y")
 			{
-				MemberI_Report=IsBlack;
+				MemberI_Report=_NB.Read2(NB1_ID,UbbNo,"NB2_3");
 				MemberI_View=BlackAll;
-				// Entry is refused only when the name is in neither MemberI_Report nor
-				// MemberI_View. MemberI_Report holds the flag "Y" itself, not a name list.
+				// Entry is refused only when the name is in neither the chief list (NB2_3)
+				// nor the member list (NB2_5).
 				if(IsAdmin==true && IsBZ==false && IsAD==false && S.IsIn(LoginName,MemberI_Report)==false && S.IsIn(LoginName,MemberI_View)==false)
 				{
 					W.Write("<script>alert('你没有加入这个部落群组！不能进入这个版块！')</script>");

@@ -85,7 +85,7 @@ namespace SyvaZa
 				}
 				n2++;
 				Value_Cache=n2.ToString();
-				NB.Cache2_Write(NB1_ID,Kind,Key,"NB2_5",Value_Cache);
+				NB.Cache2_Write(NB1_ID,Key,"NB2_5",Value_Cache);
 				str="update QuaroLin_NB2 set NB2_5='"+SqlText(Value_Cache)+"' where NB1_ID="+NB1_ID+" and NB2_1='"+Kind+"' and NB2_2='"+Key+"'";
 				DB.Write(str,"QuaroLin_NB2");
 
@@ -112,7 +112,7 @@ namespace SyvaZa
 			}
 			if(U1_1!=LoginName)
 			{
-				User.Update(LoginName,"U3_25",Convert.ToInt32(User.ReadCache(LoginName,"U3_25"))+1,"QuaroLin_U3");
+				User.Update(U1_1,"U3_25",Convert.ToInt32(User.ReadCache(U1_1,"U3_25"))+1,"QuaroLin_U3");
 			}
 
 			Date=Convert.ToDateTime(Config.Read("57",Now.ToString()));
@@ -301,7 +301,7 @@ namespace SyvaZa
 								case ".mpg":
 									c="<div style=padding:4>";
 									c=c+"<a href=QuaroLin_Pub.aspx?A=D1_3&Ext=3&Big=_S&File="+Str.ToNum(r,1)+" target=_blank class=upload><img src=img/"+FileBelrinia.Exp(F3_3)+".gif align=absmiddle>"+r2+"</a>&nbsp;&nbsp;";
-									c=c+"<a href=QuaroLin_Pub.aspx?A=D1_2&Ext=3&File="+Str.ToNum(r,1)+" target=_blank class=upload>DownLoad ( "+F3_5+" )</a>";
+									c=c+"<a href=QuaroLin_Pub.aspx?A=D1_2&Ext=3&File="+d+" target=_blank class=upload>DownLoad ( "+F3_5+" )</a>";
 									c=c+"</div>";
 									State_Video++;
 									B1_16="4";
@@ -454,7 +454,7 @@ namespace SyvaZa
 								case ".mpg":
 									c="<div style=padding:4>";
 									c=c+"<a href=QuaroLin_Pub.aspx?A=D1_3&Ext=3&File="+Str.ToNum(r,1)+" target=_blank class=upload><img src=img/"+FileBelrinia.Exp(F3_3)+".gif align=absmiddle>"+r2+"</a>&nbsp;&nbsp;";
-									c=c+"<a href=QuaroLin_Pub.aspx?A=D1_2&Ext=3&File="+Str.ToNum(r,1)+" target=_blank class=upload>DownLoad ( "+F3_5+" )</a>";
+									c=c+"<a href=QuaroLin_Pub.aspx?A=D1_2&Ext=3&File="+d+" target=_blank class=upload>DownLoad ( "+F3_5+" )</a>";
 									c=c+"</div>";
 									State_Video++;
 									B1_16="4";

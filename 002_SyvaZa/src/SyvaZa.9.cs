@@ -468,10 +468,10 @@ namespace SyvaZa
                     aa = LookType(B2_5);
                     break;
                 case "1":
-                    aa = LookType(B2_5) + " ( 累积收入" + MoneyType(MoneyKind) + " : " + MoneyPoint + " )";
+                    aa = LookType(B2_5) + " ( 累积收入" + MoneyType(MoneyKind) + " : " + B2_5a[3] + " )";
                     break;
                 case "2":
-                    aa = LookType(B2_5) + " ( 累积赏出" + MoneyType(MoneyKind) + " : " + MoneyPoint + " )";
+                    aa = LookType(B2_5) + " ( 累积赏出" + MoneyType(MoneyKind) + " : " + B2_5a[3] + " )";
                     break;
                 case "3":
                     aa = "时间贴 ( 关闭时间: " + B2_19_SJ + " )";

@@ -438,12 +438,11 @@ namespace SyvaZa
                 System.Data.SqlClient.SqlDataReader MyDR = MyCmd.ExecuteReader();
                 while (MyDR.Read())
                 {
-                    // The seventh argument repeats A1_ID; the column list must stay in the order
-                    // TrueDel declares.
+                    // The column list must stay in the order TrueDel declares.
                     TrueDel(MyDR["B2_ID"].ToString(), MyDR["B1_TB"].ToString()
                         , MyDR["F1_ID"].ToString(), MyDR["F1_TB"].ToString()
                         , MyDR["A1_ID"].ToString(), MyDR["A1_TB"].ToString()
-                        , MyDR["A1_ID"].ToString(), MyDR["T1_TB"].ToString()
+                        , MyDR["T1_ID"].ToString(), MyDR["T1_TB"].ToString()
                         , MyDR["B1_ID"].ToString(), MyDR["SubID"].ToString()
                         , MyDR["NB1_ID"].ToString());
                 }
@@ -476,7 +475,7 @@ namespace SyvaZa
                     TrueDel(MyDR["B2_ID"].ToString(), MyDR["B1_TB"].ToString()
                         , MyDR["F1_ID"].ToString(), MyDR["F1_TB"].ToString()
                         , MyDR["A1_ID"].ToString(), MyDR["A1_TB"].ToString()
-                        , MyDR["A1_ID"].ToString(), MyDR["T1_TB"].ToString()
+                        , MyDR["T1_ID"].ToString(), MyDR["T1_TB"].ToString()
                         , MyDR["B1_ID"].ToString(), MyDR["SubID"].ToString()
                         , MyDR["NB1_ID"].ToString());
                 }

@@ -181,7 +181,7 @@ namespace SyvaZa
                                 B1_TB = "QuaroLin_B1_" + DB_Name;
                                 if (nPotence.IsNull(LoginName, "68"))
                                 {
-                                    sqlStr = "select NB1_ID2 from " + B1_TB + " where B1_ID=" + strB1_TB;
+                                    sqlStr = "select NB1_ID from " + B1_TB + " where B1_ID=" + strB1_TB;
                                     strNB1_ID = nDB.Read(sqlStr, B1_TB, "NB1_ID");
                                     if (nPotence.IsNull(LoginName, "68") &&
                                         !nPotence.IsBZ(LoginName, strNB1_ID) && !nPotence.IsAD(LoginName, strNB1_ID))
@@ -190,7 +190,7 @@ namespace SyvaZa
                                         continue;
                                     }
                                 }
-                                sqlStr = "update " + B1_TB + " set B1_7='' where B1_ID=" + strB1_TB;
+                                sqlStr = "update " + B1_TB + " set B1_7='0' where B1_ID=" + strB1_TB;
                                 nDB.Write(sqlStr, B1_TB);
                             }
                         }
@@ -215,7 +215,7 @@ namespace SyvaZa
                                 B1_TB = "QuaroLin_B1_" + DB_Name;
                                 if (nPotence.IsNull(LoginName, "68"))
                                 {
-                                    sqlStr = "select NB1_ID2 from " + B1_TB + " where B1_ID=" + strB1_TB;
+                                    sqlStr = "select NB1_ID from " + B1_TB + " where B1_ID=" + strB1_TB;
                                     strNB1_ID = nDB.Read(sqlStr, B1_TB, "NB1_ID");
                                     if (!nPotence.IsBZ(LoginName, strNB1_ID))
                                     {
@@ -290,7 +290,7 @@ namespace SyvaZa
                                 B1_TB = "QuaroLin_B1_" + DB_Name;
                                 if (nPotence.IsNull(LoginName, "68"))
                                 {
-                                    sqlStr = "select NB1_ID2 from " + B1_TB + " where B1_ID=" + strB1_TB;
+                                    sqlStr = "select NB1_ID from " + B1_TB + " where B1_ID=" + strB1_TB;
                                     strNB1_ID = nDB.Read(sqlStr, B1_TB, "NB1_ID");
                                     if (!nPotence.IsBZ(LoginName, strNB1_ID))
                                     {
@@ -316,7 +316,7 @@ namespace SyvaZa
                         if (IsNumericId(strB1_TB))
                         {
                             if (nPotence.IsNull(LoginName, "68") &&
-                                !nPotence.IsBZ(LoginName, strB1_TB) && !nPotence.IsAD(LoginName, strB1_TB))
+                                !nPotence.IsBZ(LoginName, NB1_ID) && !nPotence.IsAD(LoginName, NB1_ID))
                             {
                                 NoPower.Append(strB1_TB).Append(",");
                             }
@@ -354,7 +354,7 @@ namespace SyvaZa
                         if (IsNumericId(strB1_TB))
                         {
                             if (nPotence.IsNull(LoginName, "68") &&
-                                !nPotence.IsBZ(LoginName, strB1_TB) && !nPotence.IsAD(LoginName, strB1_TB))
+                                !nPotence.IsBZ(LoginName, NB1_ID) && !nPotence.IsAD(LoginName, NB1_ID))
                             {
                                 NoPower.Append(strB1_TB).Append(",");
                             }
@@ -391,7 +391,7 @@ namespace SyvaZa
                         if (IsNumericId(strB1_TB))
                         {
                             if (nPotence.IsNull(LoginName, "68") &&
-                                !nPotence.IsBZ(LoginName, strB1_TB) && !nPotence.IsAD(LoginName, strB1_TB))
+                                !nPotence.IsBZ(LoginName, NB1_ID) && !nPotence.IsAD(LoginName, NB1_ID))
                             {
                                 NoPower.Append(strB1_TB).Append(",");
                             }
@@ -854,7 +854,7 @@ namespace SyvaZa
                 tempStr[3] = B1_ID;
                 tempStr[4] = " and B2_6<>'0' ";
                 sqlStr =string.Concat(tempStr);
-                if (!nDB.IsNull(sqlStr, b1_Str))
+                if (nDB.IsNull(sqlStr, b1_Str))
                 {
                     b1_Str = "QuaroLin_B1_" + B1_TB;
                     sqlStr = "delete from  " + b1_Str + " where B1_ID=" + B1_ID;

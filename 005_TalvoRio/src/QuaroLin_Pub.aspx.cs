@@ -84,7 +84,7 @@ namespace TalvoRio
 				web.Write("<script>window.close()</script>");
 				return;
 			}
-			string[] UploadTable=str.ToNumUn(UpFile,4).Split(',');
+			string[] UploadTable=str.ToNumUn(UpFile,71).Split(',');
 			string[] Set=new string[4+8]{"","","","",  "","","","","","","",""};
 			for(int i=0,c=UploadTable.Length;i<c;i++)
 				Set[i]=UploadTable[i];

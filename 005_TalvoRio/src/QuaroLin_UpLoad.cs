@@ -355,7 +355,7 @@ namespace TalvoRio
 			int s_F3Count=phpNetDB.Max(sql,"QuaroLin_F3");
 			if(s_F3Count>=s_F3PageSize){
 				s_U1_TB++;
-				if(s_U1_TB>s_U1_5){s_U1_5=s_U1_TB;}
+				if(s_U1_TB>s_U1_5){s_U1_5=s_U1_TB;EvviTor.DBN DBN=new EvviTor.DBN();DBN.F3(s_U1_TB.ToString());}
 				phpNetConfig.TableWrite(s_Config,s_F3PageSize,s_U1_TB,s_U1_5);
 			}
 			EvviTor.Road Road10 = new EvviTor.Road();
@@ -462,6 +462,7 @@ namespace TalvoRio
 			phpNetFile.FilePath=(Server.MapPath("")+"\\"+Path);
 			phpNetFile.MaxW=160;
 			phpNetFile.MaxH=200;
+			phpNetFile.MaxS=160;
 			phpNetFile.PicSet="2";
 			phpNetFile.FileName="zj_"+phpNetStr.Rnd(1);
 			phpNetFile.FileName_S=phpNetFile.FileName+"_S";

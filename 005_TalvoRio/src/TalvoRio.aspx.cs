@@ -259,7 +259,7 @@ namespace TalvoRio
                     W.Write("<script>alert('此E-Mail已被使用！');parent.document.L.Email.select(); </script>");
                     return;
                 }
-                SQL = "select U1_1 from QuaroLin_U4_" + No + " where U4_1='" + SqlText(CN) + "'";
+                SQL = "select U1_1 from QuaroLin_U2_" + No + " where U2_2='" + SqlText(CN) + "'";
                 if (D.IsNull(SQL, "QuaroLin_U1") == false)//已使用
                 {
                     W.Write("<script>alert('昵称已被使用！');parent.document.L.CName.select(); </script>");
@@ -312,7 +312,7 @@ namespace TalvoRio
             string SStr2 = "";
             MB.Read(mbType.User, NB, lan_Type, Style, ref SStr, ref SStr2);
 
-            string Hidden = "";
+            string Hidden = U.ReadDB(U1_1, "U4_8", "QuaroLin_U4");//D2_2 存的隐藏项，按U4栏位号
 
             string[] SL = SStr2.Split(',');
             int SLL = SL.Length; 
@@ -333,7 +333,7 @@ namespace TalvoRio
                         break;
                     case "Email"://Email
                         VS_Str = "";
-                        if (S.IsIn("1", Hidden) == false)
+                        if (S.IsIn("2", Hidden) == false)
                         {
                             VS_Str = U.ReadDB(U1_1, "U4_2", "QuaroLin_U4");
                         }
@@ -341,15 +341,15 @@ namespace TalvoRio
                         break;
                     case "IdentityCard"://身份证
                         VS_Str = "";
-                        if (S.IsIn("2", Hidden) == false)
+                        if (S.IsIn("3", Hidden) == false)
                         {
-                            VS_Str = U.ReadCache(U1_1, "U4_3");
+                            VS_Str = U.ReadDB(U1_1, "U4_3", "QuaroLin_U4");
                         }
                         SStr = SStr.Replace("{--IdentityCard--}", VS_Str);
                         break; 
                     case "MobileTelephone"://手机
                         VS_Str = "";
-                        if (S.IsIn("3", Hidden) == false)
+                        if (S.IsIn("4", Hidden) == false)
                         {
                             VS_Str = U.ReadDB(U1_1, "U4_4", "QuaroLin_U4");
                         }
@@ -357,7 +357,7 @@ namespace TalvoRio
                         break;
                     case "Name"://姓名
                         VS_Str = "";
-                        if (S.IsIn("4", Hidden) == false)
+                        if (S.IsIn("5", Hidden) == false)
                         {
                             VS_Str = U.ReadDB(U1_1, "U4_5", "QuaroLin_U4");
                         }
@@ -368,7 +368,7 @@ namespace TalvoRio
                         break;
                     case "Address"://地址
                         VS_Str = "<span DataFld='hidden'></span>";
-                        if (S.IsIn("5", Hidden) == false)
+                        if (S.IsIn("7", Hidden) == false)
                         {
                             VS_Str = U.ReadDB(U1_1, "U4_7", "QuaroLin_U4");
                         }
@@ -381,7 +381,7 @@ namespace TalvoRio
                         SStr = SStr.Replace("{--Hidden--}", U.ReadCache(U1_1, "U2_3"));
                         break;
                     case "Idiograph":
-                        SStr = SStr.Replace("{--Idiograph--}", U.ReadCache(U1_1, "U2_10"));
+                        SStr = SStr.Replace("{--Idiograph--}", U.ReadCache(U1_1, "U2_8"));
                         break;                        
                     case "Status"://状态
                         SStr = SStr.Replace("{--Status--}", U.ReadCache(U1_1, "U3_1"));
@@ -634,7 +634,7 @@ namespace TalvoRio
             string inhide = U.ReadCache(LN, "U2_17");
             string ChatPW = U.ReadCache(LN, "U2_18");//聊天室密码
             string Sex = U.ReadCache(LN, "U3_2");//性别
-            string Email = U.ReadCache(LN, "U4_2");//邮箱
+            string Email = U.ReadDB(LN, "U4_2", "QuaroLin_U4");//邮箱
             string IdentityCard = U.ReadDB(LN, "U4_3", "QuaroLin_U4");//身份证
             string MobileTelephone = U.ReadDB(LN, "U4_4", "QuaroLin_U4");//   手机          
             string Name = U.ReadDB(LN, "U4_5", "QuaroLin_U4");//姓名

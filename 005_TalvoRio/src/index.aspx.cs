@@ -111,7 +111,7 @@ namespace TalvoRio
             string MBNametmp = "";
             string MBName = "";
             mb.Read(mbType.Share, "0", lan_Type, Style, ref MBNametmp, ref MBName);
-            web.Write(Begin(MBName));
+            web.Write(Begin(MBNametmp));
 
             string MB = "1";
             string MBTitle = "", MBContent = "";
@@ -120,7 +120,7 @@ namespace TalvoRio
             {
                 string SMB = "", SMBName = "";
                 mb.Read(mbType.Share, "1", lan_Type, Style, ref SMB, ref SMBName);
-                MBTitle = MBTitle.Replace("{--Share_All--}", SMBName);
+                MBTitle = MBTitle.Replace("{--Share_All--}", SMB);
             }
             if (str.IsIn("Share", MBContent))
             {

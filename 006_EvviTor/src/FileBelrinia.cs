@@ -428,7 +428,7 @@ namespace EvviTor
                     {
                         FileSavePath = FilePath + "\\" + FileName + File_Ext;
                         FileSavePath_S = FilePath + "\\" + FileName_S + File_Ext;
-                        Pic.Save(FileSavePath);
+                        Pic.Save(SavePath(FileSavePath));
                     }
                     else
                     {
@@ -437,7 +437,7 @@ namespace EvviTor
                         FileSavePath_S = FilePath + "\\" + FileName_S + File_Ext;
                         Pic_S = Pic.GetThumbnailImage(PicW, PicH, null, new System.IntPtr(0));
                         Pic_S = Water_Add(Pic_S);
-                        Pic_S.Save(FileSavePath, ImageFormat.Jpeg);
+                        Pic_S.Save(SavePath(FileSavePath), ImageFormat.Jpeg);
                     }
                     MsgCode = "上传成功！";
                     Succ = true;
@@ -448,7 +448,7 @@ namespace EvviTor
                         if (FileExt != ".bmp")
                         {
                             FileSavePath_S = FilePath + "\\" + FileName_S + File_Ext;
-                            Pic.Save(FileSavePath_S);
+                            Pic.Save(SavePath(FileSavePath_S));
                         }
                         else
                         {
@@ -457,7 +457,7 @@ namespace EvviTor
                             FileSavePath_S = FilePath + "\\" + FileName_S + File_Ext;
                             Pic_S = Pic.GetThumbnailImage(PicW, PicH, null, new System.IntPtr(0));
                             Pic_S = Water_Add(Pic_S);
-                            Pic_S.Save(FileSavePath_S, ImageFormat.Jpeg);
+                            Pic_S.Save(SavePath(FileSavePath_S), ImageFormat.Jpeg);
                         }
                     }
                     else
@@ -471,7 +471,7 @@ namespace EvviTor
                         FileSavePath_S = FilePath + "\\" + FileName_S + File_Ext;
                         Pic_S = Pic.GetThumbnailImage(PicW, PicH, null, new System.IntPtr(0));
                         Pic_S = Water_Add(Pic_S);
-                        Pic_S.Save(FileSavePath_S, ImageFormat.Jpeg);
+                        Pic_S.Save(SavePath(FileSavePath_S), ImageFormat.Jpeg);
                     }
                     MsgCode = "上传成功！自动生成了缩略图！";
                     Succ = true;
@@ -481,7 +481,7 @@ namespace EvviTor
                     {
                         FileSavePath = FilePath + "\\" + FileName + File_Ext;
                         FileSavePath_S = FilePath + "\\" + FileName_S + File_Ext;
-                        Pic.Save(FileSavePath);
+                        Pic.Save(SavePath(FileSavePath));
                     }
                     else
                     {
@@ -490,7 +490,7 @@ namespace EvviTor
                         FileSavePath_S = FilePath + "\\" + FileName_S + File_Ext;
                         Pic_S = Pic.GetThumbnailImage(PicW, PicH, null, new System.IntPtr(0));
                         Pic_S = Water_Add(Pic_S);
-                        Pic_S.Save(FileSavePath, ImageFormat.Jpeg);
+                        Pic_S.Save(SavePath(FileSavePath), ImageFormat.Jpeg);
                     }
                     if (PicW <= MaxS && PicH <= MaxS)
                     {
@@ -498,7 +498,7 @@ namespace EvviTor
                         {
                             FileSavePath = FilePath + "\\" + FileName + File_Ext;
                             FileSavePath_S = FilePath + "\\" + FileName_S + File_Ext;
-                            Pic.Save(FileSavePath_S);
+                            Pic.Save(SavePath(FileSavePath_S));
                         }
                         else
                         {
@@ -507,7 +507,7 @@ namespace EvviTor
                             FileSavePath_S = FilePath + "\\" + FileName_S + File_Ext;
                             Pic_S = Pic.GetThumbnailImage(PicW, PicH, null, new System.IntPtr(0));
                             Pic_S = Water_Add(Pic_S);
-                            Pic_S.Save(FileSavePath_S, ImageFormat.Jpeg);
+                            Pic_S.Save(SavePath(FileSavePath_S), ImageFormat.Jpeg);
                         }
                     }
                     else
@@ -521,7 +521,7 @@ namespace EvviTor
                         FileSavePath_S = FilePath + "\\" + FileName_S + File_Ext;
                         Pic_S = Pic.GetThumbnailImage(PicW, PicH, null, new System.IntPtr(0));
                         Pic_S = Water_Add(Pic_S);
-                        Pic_S.Save(FileSavePath_S, ImageFormat.Jpeg);
+                        Pic_S.Save(SavePath(FileSavePath_S), ImageFormat.Jpeg);
                     }
                     MsgCode = "原图片上传成功！缩略图创建成功！";
                     Succ = true;
@@ -577,6 +577,9 @@ namespace EvviTor
             return image;
         }
 
+        // System.Drawing saves through the native library, which does not map '\\' to the system's separator
+        private static string SavePath(string p) { return p.Replace('\\', Path.DirectorySeparatorChar); }
+
         /// <summary>
         /// 给图片加水印：将读取水印的设置。
         /// </summary>
@@ -590,10 +593,9 @@ namespace EvviTor
             WaterTxt = "http://www.sitename.example";
             Config C = new Config();
             C.Water(ref WaterPic, ref WaterTxt, ref CK, ref Size);
-            System.Drawing.Graphics graphics = System.Drawing.Graphics.FromImage(image);
             if (AddWater == true)
             {
-                int s = Convert.ToInt16(Size);
+                int s = Size == "" ? 0 : Convert.ToInt16(Size);   // setting 15 not yet saved: no watermark
                 if (PicWidth > s && PicHeight > s)
                 {
                     switch (CK)
