@@ -53,6 +53,7 @@ namespace QuaroLin.Tests
 		public void DatabaseToolsCopyFromMssqlBackIntoAccess()
 		{
 			Assert.Contains("name=Sel value=6_5", G("We=Admin_DB&A=D1_3&M=1,3"));
+			Assert.Contains("请选择一项功能", P("A", "D1_4", "We", "Admin_DB", "M", "", "Sel", ""));
 			Assert.Contains("name=dbTarget value=2", G("We=Admin_DB&A=D1_1&M=1,3"));
 			Group("8301", null);
 			Assert.Contains("累积完成总数：", site.Copy(site.Admin, "4_5", "1", "2"));   // groups, MSSQL to Access
