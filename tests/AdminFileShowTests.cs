@@ -65,17 +65,7 @@ namespace QuaroLin.Tests
 		public void UploadIntoAFolderAndNothingOutsideTheSiteRoot()
 		{
 			F("Sel=7&path=&NewDirName=afu");
-			string url = site.Url + "QuaroLin_UpLoad.aspx?We=Admin_File&A=D1_2&path=%2fafu";
-			using (var http = new HttpClient())
-			{
-				string page = http.GetStringAsync(url).Result;
-				var form = new MultipartFormDataContent();
-				foreach (string f in new[] { "__VIEWSTATE", "__EVENTVALIDATION" })
-					form.Add(new StringContent(Regex.Match(page, "id=\"" + f + "\" value=\"([^\"]*)\"").Groups[1].Value), f);
-				form.Add(new ByteArrayContent(Encoding.UTF8.GetBytes("up")), "UpFileName", "up.txt");
-				form.Add(new StringContent("上传"), "Up");
-				Assert.Contains("A=D1_2&path=%2fafu", http.PostAsync(url, form).Result.Content.ReadAsStringAsync().Result);
-			}
+			Assert.Contains("A=D1_2&path=%2fafu", new Browser(site).Upload("We=Admin_File&A=D1_2&path=%2fafu", "up.txt", Encoding.UTF8.GetBytes("up")));
 			Assert.Equal("up", File.ReadAllText(site.WebRoot("afu/up.txt")));
 			Assert.NotEqual("", FileId("/afu", "up.txt"));
 			// Refused: names leading out of the web root create or save nothing there.

@@ -84,24 +84,13 @@ namespace QuaroLin.Tests
 			Assert.Contains("编辑于", site.Db("select B2_19 from QuaroLin_B2_0 where B2_ID=" + t));
 			Assert.Equal("改后", Bak(t));
 			// Attachment: QuaroLin_UpLoad D1_6 adds the token to the body; the post links QuaroLin_Pub D1_2, which downloads the file.
-			var h = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer() }) { BaseAddress = new Uri(site.Url) };
-			h.PostAsync("TalvoRio.aspx?A=D1_3", Form("LoginName", "ftcat", "LoginPwd", "secret7", "LoginPwd2", "secret7", "Email", "ftcat@example.com", "CName", "猫", "Sex", "1")).Wait();
-			string page = h.GetStringAsync("QuaroLin_UpLoad.aspx?A=D1_6").Result;
-			var up = new MultipartFormDataContent();
-			foreach (string f in new[] { "__VIEWSTATE", "__EVENTVALIDATION" })
-				up.Add(new StringContent(Regex.Match(page, "id=\"" + f + "\" value=\"([^\"]*)\"").Groups[1].Value), f);
-			up.Add(new ByteArrayContent(Encoding.UTF8.GetBytes("ft attachment")), "UpFileName", "ft.txt");
-			up.Add(new StringContent("上传"), "Up");
-			string tag = Regex.Match(h.PostAsync("QuaroLin_UpLoad.aspx?A=D1_6", up).Result.Content.ReadAsStringAsync().Result, @"\[upload_autoplay\].*?\[/upload_autoplay\]").Value;
-			h.PostAsync("SyvaZa.aspx", Form("A", "D2_2", "NB1_ID", board, "Do", "", "B2_3", "0", "B2_18", "ft-att", "B2_19", "附件 " + tag)).Wait();
+			Browser h = site.Register("ftcat", "secret7", "ftcat@example.com", "猫");
+			string tag = Regex.Match(h.Upload("A=D1_6", "ft.txt", Encoding.UTF8.GetBytes("ft attachment")), @"\[upload_autoplay\].*?\[/upload_autoplay\]").Value;
+			h.Post("SyvaZa.aspx", "A", "D2_2", "NB1_ID", board, "Do", "", "B2_3", "0", "B2_18", "ft-att", "B2_19", "附件 " + tag);
 			string link = Regex.Match(site.Db("select B2_19 from QuaroLin_B2_0 where B2_18='ft-att'"), "QuaroLin_Pub.aspx\\?A=D1_2[^\"]*").Value;
-			Assert.Equal("ft attachment", h.GetStringAsync(link).Result);
+			Assert.Equal("ft attachment", h.Get(link));
 		}
 
-		static FormUrlEncodedContent Form(params string[] nv)
-		{
-			return new FormUrlEncodedContent(Enumerable.Range(0, nv.Length / 2).ToDictionary(i => nv[2 * i], i => nv[2 * i + 1]));
-		}
 
 		/// <summary>The post's text in the backup file system/#%23Bak_BBS_0.asax (Jet stand-in format).</summary>
 		string Bak(string b2)

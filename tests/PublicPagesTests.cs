@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Net.Http;
-using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Threading;
 using Xunit;
@@ -24,18 +23,7 @@ namespace QuaroLin.Tests
 			site.Admin.Post("ObraLix.aspx", new[] { "We", "Admin_Config", "A", "D1_4", "M", "", "Sel", "", "S1_1", key }.Concat(values.SelectMany(v => new[] { "DB" + key, v })).ToArray());
 		}
 
-		// QuaroLin_UpLoad.aspx as a browser submits it: GET for the view state, then the multipart post with the button Up.
-		static string Up(Browser b, string query)
-		{
-			var http = (HttpClient)typeof(Browser).GetField("http", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(b);
-			string url = "QuaroLin_UpLoad.aspx?" + query, page = http.GetStringAsync(url).Result;
-			var form = new MultipartFormDataContent();
-			foreach (string f in new[] { "__VIEWSTATE", "__EVENTVALIDATION" })
-				form.Add(new StringContent(Regex.Match(page, "id=\"" + f + "\" value=\"([^\"]*)\"").Groups[1].Value), f);
-			form.Add(new ByteArrayContent(Gif), "UpFileName", "p.gif");
-			form.Add(new StringContent("上传"), "Up");
-			return http.PostAsync(url, form).Result.Content.ReadAsStringAsync().Result;
-		}
+		static string Up(Browser b, string query) { return b.Upload(query, "p.gif", Gif); }
 
 		bool Saved(string name) { return Directory.GetFiles(site.WebRoot("Upload"), name, SearchOption.AllDirectories).Length == 1; }
 

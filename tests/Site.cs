@@ -144,6 +144,18 @@ namespace QuaroLin.Tests
 			return Read(http.PostAsync(path, new FormUrlEncodedContent(form)).Result);
 		}
 
+		/// <summary>QuaroLin_UpLoad.aspx as a browser submits it: GET for the view state, then the multipart post with the button Up.</summary>
+		public string Upload(string query, string fileName, byte[] data)
+		{
+			string url = "QuaroLin_UpLoad.aspx?" + query, page = Get(url);
+			var form = new MultipartFormDataContent();
+			foreach (string f in new[] { "__VIEWSTATE", "__EVENTVALIDATION" })
+				form.Add(new StringContent(System.Text.RegularExpressions.Regex.Match(page, "id=\"" + f + "\" value=\"([^\"]*)\"").Groups[1].Value), f);
+			form.Add(new ByteArrayContent(data), "UpFileName", fileName);
+			form.Add(new StringContent("上传"), "Up");
+			return Read(http.PostAsync(url, form).Result);
+		}
+
 		static string Read(HttpResponseMessage r) { return r.Content.ReadAsStringAsync().Result; }
 	}
 
