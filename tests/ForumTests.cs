@@ -153,6 +153,8 @@ namespace QuaroLin.Tests
 			ben.Post("SyvaZa.aspx", "A", "D3_5", "SystemID", board);
 			Assert.Equal(board, site.Db("select U2_13 from QuaroLin_U2_0 where U1_1='ftben'"));
 			Assert.Contains("name=SystemID value=" + board + " checked", ben.Get("SyvaZa.aspx?A=D3_4"));
+			site.Admin.Post("ObraLix.aspx", "A", "D1_4", "We", "Admin_Road");   // a restart empties the member cache: U2_13 is read back
+			Assert.Contains("name=SystemID value=" + board + " checked", ben.Get("SyvaZa.aspx?A=D3_4"));
 		}
 
 		[Fact]

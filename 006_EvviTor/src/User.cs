@@ -60,7 +60,7 @@ namespace EvviTor
             return s.Replace("'", "''");
         }
         //以下是自定义常数。
-        private int U2_Max = 12;
+        private int U2_Max = 13;
         private int U3_Max = 25;
         private int TableFieldMax = 25;
         #endregion
