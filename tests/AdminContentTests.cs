@@ -18,6 +18,12 @@ namespace QuaroLin.Tests
 			return site.Db("select max(NB1_ID) from QuaroLin_NB1 where NB1_1='1' and NB1_2='" + name + "'");
 		}
 
+		/// <summary>Admin_BBS D1_3: board setting no switched on with the values NB2_3 and NB2_5.</summary>
+		public static void SetBoard(Site site, string nb, string no, string nb3, string nb5)
+		{
+			site.Admin.Post("ObraLix.aspx", "We", "Admin_BBS", "A", "D1_3", "M", "", "NB1_ID", nb, "NB2_2", no, "NB2_3", nb3, "NB2_4", "Y", "NB2_5", nb5);
+		}
+
 		string Nb(string a, params string[] more)
 		{
 			return site.Admin.Post("ObraLix.aspx", new[] { "A", a, "We", "Admin_NB", "M", "", "NB1_1", "1" }.Concat(more).ToArray());

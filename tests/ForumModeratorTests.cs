@@ -26,10 +26,7 @@ namespace QuaroLin.Tests
 		/// <summary>A board whose posting needs no points (setting 5), as new members have none.</summary>
 		string Board(string name) { string id = AdminContentTests.MakeBoard(site, name); Set(id, "5", "0", "0"); return id; }
 
-		void Set(string nb, string no, string nb3, string nb5)
-		{
-			site.Admin.Post("ObraLix.aspx", "We", "Admin_BBS", "A", "D1_3", "M", "", "NB1_ID", nb, "NB2_2", no, "NB2_3", nb3, "NB2_4", "Y", "NB2_5", nb5);
-		}
+		void Set(string nb, string no, string nb3, string nb5) { AdminContentTests.SetBoard(site, nb, no, nb3, nb5); }
 
 		/// <summary>Posts a topic (or, with root, a reply) as fposter; returns its B2_ID.</summary>
 		string Post(string nb, string title, string root = "")

@@ -33,8 +33,8 @@ namespace QuaroLin.Tests
 				}
 		}
 
-		void Config(string key, string value) { site.Admin.Post("ObraLix.aspx", "A", "D1_4", "We", "Admin_Config", "M", "", "Sel", "1", "S1_1", key, "DB" + key, value); }
-		void Set(string nb, string no, string nb3, string nb5) { site.Admin.Post("ObraLix.aspx", "We", "Admin_BBS", "A", "D1_3", "M", "", "NB1_ID", nb, "NB2_2", no, "NB2_3", nb3, "NB2_4", "Y", "NB2_5", nb5); }
+		void Config(string key, string value) { site.Config(key, value); }
+		void Set(string nb, string no, string nb3, string nb5) { AdminContentTests.SetBoard(site, nb, no, nb3, nb5); }
 
 		/// <summary>D2_2 as the post form sends it (Do "" = new topic, 1 reply, 2 quote, 3 edit, 4 reward reply); returns the B2_ID of the post titled title.</summary>
 		string Post(Browser b, string title, string body, string Do = "", string b2 = "", string nb = null, params string[] more)
@@ -93,14 +93,7 @@ namespace QuaroLin.Tests
 
 
 		/// <summary>The post's text in the backup file system/#%23Bak_BBS_0.asax (Jet stand-in format).</summary>
-		string Bak(string b2)
-		{
-			using (var c = new Mono.Data.Sqlite.SqliteConnection("Data Source=" + site.WebRoot("system/#%23Bak_BBS_0.asax")))
-			{
-				c.Open();
-				using (var cmd = c.CreateCommand()) { cmd.CommandText = "select B2_19 from Bak_BBS where B1_TB=0 and B2_ID=" + b2; return Convert.ToString(cmd.ExecuteScalar()); }
-			}
-		}
+		string Bak(string b2) { return site.Db("select B2_19 from Bak_BBS where B1_TB=0 and B2_ID=" + b2, site.WebRoot("system/#%23Bak_BBS_0.asax")); }
 
 		[Fact]
 		public void VoteAndVoterList()

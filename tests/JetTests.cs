@@ -11,14 +11,7 @@ namespace QuaroLin.Tests
 		readonly Site site;
 		public JetTests(Site site) { this.site = site; }
 
-		string Access(string sql)
-		{
-			using (var c = new Mono.Data.Sqlite.SqliteConnection("Data Source=" + site.WebRoot(Site.AccessFile)))
-			{
-				c.Open();
-				using (var cmd = c.CreateCommand()) { cmd.CommandText = sql; return Convert.ToString(cmd.ExecuteScalar()); }
-			}
-		}
+		string Access(string sql) { return site.Db(sql, site.WebRoot(Site.AccessFile)); }
 
 		[Fact]
 		public void CopyToolCopiesMembersFromMssqlIntoAccess()

@@ -22,12 +22,6 @@ namespace QuaroLin.Tests
 		}
 		string Card(Browser b, string name) { return b.Get("TalvoRio.aspx?A=LookUser&LoginName=" + name); }
 		// Admin_Config's settings page Sel saved (D1_4) with config key's values, as the admin submits it.
-		string Setting(string sel, string key, params string[] values)
-		{
-			var f = new[] { "S1_1", key, "Sel", sel, "M", "", "We", "Admin_Config", "A", "D1_4" }.Concat(values.SelectMany(v => new[] { "DB" + key, v }));
-			return site.Admin.Post("ObraLix.aspx", f.ToArray());
-		}
-
 		[Fact]
 		public void LoginKeepsTheMemberInTheSessionOrInTheRememberedCookie()
 		{
@@ -143,7 +137,7 @@ namespace QuaroLin.Tests
 		public void TestMailAndPasswordMailReachTheSmtpServer()
 		{
 			string[] server = { "127.0.0.1", site.SmtpPort.ToString(), "web@example.com", "" };
-			Setting("12", "11", server);
+			site.Config("11", server);
 			Assert.Equal(string.Join(",", server), site.Db("select S1_2 from QuaroLin_S1 where S1_1='11'"));
 			var f = new[] { "S1_1", "11", "MailTo", "mctest@example.com", "Sel", "12", "M", "", "We", "Admin_Config", "A", "D1_5" }.Concat(server.SelectMany(v => new[] { "DB11", v }));
 			Assert.Contains("发送成功", site.Admin.Post("ObraLix.aspx", f.ToArray()));
@@ -158,8 +152,8 @@ namespace QuaroLin.Tests
 		public void PointsAreExchangedForVirtualCoins()
 		{
 			Browser b;
-			try { Setting("3", "6", "250"); b = New("mcpoints"); }   // points a new member starts with
-			finally { Setting("3", "6", "0"); }
+			try { site.Config("6", "250"); b = New("mcpoints"); }   // points a new member starts with
+			finally { site.Config("6", "0"); }
 			Assert.Contains("点数:250", b.Get("TalvoRio.aspx?A=D2_7"));
 			b.Post("TalvoRio.aspx?A=D2_8", "Sel", "2", "Money", "250");   // 100 points a coin
 			Assert.Equal("50|2", site.Db("select U3_3||'|'||U3_4 from QuaroLin_U3_0 where U1_1='mcpoints'"));

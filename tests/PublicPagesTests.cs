@@ -17,11 +17,7 @@ namespace QuaroLin.Tests
 
 		static readonly byte[] Gif = Convert.FromBase64String("R0lGODlhAQABAIAAAP///wAAACH5BAEAAAAALAAAAAABAAEAAAICRAEAOw==");
 
-		// Admin_Config D1_4: one setting saved as the back office's form posts it.
-		void Config(string key, params string[] values)
-		{
-			site.Admin.Post("ObraLix.aspx", new[] { "We", "Admin_Config", "A", "D1_4", "M", "", "Sel", "", "S1_1", key }.Concat(values.SelectMany(v => new[] { "DB" + key, v })).ToArray());
-		}
+		void Config(string key, params string[] values) { site.Config(key, values); }
 
 		static string Up(Browser b, string query) { return b.Upload(query, "p.gif", Gif); }
 
@@ -54,7 +50,7 @@ namespace QuaroLin.Tests
 		{
 			string nb = AdminContentTests.MakeBoard(site, "PubSearch");
 			Browser poster = site.Register("pubpost", "pw1", "pubpost@example.com", "发帖人");
-			site.Admin.Post("ObraLix.aspx", "We", "Admin_BBS", "A", "D1_3", "M", "", "NB1_ID", nb, "NB2_2", "5", "NB2_3", "0", "NB2_4", "Y", "NB2_5", "0");
+			AdminContentTests.SetBoard(site, nb, "5", "0", "0");
 			for (int i = 1; i <= 3; i++)
 			{
 				poster.Post("SyvaZa.aspx", "A", "D2_2", "NB1_ID", nb, "Do", "", "B1_TB", "0", "B2_ID", "", "B2_18", "zqfind topic" + i, "B2_19", "zqbody text" + i);

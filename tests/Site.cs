@@ -105,14 +105,23 @@ namespace QuaroLin.Tests
 			int p = ((IPEndPoint)l.LocalEndpoint).Port; l.Stop(); return p;
 		}
 
-		/// <summary>First column of the first row of a query on the site's database, as the SQL Server stand-in keeps it.</summary>
-		public string Db(string sql)
+		/// <summary>First column of the first row of a query on the site's database, as the SQL Server stand-in keeps it,
+		/// or on another SQLite file (an Access file of the Jet stand-in).</summary>
+		public string Db(string sql, string file = null)
 		{
-			using (var c = new Mono.Data.Sqlite.SqliteConnection("Data Source=" + Path.Combine(Data, "db", "QuaroLin.db") + ";Journal Mode=WAL"))
+			using (var c = new Mono.Data.Sqlite.SqliteConnection("Data Source=" + (file ?? Path.Combine(Data, "db", "QuaroLin.db") + ";Journal Mode=WAL")))
 			{
 				c.Open();
 				using (var cmd = c.CreateCommand()) { cmd.CommandText = sql; return Convert.ToString(cmd.ExecuteScalar()); }
 			}
+		}
+
+		/// <summary>Admin_Config D1_4 as the administrator: one setting saved as the settings page's form posts it.</summary>
+		public string Config(string key, params string[] values)
+		{
+			var form = new List<string> { "We", "Admin_Config", "A", "D1_4", "M", "", "Sel", "", "S1_1", key };
+			foreach (string v in values) { form.Add("DB" + key); form.Add(v); }
+			return Admin.Post("ObraLix.aspx", form.ToArray());
 		}
 
 		public string WebRoot(string file) { return Path.Combine(Data, "www", file); }
