@@ -103,6 +103,7 @@ namespace QuaroLin.Tests
 			Assert.Contains("name=A value='D1_9'", Show("A=D1_8&SelDo=2&Show1_ID=" + s + "&Show2_ID=" + c));
 			Show("A=D1_9&Show1_ID=" + s + "&Show2_ID=" + c + "&Show2_1=发型&Show2_6=&Show2_3=&Show2_4=60&Show2_5=Y");
 			Get("A=D2_1_1&Show1_ID=" + s + "&Show2_ID=" + c + "&Show2_4=-1"); Get("A=D2_1_2&Show1_ID=" + s + "&Show2_ID=" + c + "&Show2_5=N");
+			Assert.Contains("请填数字", Get("A=D2_1_1&Show1_ID=" + s + "&Show2_ID=" + c + "&Show2_4=--1"));   // one sign only: "--" would start an SQL comment
 			Assert.Equal("发型|59|N", Row("Show2_1||'|'||Show2_4||'|'||Show2_5", "Show2", "Show2_ID=" + c));
 			Show("A=D1_8&SelDo=1&Show1_ID=" + s + "&Show2_ID=" + Row("Show2_ID", "Show2", "Show1_2='ASA' and Show2_2='2'"));
 			Assert.Equal("1", Row("count(*)", "Show2", "Show1_2='ASA'"));

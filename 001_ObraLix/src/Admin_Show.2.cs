@@ -215,7 +215,7 @@ namespace ObraLix
                 aBelrinia.WriteEnd();
             }
 
-            if (!x.IsNum(Show3_4.TrimStart('-')))
+            if (!x.IsNum(Show3_4.Substring(Show3_4.StartsWith("-") ? 1 : 0)))
             {
                 aBelrinia.Write("<script>alert(d34);window.history.go(-1)</script>");
                 aBelrinia.WriteEnd();

@@ -719,7 +719,7 @@ namespace ObraLix{
                 web.Write("<script>alert('请填写编码！');window.history.go(-1)</script>");
                 web.WriteEnd();
             }
-            if (Str.IsNum(Show2_4.TrimStart('-'))==false)
+            if (Str.IsNum(Show2_4.Substring(Show2_4.StartsWith("-") ? 1 : 0))==false)
             {
                 web.Write("<script>alert('请填数字！');window.history.go(-1)</script>");
                 web.WriteEnd();
@@ -812,7 +812,7 @@ namespace ObraLix{
                 web.Write("<script>alert(d33);window.history.go(-1)</script>");
                 web.WriteEnd();
             }
-            if (Str.IsNum(Show3_4.TrimStart('-'))==false)
+            if (Str.IsNum(Show3_4.Substring(Show3_4.StartsWith("-") ? 1 : 0))==false)
             {
                 web.Write("<script>alert(d34);window.history.go(-1)</script>");
                 web.WriteEnd();
@@ -932,7 +932,7 @@ namespace ObraLix{
                 web.Write("<script>alert(d33);window.history.go(-1)</script>");
                 web.WriteEnd();
             }
-            if (Str.IsNum(Show3_11.TrimStart('-'))==false)
+            if (Str.IsNum(Show3_11.Substring(Show3_11.StartsWith("-") ? 1 : 0))==false)
             {
                 web.Write("<script>alert(d34);window.history.go(-1)</script>");
                 web.WriteEnd();
@@ -1097,7 +1097,7 @@ namespace ObraLix{
                 web.Write("<script>alert(d33);window.history.go(-1)</script>");
                 web.WriteEnd();
             }
-            if (Str.IsNum(Show4_5.TrimStart('-'))==false)
+            if (Str.IsNum(Show4_5.Substring(Show4_5.StartsWith("-") ? 1 : 0))==false)
             {
                 web.Write("<script>alert(d34);window.history.go(-1)</script>");
                 web.WriteEnd();
@@ -1130,7 +1130,7 @@ namespace ObraLix{
                 web.Write("<script>alert(d33);window.history.go(-1)</script>");
                 web.WriteEnd();
             }
-            if (Str.IsNum(Show4_15.TrimStart('-'))==false)
+            if (Str.IsNum(Show4_15.Substring(Show4_15.StartsWith("-") ? 1 : 0))==false)
             {
                 web.Write("<script>alert(d34);window.history.go(-1)</script>");
                 web.WriteEnd();
