@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using Xunit;
 
@@ -50,7 +51,7 @@ namespace QuaroLin.Tests
 			string c = site.Db("select NB1_ID from QuaroLin_NB1 where SubID=" + a);
 			Assert.Equal(a + "|AcTreeSub2|50|2|0", Row(c));
 			Assert.Contains("AcTreeSub2", site.Admin.Get("ObraLix.aspx?We=Admin_BBS&A=D1_1&M=&NB1_ID=" + c));
-			Nb("D2_1", "NB1_ID", a, "Sel", "6");   // lock: the tree shows a's children only
+			Nb("D2_1", "NB1_ID", a, "NB1_ID", b, "Sel", "6");   // lock, two ticked: the tree shows the first one's children only
 			string tree = site.Admin.Get("ObraLix.aspx?We=Admin_NB&A=D1_3&M=&NB1_1=1");
 			Assert.Contains("解 锁", tree); Assert.DoesNotContain("AcTreeB<", tree);
 			site.Admin.Get("ObraLix.aspx?We=Admin_NB&A=D2_6&M=&NB1_1=1");
@@ -107,22 +108,28 @@ namespace QuaroLin.Tests
 		{
 			Mb("D1_3", "NB1_ID", "1", "Code1_3", "AcDiy", "Code1_2", "711", "Code1_1", "1");
 			string c1 = site.Db("select Code1_ID from QuaroLin_Code1 where Code1_3='AcDiy'");
+			Func<string> diy = () => new Browser(site).Get("QuaroLin_Diy.aspx?C1=1&C2=711");
+			Func<string> last = () => site.Db("select max(Code2_ID) from QuaroLin_Code2 where Code1_ID=" + c1);
 			Assert.Contains("name=Code2_3", site.Admin.Get("ObraLix.aspx?We=Admin_MB&A=D1_5&M=&NB1_1=0&Code1_ID=" + c1));
-			Mb("D1_6", "Code1_ID", c1, "Code2_6", "1", "Code2_7", "1", "Code2_1", "AcStyle", "Code2_3", "<p>diy one</p>");
-			string c2 = site.Db("select Code2_ID from QuaroLin_Code2 where Code1_ID=" + c1);
-			string list = site.Admin.Get("ObraLix.aspx?We=Admin_MB&A=D1_4&M=&NB1_1=0&Code1_ID=" + c1);
-			Assert.Contains("QuaroLin_Temp.aspx?A=Demo&ID=" + c2, list);
-			Assert.Contains("diy one", new Browser(site).Get("QuaroLin_Temp.aspx?A=Demo&ID=" + c2));
+			Mb("D1_6", "Code1_ID", c1, "Code2_6", "1", "Code2_7", "1", "Code2_1", "AcStyle", "Code2_5", "Share_All", "Code2_5", "Share", "Code2_3", "{--Share_All--}{--Share--}<p>diy one</p>");
+			string c2 = last();
+			Assert.Contains("QuaroLin_Temp.aspx?A=Demo&ID=" + c2, site.Admin.Get("ObraLix.aspx?We=Admin_MB&A=D1_4&M=&NB1_1=0&Code1_ID=" + c1));
+			string demo = new Browser(site).Get("QuaroLin_Temp.aspx?A=Demo&ID=" + c2);
+			Assert.True(demo.Contains("diy one") && demo.Contains("<a href=SyvaZa.aspx>論壇</a>"));
 			site.Admin.Get("ObraLix.aspx?We=Admin_MB&A=D2_0&M=&NB1_1=0&Code2_ID=" + c2 + "&Code1_ID=" + c1);
-			Assert.Contains("diy one", new Browser(site).Get("QuaroLin_Diy.aspx?C1=1&C2=711"));
-			Assert.Contains("name=CtrlS", site.Admin.Get("ObraLix.aspx?We=Admin_MB&A=D1_8&M=&NB1_1=0&Code2_ID=" + c2));
-			Assert.Contains("存盘完毕", Mb("D1_9", "CtrlS", "Y", "Code1_ID", c1, "Code2_ID", c2, "Code2_6", "1", "Code2_7", "1", "Code2_1", "AcStyle", "Code2_3", "<p>diy two</p>"));
-			Assert.Contains("diy two", new Browser(site).Get("QuaroLin_Diy.aspx?C1=1&C2=711"));   // the page's cache was cleared
-			site.Admin.Get("ObraLix.aspx?We=Admin_MB&A=D2_1&M=&NB1_1=0&Code1_ID=" + c1 + "&Code2_ID=" + c2);
-			string copy = site.Db("select max(Code2_ID) from QuaroLin_Code2 where Code1_ID=" + c1);
-			Assert.Equal("0|<p>diy two</p>", site.Db("select Code2_2||'|'||Code2_3 from QuaroLin_Code2 where Code2_ID=" + copy));
+			Assert.Contains("會員中心</a></div><div>自訂頁面</div><p>diy one</p>", diy());
+			Mb("D1_6", "Code1_ID", c1, "Code2_6", "1", "Code2_7", "1", "Code2_1", "AcStyle", "Code2_3", "<p>diy two</p>");
+			string c3 = last();
+			site.Admin.Get("ObraLix.aspx?We=Admin_MB&A=D2_0&M=&NB1_1=0&Code2_ID=" + c3 + "&Code1_ID=" + c1);
+			Assert.Contains("diy two", diy());   // activating clears the page's cache
+			Assert.Contains("name=CtrlS", site.Admin.Get("ObraLix.aspx?We=Admin_MB&A=D1_8&M=&NB1_1=0&Code2_ID=" + c3));
+			Assert.Contains("存盘完毕", Mb("D1_9", "CtrlS", "Y", "Code1_ID", c1, "Code2_ID", c3, "Code2_6", "1", "Code2_7", "1", "Code2_1", "AcStyle", "Code2_3", "<p>diy three</p>"));
+			Assert.Contains("diy three", diy());   // so does saving
+			site.Admin.Get("ObraLix.aspx?We=Admin_MB&A=D2_1&M=&NB1_1=0&Code1_ID=" + c1 + "&Code2_ID=" + c3);
+			string copy = last();
+			Assert.Equal("0|<p>diy three</p>", site.Db("select Code2_2||'|'||Code2_3 from QuaroLin_Code2 where Code2_ID=" + copy));
 			site.Admin.Get("ObraLix.aspx?We=Admin_MB&A=D1_7&M=&NB1_1=0&Code1_ID=" + c1 + "&Code2_ID=" + copy);
-			Assert.Equal(c2, site.Db("select group_concat(Code2_ID) from QuaroLin_Code2 where Code1_ID=" + c1));
+			Assert.Equal(c2 + "," + c3, site.Db("select group_concat(Code2_ID) from QuaroLin_Code2 where Code1_ID=" + c1));
 		}
 
 		[Fact]

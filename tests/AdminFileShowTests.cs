@@ -111,6 +111,15 @@ namespace QuaroLin.Tests
 			Assert.Equal("1", Row("count(*)", "Show1", "Show1_ID=" + s));
 		}
 
+		/// <summary>An avatar image uploaded through QuaroLin_UpLoad.aspx A=a: the path it writes into the parent form's field, saved under the web root.</summary>
+		string Uploaded(string a, string field)
+		{
+			string page = site.Admin.Upload("A=" + a, "p.gif", PublicPagesTests.Gif);
+			string path = Regex.Match(page, @"parent\.document\.L\." + field + @"\.value='(Show/ASB/1/1/\w+\.gif)'").Groups[1].Value;
+			Assert.True(File.Exists(site.WebRoot(path)), page);
+			return path;
+		}
+
 		[Fact]
 		public void AvatarSubcategoriesItemsAndFrontEndContents()
 		{
@@ -126,17 +135,21 @@ namespace QuaroLin.Tests
 			Show("A=D2_3" + sc + sub + "&Show3_1=帽子&Show3_10=&Show3_3=&Show3_4=40&Show3_5=N&Show3_9=2&Show3_11=30");
 			foreach (string q in new[] { "D2_2_1&Show3_4=-1", "D2_2_4&Show3_11=1", "D2_2_5&Show3_5=Y" }) Get("A=" + q + sc + sub);
 			Assert.Contains("name=A value='D2_2_3'", Get("A=D2_2_2" + sc + sub));
-			Show("A=D2_2_3" + sc + sub + "&Show3_6=Show/m.gif&Show3_8=Show/f.gif&Show3_12=45&Show3_13=&Show3_14=&Show3_7=gif");
+			string img = Uploaded("D1_3_2" + sc + sub + "&AB=B", "Show3_14");   // the default image (female, bottom) into the page's field
+			Show("A=D2_2_3" + sc + sub + "&Show3_6=Show/m.gif&Show3_8=Show/f.gif&Show3_12=45&Show3_13=&Show3_14=" + img + "&Show3_7=gif");
 			Assert.Equal("帽子|39|31|Y|2|Show/m.gif|1|45", Row("Show3_1||'|'||Show3_4||'|'||Show3_11||'|'||Show3_5||'|'||Show3_9||'|'||Show3_6||'|'||Show3_7||'|'||Show3_12", "Show3", "Show3_ID=" + sub));
+			Assert.Contains("name=Show3_14 size=80 value='" + img + "'", Get("A=D2_2_2" + sc + sub));
 			// Items
 			Show("A=D2_5" + sc + sub + "&Show4_1=红帽"); Show("A=D2_5" + sc + sub + "&Show4_1=蓝帽");
 			string i1 = Row("Show4_ID", "Show4", "Show1_2='ASB' and Show4_1='红帽'"), i2 = Row("Show4_ID", "Show4", "Show1_2='ASB' and Show4_1='蓝帽'");
 			Assert.Contains("红帽", Get("A=D2_4" + sc + sub));
 			Assert.Contains("name=A value='D2_8'", Get("A=D2_7" + sc + sub + "&Show4_ID=" + i1));
-			Show("A=D2_8" + sc + sub + "&Show4_ID=" + i1 + "&Show4_1=红帽子&Show4_2=Show/a.gif&Show4_3=Show/b.gif&Show4_4=1&Show4_5=10&Show4_6=20"
+			img = Uploaded("D1_4" + sc + sub + "&Show4_ID=" + i1, "Show4_2");
+			Show("A=D2_8" + sc + sub + "&Show4_ID=" + i1 + "&Show4_1=红帽子&Show4_2=" + img + "&Show4_3=Show/b.gif&Show4_4=1&Show4_5=10&Show4_6=20"
 				+ "&Show4_7=100&Show4_8=5&Show4_9=0&Show4_10=99&Show4_11=牌&Show4_12=gif&Show4_13=2&Show4_14=1&Show4_15=30&Show4_16=&Show4_17="
 				+ "&Show4_18=15&Show4_19=1&Show4_20=0&Show4_21=1&Show4_22=0&Show4_23=&Show4_24=");
 			Get("A=D2_6" + sc + sub + "&Show4_ID=" + i1 + "&Show4_5=-1"); Get("A=D2_6B" + sc + sub + "&Show4_ID=" + i1 + "&Show4_15=1");
+			Assert.Contains("<img src='" + img + "'", Get("A=D2_7" + sc + sub + "&Show4_ID=" + i1));
 			Assert.Equal("红帽子|9|20|牌|1|31|15", Row("Show4_1||'|'||Show4_5||'|'||Show4_6||'|'||Show4_11||'|'||Show4_12||'|'||Show4_15||'|'||Show4_18", "Show4", "Show4_ID=" + i1));
 			Show("A=D2_9&SelDo=1" + sc + sub + "&Show4_ID=" + i2);
 			Assert.Equal("0", Row("count(*)", "Show4", "Show4_ID=" + i2));

@@ -86,6 +86,7 @@ namespace QuaroLin.Tests
 			// Attachment: QuaroLin_UpLoad D1_6 adds the token to the body; the post links QuaroLin_Pub D1_2, which downloads the file.
 			Browser h = site.Register("ftcat", "secret7", "ftcat@example.com", "猫");
 			string tag = Regex.Match(h.Upload("A=D1_6", "ft.txt", Encoding.UTF8.GetBytes("ft attachment")), @"\[upload_autoplay\].*?\[/upload_autoplay\]").Value;
+			Post(ben, "ft-att-other", "别人先发帖");   // another member's post leaves h's pending upload alone
 			h.Post("SyvaZa.aspx", "A", "D2_2", "NB1_ID", board, "Do", "", "B2_3", "0", "B2_18", "ft-att", "B2_19", "附件 " + tag);
 			string link = Regex.Match(site.Db("select B2_19 from QuaroLin_B2_0 where B2_18='ft-att'"), "QuaroLin_Pub.aspx\\?A=D1_2[^\"]*").Value;
 			Assert.Equal("ft attachment", h.Get(link));

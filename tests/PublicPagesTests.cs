@@ -15,7 +15,7 @@ namespace QuaroLin.Tests
 		readonly Site site;
 		public PublicPagesTests(Site site) { this.site = site; }
 
-		static readonly byte[] Gif = Convert.FromBase64String("R0lGODlhAQABAIAAAP///wAAACH5BAEAAAAALAAAAAABAAEAAAICRAEAOw==");
+		public static readonly byte[] Gif = Convert.FromBase64String("R0lGODlhAQABAIAAAP///wAAACH5BAEAAAAALAAAAAABAAEAAAICRAEAOw==");
 
 		void Config(string key, params string[] values) { site.Config(key, values); }
 

@@ -288,8 +288,6 @@ namespace ObraLix
 		private void A1()
 		{
 
-			// Only this menu loads this script. The restart link below calls IS, so moving that
-			// link into another menu also needs this script tag there.
 			HttpContext.Current.Response.Write ("<script src=js/quarolin.js></script>");
 
 			HttpContext.Current.Response.Write ("<table width=100% cellspacing=1 cellpadding=6>");

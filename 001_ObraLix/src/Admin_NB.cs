@@ -1401,7 +1401,7 @@ namespace ObraLix
                     NB.Clear();
                     break;
                 case "6":  //只有6是锁定功能
-                    web.SessionWrite("LockNB", NB1_ID);
+                    web.SessionWrite("LockNB", NB1_ID1[0]);
                     web.GoTo("ObraLix.aspx?We=Admin_NB&A=D1_3&M=" + M + "&NB1_1=" + NB1_1);
                     break;
 

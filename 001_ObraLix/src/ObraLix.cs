@@ -19,6 +19,7 @@ namespace ObraLix
 			User thisUser=new User();
 			thisUser.Login(mbType.Share,ref LoginName,ref Hidden,ref Guest);
 			Web thisWeb=new EvviTor.Web();
+			thisWeb.Write("<script src=js/quarolin.js></script>");	//各页的表单检查和提示(alert(d6)等)都在这里
 			string A=thisWeb.ck("A");
 			string We=thisWeb.ck("We");
 			switch(We)

@@ -555,7 +555,6 @@ namespace SyvaZa
 		}
 		private void UpLoadDel()
 		{
-			DB DB=new DB();
 			string str1;
 			string str3="QuaroLin_F3";
 			string Type="";
@@ -564,7 +563,7 @@ namespace SyvaZa
 			road.Read(str3,ref dbType,ref Type);
 			string id="0";
 			str3=str3+"_"+id;
-			str1="select * from "+str3+" where F3_12<1 and F3_11='1'";
+			str1="select * from "+str3+" where F3_12<1 and F3_11='1' and U1_1=@U1_1";
 			switch (dbType)
 			{
 				case dbType.Access:
@@ -574,8 +573,6 @@ namespace SyvaZa
 					UpLoadDel_SQL(str1,Type);
 					break;
 			}
-			str1="delete from "+str3+" where F3_12<1 and F3_11='1'";
-			DB.Write(str1,str3);
 		}
 	}
 }

@@ -27,6 +27,7 @@ namespace SyvaZa
             {
                 System.Data.SqlClient.SqlCommand Comm = new SqlCommand(strSQL);
                 Comm.Connection = Conn;
+                Comm.Parameters.AddWithValue("@U1_1", LoginName);
                 Comm.Connection.Open();
                 System.Data.SqlClient.SqlDataReader Reader;
                 Reader = Comm.ExecuteReader();
@@ -38,6 +39,11 @@ namespace SyvaZa
 
                     myLFile.Del(Code3_3);
                 }
+                Reader.Close();
+                Comm = new SqlCommand(strSQL.Replace("select *", "delete"));   //删除本会员未用的附件记录
+                Comm.Connection = Conn;
+                Comm.Parameters.AddWithValue("@U1_1", LoginName);
+                Comm.ExecuteReader().Close();
                 Comm.Connection.Close();
                 Conn.Close();
 
@@ -61,6 +67,7 @@ namespace SyvaZa
             {
                 System.Data.OleDb.OleDbCommand Comm = new OleDbCommand(strSQL);
                 Comm.Connection = Conn;
+                Comm.Parameters.AddWithValue("@U1_1", LoginName);
                 Comm.Connection.Open();
                 System.Data.OleDb.OleDbDataReader Reader;
                 Reader = Comm.ExecuteReader();
@@ -72,6 +79,11 @@ namespace SyvaZa
 
                     myLFile.Del(Code3_3);
                 }
+                Reader.Close();
+                Comm = new OleDbCommand(strSQL.Replace("select *", "delete"));   //删除本会员未用的附件记录
+                Comm.Connection = Conn;
+                Comm.Parameters.AddWithValue("@U1_1", LoginName);
+                Comm.ExecuteReader().Close();
                 Comm.Connection.Close();
                 Conn.Close();
 

@@ -183,6 +183,7 @@ namespace TalvoRio
 			string s_ShowPath="Show\\"+s_Show1_2+"\\"+s_Show2_2+"\\"+s_Show3_2;
 			//获取HTML文件控件
 			System.Web.HttpPostedFile  oFile = UpFileName.PostedFile;
+			ShowUpLoad(oFile,s_ShowPath,s_BC=="B"?"Show3_13":"Show3_6");
 		}
 		private void D1_3_2(){
 			//实例化EvviTor.Web
@@ -216,6 +217,7 @@ namespace TalvoRio
 			string s_Show3_2=tpIDs[2].ToString();
 			string s_ShowPath="Show\\"+s_Show1_2+"\\"+s_Show2_2+"\\"+s_Show3_2;
 			System.Web.HttpPostedFile  oFile = UpFileName.PostedFile;
+			ShowUpLoad(oFile,s_ShowPath,s_BC=="B"?"Show3_14":"Show3_8");
 		}
 		private void D1_4(){
 			//实例化EvviTor.Web
@@ -248,6 +250,7 @@ namespace TalvoRio
 			string s_Show3_2=tpIDs[2].ToString();
 			string s_ShowPath="Show\\"+s_Show1_2+"\\"+s_Show2_2+"\\"+s_Show3_2;
 			System.Web.HttpPostedFile  oFile = UpFileName.PostedFile;
+			ShowUpLoad(oFile,s_ShowPath,s_BC=="B"?"Show4_16":"Show4_2");
 		}
 		private void D1_5(){
 			//实例化EvviTor.Web
@@ -280,6 +283,27 @@ namespace TalvoRio
 			string s_Show3_2=tpIDs[2].ToString();
 			string s_ShowPath="Show\\"+s_Show1_2+"\\"+s_Show2_2+"\\"+s_Show3_2;
 			System.Web.HttpPostedFile  oFile = UpFileName.PostedFile;
+			ShowUpLoad(oFile,s_ShowPath,s_BC=="B"?"Show4_17":"Show4_3");
+		}
+		//型象图片上传：存入s_ShowPath，路径写回父窗体的s_Field
+		private void ShowUpLoad(System.Web.HttpPostedFile oFile,string s_ShowPath,string s_Field){
+			EvviTor.FileBelrinia FileUp=new EvviTor.FileBelrinia();
+			FileUp.CanCreateDir=true;
+			FileUp.FileType="gif,bmp,jpg,pic,png";
+			FileUp.FilePath=Server.MapPath("")+"\\"+s_ShowPath;
+			FileUp.MaxW=18000;
+			FileUp.MaxH=18000;
+			FileUp.PicSet="0";
+			FileUp.FileName=new EvviTor.Str().RndTime();
+			FileUp.FileName_S=FileUp.FileName;
+			FileUp.UpLoad(oFile);
+			Response.Write("<script>");
+			if(FileUp.Succ){
+				Response.Write("parent.document.L."+s_Field+".value='"+s_ShowPath.Replace("\\","/")+"/"+FileUp.FileName+"."+FileUp.FileExt+"';");
+			}else{
+				Response.Write("alert('"+FileUp.MsgCode+"');");
+			}
+			Response.Write("</script>");
 		}
 		//论坛附件上传
 		private void D1_6(){

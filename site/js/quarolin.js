@@ -19,3 +19,7 @@ function XL(id){Co(id);}
 function TreeX(id){Co(id);}
 function DisplayDiv(id){Co(id);}
 if(!window.X)window.X=Co;
+// Messages the checks alert by name: form checks (alert(d6)) and the server's refusals (alert(d32);window.history.go(-1)).
+var d6='请选择要操作的项目！',d7='请选择操作！',d13='请填写管理员帐号和管理组！',d16='请选择管理员和操作！';
+var d32='名称不能为空！',d33='编码或编号不能为空！',d34='请填数字！',d35='编码已存在！',d36='上级类别不存在或编码已存在！';
+var d37='请选择分类！',d38='请选择对分类的操作！',d39='该分类已有型象！',d43={innerHTML:'请选择会员！'},d53={innerHTML:'请选择操作！'};

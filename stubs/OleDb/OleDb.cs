@@ -131,6 +131,8 @@ namespace System.Data.OleDb
 
 		public bool Read() { return ++row < rows.Count; }
 
+		public void Close() { }
+
 		public object this[string name]
 		{
 			get
