@@ -4,7 +4,7 @@ using Xunit;
 
 namespace QuaroLin.Tests
 {
-	/// <summary>Back office: categories and forum boards (Admin_NB), templates (Admin_MB), board settings (Admin_BBS).</summary>
+	/// <summary>Back office: categories and forum boards (Admin_NB), templates (Admin_MB) with their preview and custom page, board settings (Admin_BBS).</summary>
 	[Collection("site")]
 	public class AdminContentTests
 	{

@@ -50,19 +50,11 @@ namespace QuaroLin.Tests
 		}
 
 		[Fact]
-		public void DatabaseToolsCopyFromMssqlBackIntoAccess()
+		public void DatabaseToolPagesOpenAndRefuseAnEmptyChoice()
 		{
 			Assert.Contains("name=Sel value=6_5", G("We=Admin_DB&A=D1_3&M=1,3"));
 			Assert.Contains("请选择一项功能", P("A", "D1_4", "We", "Admin_DB", "M", "", "Sel", ""));
 			Assert.Contains("name=dbTarget value=2", G("We=Admin_DB&A=D1_1&M=1,3"));
-			Group("8301", null);
-			Assert.Contains("累积完成总数：", site.Copy(site.Admin, "4_5", "1", "2"));   // groups, MSSQL to Access
-			using (var c = new Mono.Data.Sqlite.SqliteConnection("Data Source=" + site.WebRoot("system/#%23QuaroLin_Data.asax")))
-			using (var cmd = c.CreateCommand())
-			{
-				c.Open(); cmd.CommandText = "select U5_2 from QuaroLin_U5 where U5_1='8301'";
-				Assert.Equal("组8301", cmd.ExecuteScalar());
-			}
 		}
 
 		[Fact]

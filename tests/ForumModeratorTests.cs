@@ -19,21 +19,12 @@ namespace QuaroLin.Tests
 					poster = site.Register("fposter", "secret9", "fposter@example.com", "发帖");
 					board2 = AdminContentTests.MakeBoard(site, "ModTarget");
 					board = Board("ModBoard");
-					Set(board, "3", "", "fmod");
+					AdminContentTests.SetBoard(site, board, "3", "", "fmod");
 				}
 		}
 
 		/// <summary>A board whose posting needs no points (setting 5), as new members have none.</summary>
-		string Board(string name) { string id = AdminContentTests.MakeBoard(site, name); Set(id, "5", "0", "0"); return id; }
-
-		void Set(string nb, string no, string nb3, string nb5) { AdminContentTests.SetBoard(site, nb, no, nb3, nb5); }
-
-		/// <summary>Posts a topic (or, with root, a reply) as fposter; returns its B2_ID.</summary>
-		string Post(string nb, string title, string root = "")
-		{
-			poster.Post("SyvaZa.aspx", "A", "D2_2", "NB1_ID", nb, "Do", root == "" ? "" : "1", "B1_TB", "0", "B2_ID", root, "B2_18", title, "B2_19", "text of " + title);
-			return site.Db("select B2_ID from QuaroLin_B2_0 where B2_18='" + title + "'");
-		}
+		string Board(string name) { string id = AdminContentTests.MakeBoard(site, name); AdminContentTests.SetBoard(site, id, "5", "0", "0"); return id; }
 
 		string B1(string b2, string col) { return site.Db("select " + col + " from QuaroLin_B1_0 where B1_ID=(select B1_ID from QuaroLin_B2_0 where B2_ID=" + b2 + ")"); }
 
@@ -42,7 +33,7 @@ namespace QuaroLin.Tests
 		[Fact]
 		public void ModeratorTopsClosesRecommendsAndMovesTopics()
 		{
-			string b1 = B1(Post(board, "mt-top"), "B1_ID"), b1b = B1(Post(board, "mt-move"), "B1_ID");
+			string b1 = B1(ForumTests.Post(site, poster, board, "mt-top", "text"), "B1_ID"), b1b = B1(ForumTests.Post(site, poster, board, "mt-move", "text"), "B1_ID");
 			Assert.Contains("mt-top", mod.Get("SyvaZa.aspx?A=D5_1&NB1_ID=" + board));
 			Assert.Contains("权限不够", Act(site.Member, b1, "10"));
 			Act(mod, b1, "10");
@@ -61,7 +52,7 @@ namespace QuaroLin.Tests
 		[Fact]
 		public void RecycleBinsRestoreAndDeleteForGood()
 		{
-			string t = Post(board, "rb-topic"), b1 = B1(t, "B1_ID"), r = Post(board, "rb-reply", t);
+			string t = ForumTests.Post(site, poster, board, "rb-topic", "text"), b1 = B1(t, "B1_ID"), r = ForumTests.Post(site, poster, board, "rb-reply", "text", "1", t);
 			Act(mod, b1, "1");
 			Assert.Equal("0", B1(t, "B1_5"));
 			Assert.Contains("rb-topic", site.Admin.Get("SyvaZa.aspx?A=D5_4&NB1_ID=" + board));
@@ -78,7 +69,7 @@ namespace QuaroLin.Tests
 			Assert.Contains("权限不够", Act(mod, b1, "13"));   // hard delete needs power 70
 			Act(site.Admin, b1, "13");
 			Assert.Equal("0", site.Db("select count(*) from QuaroLin_B1_0 where B1_ID=" + b1));
-			string t2 = Post(board, "rb-empty");
+			string t2 = ForumTests.Post(site, poster, board, "rb-empty", "text");
 			Act(mod, B1(t2, "B1_ID"), "1");
 			Act(site.Admin, B1(t2, "B1_ID"), "14");
 			Assert.Equal("0", site.Db("select count(*) from QuaroLin_B2_0 where B2_ID=" + t2));
@@ -88,8 +79,8 @@ namespace QuaroLin.Tests
 		public void ReviewQueueApprovesAndRejects()
 		{
 			string nb = Board("ReviewBoard");
-			Set(nb, "9", "1", "");
-			string ok = Post(nb, "rq-ok"), bad = Post(nb, "rq-bad");
+			AdminContentTests.SetBoard(site, nb, "9", "1", "");
+			string ok = ForumTests.Post(site, poster, nb, "rq-ok", "text"), bad = ForumTests.Post(site, poster, nb, "rq-bad", "text");
 			Assert.Equal("1", site.Db("select B2_7 from QuaroLin_B2_0 where B2_ID=" + ok));
 			string list = site.Admin.Get("SyvaZa.aspx?A=D6_3&NB1_ID=" + nb);
 			Assert.Contains("B2_ID=" + ok + "&B1_TB=0&NB1_ID=" + nb + ">rq-ok", list);
@@ -108,7 +99,7 @@ namespace QuaroLin.Tests
 		[Fact]
 		public void RewardPunishAndItsLog()
 		{
-			string b2 = Post(board, "rp-post");
+			string b2 = ForumTests.Post(site, poster, board, "rp-post", "text");
 			string gold = site.Db("select U3_4 from QuaroLin_U3_0 where U1_1='fposter'");
 			Assert.Contains("请等待管理员审批", mod.Post("SyvaZa.aspx", "A", "D6_6", "B2_ID", b2, "B1_TB", "0", "Sel", "5", "MoneyType", "3", "Money", "10", "MoneyTxt", "rp-good"));
 			string b3 = site.Db("select B3_ID from QuaroLin_B3 where B3_7='rp-good'");

@@ -21,25 +21,23 @@ namespace QuaroLin.Tests
 			lock (typeof(ForumTests))
 				if (board == null)
 				{
-					Config("6", "50");   // new members start with 50 points
+					site.Config("6", "50");   // new members start with 50 points
 					ann = site.Register("ftann", "secret7", "ftann@example.com", "安");
 					ben = site.Register("ftben", "secret7", "ftben@example.com", "本");
-					Config("6", "0");
+					site.Config("6", "0");
 					root = AdminContentTests.MakeBoard(site, "FtRoot");
 					site.Admin.Post("ObraLix.aspx", "A", "D2_2", "We", "Admin_NB", "M", "", "NB1_1", "1", "NB1_2", "FtBoard", "NB1_3", "1", "SubID", root);
 					board = site.Db("select NB1_ID from QuaroLin_NB1 where NB1_2='FtBoard'");
-					Set(board, "5", "0", "0");                    // posting needs no points
-					Set(board, "1", "", "Ft版块说明");             // the board's description
+					AdminContentTests.SetBoard(site, board, "5", "0", "0");                    // posting needs no points
+					AdminContentTests.SetBoard(site, board, "1", "", "Ft版块说明");             // the board's description
 				}
 		}
 
-		void Config(string key, string value) { site.Config(key, value); }
-		void Set(string nb, string no, string nb3, string nb5) { AdminContentTests.SetBoard(site, nb, no, nb3, nb5); }
-
-		/// <summary>D2_2 as the post form sends it (Do "" = new topic, 1 reply, 2 quote, 3 edit, 4 reward reply); returns the B2_ID of the post titled title.</summary>
-		string Post(Browser b, string title, string body, string Do = "", string b2 = "", string nb = null, params string[] more)
+		/// <summary>D2_2 as the post form sends it, on board nb (Do "" = new topic, 1 reply, 2 quote, 3 edit, 4 reward reply); returns the B2_ID of the post titled title.</summary>
+		public static string Post(Site site, Browser b, string nb, string title, string body, string Do = "", string b2 = "", params string[] more)
 		{
-			b.Post("SyvaZa.aspx", new[] { "A", "D2_2", "NB1_ID", nb ?? board, "Do", Do, "B1_ID", Do == "3" ? B1(b2) : "", "B1_TB", "0", "B2_ID", b2, "B2_3", "0", "B2_18", title, "B2_19", body }.Concat(more).ToArray());
+			string b1 = Do == "3" ? site.Db("select B1_ID from QuaroLin_B2_0 where B2_ID=" + b2) : "";
+			b.Post("SyvaZa.aspx", new[] { "A", "D2_2", "NB1_ID", nb, "Do", Do, "B1_ID", b1, "B1_TB", "0", "B2_ID", b2, "B2_3", "0", "B2_18", title, "B2_19", body }.Concat(more).ToArray());
 			return site.Db("select max(B2_ID) from QuaroLin_B2_0 where B2_18='" + title + "'");
 		}
 		string B1(string b2) { return site.Db("select B1_ID from QuaroLin_B2_0 where B2_ID=" + b2); }
@@ -50,8 +48,8 @@ namespace QuaroLin.Tests
 		public void HomeFramesBoardListThreadAndOnePost()
 		{
 			System.Threading.Thread.Sleep(4100);   // Index_1 is cached for 3-4 seconds; the new topic is the newest
-			string t = Post(ann, "ft-home", "家的内容");
-			Post(ben, "ft-home-re", "回复", "1", t);
+			string t = Post(site, ann, board, "ft-home", "家的内容");
+			Post(site, ben, board, "ft-home-re", "回复", "1", t);
 			Assert.Contains("<frameset", new Browser(site).Get("SyvaZa.aspx?Frame=Y"));
 			Assert.Contains("FtBoard", ben.Get("SyvaZa.aspx?A=Left"));
 			Assert.Contains("Ft版块说明", ben.Get("SyvaZa.aspx?A=Index_1"));   // a reply keeps the board's setting 1
@@ -59,35 +57,35 @@ namespace QuaroLin.Tests
 			Assert.Contains("家的内容", Read(ben, t));
 			Assert.Equal("1", site.Db("select B1_3 from QuaroLin_B1_0 where B1_ID=" + B1(t)));
 			Assert.Contains("家的内容", ben.Get("SyvaZa.aspx?A=D6_1&B1_TB=0&B2_ID=" + t));
-			Config("42", "1");   // Index_2 with one topic a page: each page its own list
+			site.Config("42", "1");   // Index_2 with one topic a page: each page its own list
 			try
 			{
 				Func<string, string> links = p => string.Join(",", Regex.Matches(ben.Get("SyvaZa.aspx?A=Index_2&NextPage=" + p), "A=D3_1&B1_ID=\\d+").Cast<Match>().Select(m => m.Value));
 				string p1 = links("1"), p2 = links("2");
 				Assert.NotEqual("", p1); Assert.NotEqual(p1, p2);
 			}
-			finally { Config("42", "100"); }
+			finally { site.Config("42", "100"); }
 		}
 
 		[Fact]
 		public void PostReplyQuoteEditKeepTheBackupAndAnAttachmentDownloads()
 		{
-			string t = Post(ann, "ft-post", "原文 [b]粗[/b]"), replies = U3("ftann", "U3_25");
+			string t = Post(site, ann, board, "ft-post", "原文 [b]粗[/b]"), replies = U3("ftann", "U3_25");
 			Assert.Contains("<b>粗</b>", site.Db("select B2_19 from QuaroLin_B2_0 where B2_ID=" + t));
 			Assert.Contains("发表成功", ann.Get("SyvaZa.aspx?A=D2_4&NB1_ID=" + board + "&Money=0&B1_ID=" + B1(t) + "&B1_TB=0&B2_7=9"));
-			string r = Post(ben, "ft-post-re", "回复它", "1", t);
+			string r = Post(site, ben, board, "ft-post-re", "回复它", "1", t);
 			Assert.Equal(t, site.Db("select SubID from QuaroLin_B2_0 where B2_ID=" + r));
 			Assert.Equal((int.Parse(replies) + 1).ToString(), U3("ftann", "U3_25"));   // replies received: the author's
 			Assert.Contains("[quote]以下为引用ftann", ben.Get("SyvaZa.aspx?A=D2_1&Do=2&NB1_ID=" + board + "&B1_TB=0&B2_ID=" + t));
 			Assert.Contains(">原文 [b]粗[/b]</textarea>", ann.Get("SyvaZa.aspx?A=D2_1&Do=3&NB1_ID=" + board + "&B1_TB=0&B2_ID=" + t));
-			Post(ann, "ft-post2", "改后", "3", t);
+			Post(site, ann, board, "ft-post2", "改后", "3", t);
 			Assert.Contains("编辑于", site.Db("select B2_19 from QuaroLin_B2_0 where B2_ID=" + t));
 			Assert.Equal("改后", Bak(t));
 			// Attachment: QuaroLin_UpLoad D1_6 adds the token to the body; the post links QuaroLin_Pub D1_2, which downloads the file.
 			Browser h = site.Register("ftcat", "secret7", "ftcat@example.com", "猫");
 			string tag = Regex.Match(h.Upload("A=D1_6", "ft.txt", Encoding.UTF8.GetBytes("ft attachment")), @"\[upload_autoplay\].*?\[/upload_autoplay\]").Value;
-			Post(ben, "ft-att-other", "别人先发帖");   // another member's post leaves h's pending upload alone
-			h.Post("SyvaZa.aspx", "A", "D2_2", "NB1_ID", board, "Do", "", "B2_3", "0", "B2_18", "ft-att", "B2_19", "附件 " + tag);
+			Post(site, ben, board, "ft-att-other", "别人先发帖");   // another member's post leaves h's pending upload alone
+			Post(site, h, board, "ft-att", "附件 " + tag);
 			string link = Regex.Match(site.Db("select B2_19 from QuaroLin_B2_0 where B2_18='ft-att'"), "QuaroLin_Pub.aspx\\?A=D1_2[^\"]*").Value;
 			Assert.Equal("ft attachment", h.Get(link));
 		}
@@ -99,7 +97,7 @@ namespace QuaroLin.Tests
 		[Fact]
 		public void VoteAndVoterList()
 		{
-			string t = Post(ann, "ft-vote", "投吧", "", "", null, "VoteI", "Y", "T1_2", "水果", "T1_3", "苹果,香蕉", "T1_1", "0", "T1_10", "7", "T1_8", "0", "T1_9", "1", "T1_6", "0");
+			string t = Post(site, ann, board, "ft-vote", "投吧", "", "", "VoteI", "Y", "T1_2", "水果", "T1_3", "苹果,香蕉", "T1_1", "0", "T1_10", "7", "T1_8", "0", "T1_9", "1", "T1_6", "0");
 			string t1 = site.Db("select T1_ID from QuaroLin_B2_0 where B2_ID=" + t);
 			Assert.Contains("name=VoteNo value=1", Read(ben, t));
 			ben.Post("SyvaZa.aspx", "A", "D2_6", "NB1_ID", board, "B1_ID", B1(t), "B1_TB", "0", "T1_ID", t1, "T1_TB", "0", "VoteNo", "1");
@@ -110,7 +108,7 @@ namespace QuaroLin.Tests
 		[Fact]
 		public void EventSignUpOrganiserAndDebate()
 		{
-			string t = Post(ann, "ft-act", "来吧", "", "", null, "ActI", "Y", "F1_4", "聚会", "F1_12", "7", "F1_10", "0", "AgI", "Y", "A1_1", "辩题", "A1_2", "7", "A1_5", "0");
+			string t = Post(site, ann, board, "ft-act", "来吧", "", "", "ActI", "Y", "F1_4", "聚会", "F1_12", "7", "F1_10", "0", "AgI", "Y", "A1_1", "辩题", "A1_2", "7", "A1_5", "0");
 			string f1 = site.Db("select F1_ID from QuaroLin_B2_0 where B2_ID=" + t), a1 = site.Db("select A1_ID from QuaroLin_B2_0 where B2_ID=" + t);
 			ben.Post("SyvaZa.aspx", "A", "D2_8", "NB1_ID", board, "B1_ID", B1(t), "B1_TB", "0", "F1_ID", f1, "F1_TB", "0", "F2_1", "2", "F2_4", "报名了");
 			string f2 = site.Db("select F2_ID from QuaroLin_F2_0 where U1_1='ftben' and F1_ID=" + f1);
@@ -124,7 +122,7 @@ namespace QuaroLin.Tests
 		[Fact]
 		public void PayToReadAndRewardAReply()
 		{
-			string t = Post(ann, "ft-pay", "付费内容", "", "", null, "B2_5", "1", "B2_5Value_1", "0", "B2_5Value_1Value_0", "5");
+			string t = Post(site, ann, board, "ft-pay", "付费内容", "", "", "B2_5", "1", "B2_5Value_1", "0", "B2_5Value_1Value_0", "5");
 			Assert.Contains("累积收入积分 : 0", Read(ann, t));
 			Assert.DoesNotContain("付费内容", Read(ben, t));
 			ann.Get("SyvaZa.aspx");   // the author is online
@@ -132,8 +130,8 @@ namespace QuaroLin.Tests
 			Assert.Contains("付费内容", Read(ben, t));
 			Assert.Contains("累积收入积分 : 5", Read(ben, t));
 			Assert.Equal("45", U3("ftben", "U3_3"));
-			string s = Post(ann, "ft-reward", "回复有奖", "", "", null, "B2_5", "2", "B2_5Value_2", "0", "B2_5Value_2Value_0", "2");
-			Post(ben, "ft-reward-re", "我来了", "4", s, null, "B2_ID_Do4", s);
+			string s = Post(site, ann, board, "ft-reward", "回复有奖", "", "", "B2_5", "2", "B2_5Value_2", "0", "B2_5Value_2Value_0", "2");
+			Post(site, ben, board, "ft-reward-re", "我来了", "4", s, "B2_ID_Do4", s);
 			Assert.Contains("name=U1_1_Do4 value=\"ftben\"", Read(ann, s));
 			ann.Post("SyvaZa.aspx", "A", "D3_3", "B1_ID", B1(s), "B2_ID", s, "B2_ID_Do4", s, "B1_TB", "0", "U1_1_Do4", "ftben");
 			Assert.Equal("47", U3("ftben", "U3_3"));
@@ -155,11 +153,11 @@ namespace QuaroLin.Tests
 		public void RefusedTooFewPointsAndANonNumericTopic()
 		{
 			string dear = AdminContentTests.MakeBoard(site, "FtDear");
-			Set(dear, "5", "5", "5");   // posting needs 5 points
-			Set(dear, "9", "1", "");    // and review
+			AdminContentTests.SetBoard(site, dear, "5", "5", "5");   // posting needs 5 points
+			AdminContentTests.SetBoard(site, dear, "9", "1", "");    // and review
 			Assert.Contains("可用积分不够", site.Member.Post("SyvaZa.aspx", "A", "D2_2", "NB1_ID", dear, "Do", "", "B2_18", "ft-poor", "B2_19", "x"));
 			Assert.Equal("0", site.Db("select count(*) from QuaroLin_B2_0 where B2_18='ft-poor'"));
-			string t = Post(ann, "ft-rich", "y", "", "", dear);
+			string t = Post(site, ann, dear, "ft-rich", "y");
 			Assert.Equal("1", site.Db("select B1_6 from QuaroLin_B1_0 where B1_ID=" + B1(t)));   // the topic waits for review too
 			string list = ann.Get("SyvaZa.aspx?A=D2_3&NB1_ID=" + dear);   // a board without sub-boards lists too
 			Assert.Contains("记录:", list); Assert.DoesNotContain("ft-rich", list);

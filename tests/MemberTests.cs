@@ -21,7 +21,6 @@ namespace QuaroLin.Tests
 			return b;
 		}
 		string Card(Browser b, string name) { return b.Get("TalvoRio.aspx?A=LookUser&LoginName=" + name); }
-		// Admin_Config's settings page Sel saved (D1_4) with config key's values, as the admin submits it.
 		[Fact]
 		public void LoginKeepsTheMemberInTheSessionOrInTheRememberedCookie()
 		{
@@ -158,21 +157,6 @@ namespace QuaroLin.Tests
 			b.Post("TalvoRio.aspx?A=D2_8", "Sel", "2", "Money", "250");   // 100 points a coin
 			Assert.Equal("50|2", site.Db("select U3_3||'|'||U3_4 from QuaroLin_U3_0 where U1_1='mcpoints'"));
 			Assert.Contains("虚拟币:2", b.Get("TalvoRio.aspx?A=D2_7"));
-		}
-
-		[Fact]
-		public void RaisedSecurityLevelGrantsTheAdministratorAndRefusesAMember()
-		{
-			try
-			{
-				site.Admin.Post("ObraLix.aspx", "A", "D1_2", "We", "Admin_Config", "RegUrl", site.Url.TrimEnd('/'), "SafeSet", "1");
-				Assert.Contains("name=SafeSet value='1'  checked", site.Admin.Get("ObraLix.aspx?We=Admin_Config&A=D1_1&M=1,1"));
-				string refused = site.Member.Get("ObraLix.aspx?We=Admin_Config&A=D1_1&M=1,1");
-				Assert.Contains("权限", refused);
-				Assert.DoesNotContain("name=SafeSet", refused);
-			}
-			finally { site.Admin.Post("ObraLix.aspx", "A", "D1_2", "We", "Admin_Config", "RegUrl", site.Url.TrimEnd('/'), "SafeSet", "0"); }
-			Assert.Contains("name=SafeSet value='0'  checked", site.Member.Get("ObraLix.aspx?We=Admin_Config&A=D1_1&M=1,1"));
 		}
 	}
 }

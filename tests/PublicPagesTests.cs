@@ -8,7 +8,7 @@ using Xunit;
 
 namespace QuaroLin.Tests
 {
-	/// <summary>Public pages: messages, search, home page, files (QuaroLin_Pub / QuaroLin_UpLoad), template preview and custom page.</summary>
+	/// <summary>Public pages: messages, search, home page, files (QuaroLin_Pub / QuaroLin_UpLoad).</summary>
 	[Collection("site")]
 	public class PublicPagesTests
 	{
@@ -16,8 +16,6 @@ namespace QuaroLin.Tests
 		public PublicPagesTests(Site site) { this.site = site; }
 
 		public static readonly byte[] Gif = Convert.FromBase64String("R0lGODlhAQABAIAAAP///wAAACH5BAEAAAAALAAAAAABAAEAAAICRAEAOw==");
-
-		void Config(string key, params string[] values) { site.Config(key, values); }
 
 		static string Up(Browser b, string query) { return b.Upload(query, "p.gif", Gif); }
 
@@ -53,7 +51,7 @@ namespace QuaroLin.Tests
 			AdminContentTests.SetBoard(site, nb, "5", "0", "0");
 			for (int i = 1; i <= 3; i++)
 			{
-				poster.Post("SyvaZa.aspx", "A", "D2_2", "NB1_ID", nb, "Do", "", "B1_TB", "0", "B2_ID", "", "B2_18", "zqfind topic" + i, "B2_19", "zqbody text" + i);
+				ForumTests.Post(site, poster, nb, "zqfind topic" + i, "zqbody text" + i);
 				Thread.Sleep(1100);   // one second apart: results are ordered by date
 			}
 			var guest = new Browser(site);
@@ -63,14 +61,14 @@ namespace QuaroLin.Tests
 			Assert.Contains("href=\"SyvaZa.aspx?A=D6_1&B1_TB=0&B2_ID=" + id + "\"", one);
 			Assert.False(one.Contains("zqfind topic1") || one.Contains("zqfind topic3"));
 			Assert.Contains("zqbody text2", guest.Get("SyvaZa.aspx?A=D6_1&B1_TB=0&B2_ID=" + id));
-			Config("33", "2");
+			site.Config("33", "2");
 			try
 			{
 				string p1 = guest.Get("LanlaTia.aspx?A=D1_2&SearchWord=zqfind"), p2 = guest.Get("LanlaTia.aspx?NextPage=2&A=D1_2&SearchWord=zqfind");
 				Assert.True(p1.Contains("zqfind topic3") && p1.Contains("zqfind topic2") && !p1.Contains("zqfind topic1"));
 				Assert.True(p2.Contains("zqfind topic1") && !p2.Contains("zqfind topic2"));
 			}
-			finally { Config("33", ""); }
+			finally { site.Config("33", ""); }
 			Assert.Contains("window.location='LanlaTia.aspx'", guest.Get("LanlaTia.aspx?A=D1_2&SearchWord=+"));   // refused: back to the form
 		}
 
@@ -82,13 +80,13 @@ namespace QuaroLin.Tests
 			Assert.True(home.Contains("<title>社区</title>") && home.Contains("<a href=QuaroLin_Msg.aspx>短信</a>") && home.Contains("欢迎光临"));
 			try
 			{
-				Config("93", "Y", "0", "LanlaTia.aspx");
+				site.Config("93", "Y", "0", "LanlaTia.aspx");
 				Assert.Contains("name=SearchWord", guest.Get("index.aspx"));
-				Config("93", "");
-				Config("94", "127.0.0.1,TalvoRio.aspx");
+				site.Config("93", "");
+				site.Config("94", "127.0.0.1,TalvoRio.aspx");
 				Assert.Contains("action=TalvoRio.aspx?A=Login", guest.Get("index.aspx"));
 			}
-			finally { Config("93", ""); Config("94", ""); }
+			finally { site.Config("93", ""); site.Config("94", ""); }
 			Assert.Contains("欢迎光临", guest.Get("index.aspx"));
 		}
 
@@ -114,25 +112,10 @@ namespace QuaroLin.Tests
 			Assert.StartsWith("RIFF", m.Get("QuaroLin_Pub.aspx?A=D1_1&File=-50-"));
 			Assert.Contains("<img src=QuaroLin_Pub.aspx?A=D1_1&W=0&File=" + file + ">", m.Get("QuaroLin_Pub.aspx?A=D1_3&Ext=1&W=0&File=" + file));
 			// A full attachment table: the next one is created (setting 41: rows per table, table, last table).
-			Config("41", "1,0,0");
+			site.Config("41", "1,0,0");
 			try { Up(m, "A=D1_6"); }
-			finally { Config("41", "200000,0,1"); }
+			finally { site.Config("41", "200000,0,1"); }
 			Assert.Equal("pubup", site.Db("select U1_1 from QuaroLin_F3_1"));
-		}
-
-		[Fact]
-		public void TemplatePreviewAndCustomPage()
-		{
-			Func<string[], string> mb = f => site.Admin.Post("ObraLix.aspx", new[] { "We", "Admin_MB", "M", "", "NB1_1", "0" }.Concat(f).ToArray());
-			mb(new[] { "A", "D1_3", "NB1_ID", "1", "Code1_1", "0", "Code1_2", "731", "Code1_3", "PubDiy" });
-			string c1 = site.Db("select Code1_ID from QuaroLin_Code1 where Code1_3='PubDiy'");
-			mb(new[] { "A", "D1_6", "Code1_ID", c1, "Code2_6", "1", "Code2_7", "1", "Code2_1", "PubStyle", "Code2_5", "Share_All", "Code2_5", "Share", "Code2_3", "{--Share_All--}{--Share--}<p>pub diy page</p>" });
-			string c2 = site.Db("select Code2_ID from QuaroLin_Code2 where Code1_ID=" + c1);
-			string demo = new Browser(site).Get("QuaroLin_Temp.aspx?A=Demo&ID=" + c2);
-			Assert.True(demo.Contains("pub diy page") && demo.Contains("<a href=SyvaZa.aspx>論壇</a>"));
-			site.Admin.Get("ObraLix.aspx?We=Admin_MB&A=D2_0&M=&NB1_1=0&Code2_ID=" + c2 + "&Code1_ID=" + c1);
-			string diy = new Browser(site).Get("QuaroLin_DIY.aspx?C1=0&C2=731");
-			Assert.Contains("會員中心</a></div><div>自訂頁面</div><p>pub diy page</p>", diy);
 		}
 	}
 }

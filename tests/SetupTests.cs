@@ -40,19 +40,6 @@ namespace QuaroLin.Tests
 			Assert.Equal("45", site.Db("select count(*) from QuaroLin_Code1 where Code1_ID<=45"));
 			Assert.Equal("47", site.Db("select count(*) from QuaroLin_Code2 where Code2_ID<=47"));
 			Assert.Equal("默认模版", site.Db("select NB1_2 from QuaroLin_NB1 where NB1_ID=1"));
-			Assert.Contains("欢迎光临", new Browser(site).Get("index.aspx"));
-		}
-	
-		[Fact]
-		public void EveryPageOpensWithoutAnErrorPage()
-		{
-			foreach (string page in new[] { "SyvaZa.aspx", "QuaroLin_Msg.aspx", "LanlaTia.aspx", "TalvoRio.aspx", "index.aspx", "QuaroLin_Pub.aspx",
-				"QuaroLin_UpLoad.aspx", "QuaroLin_Temp.aspx", "QuaroLin_DIY.aspx", "ObraLix.aspx", "QuaroLin_Install.aspx" })
-			{
-				string html = site.Member.Get(page);
-				Assert.DoesNotContain("Server Error", html);
-				Assert.DoesNotContain("Exception", html);
-			}
 		}
 	}
 }

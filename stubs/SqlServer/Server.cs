@@ -33,7 +33,7 @@ namespace SqlServerStub
 
         static Server() { SqliteFunction.RegisterFunction(typeof(DateDiffFunction)); }
 
-        /// <summary>Starts listening (port 0: a free port, see Port).</summary>
+        /// <summary>Starts listening.</summary>
         public Server(int port, string dataDir)
         {
             dir = Path.GetFullPath(dataDir);
@@ -43,8 +43,6 @@ namespace SqlServerStub
             Port = ((IPEndPoint)listener.LocalEndpoint).Port;
             new Thread(Accept) { IsBackground = true }.Start();
         }
-
-        public void Stop() { listener.Stop(); }
 
         void Accept()
         {
@@ -68,8 +66,8 @@ namespace SqlServerStub
             DateTime x = TSql.ParseDate(a[1].ToString()), y = TSql.ParseDate(a[2].ToString());
             switch (a[0].ToString())
             {
-                case "d": case "dd": case "day": return (long)(y.Date - x.Date).TotalDays;
-                case "n": case "mi": case "minute": return y.Ticks / TimeSpan.TicksPerMinute - x.Ticks / TimeSpan.TicksPerMinute;
+                case "d": return (long)(y.Date - x.Date).TotalDays;
+                case "n": return y.Ticks / TimeSpan.TicksPerMinute - x.Ticks / TimeSpan.TicksPerMinute;
             }
             throw new ArgumentException("DateDiff: unknown date part " + a[0]);
         }
@@ -99,11 +97,11 @@ namespace SqlServerStub
             U8(token); U16(status); U16(cmd); U64((ulong)count);
         }
 
-        public void Error(int number, string msg)
+        public void Error(string msg)
         {
             const string server = "QuaroLin";
             U8(0xAA); U16(4 + 1 + 1 + 2 + msg.Length * 2 + 1 + server.Length * 2 + 1 + 4);
-            I32(number); U8(1); U8(16);
+            I32(50000); U8(1); U8(16);
             U16(msg.Length); Bytes(Encoding.Unicode.GetBytes(msg));
             BStr(server); BStr(""); I32(1);
         }
@@ -123,11 +121,11 @@ namespace SqlServerStub
             string d = (decl ?? "").ToLowerInvariant();
             int open = d.IndexOf('(');
             string[] args = open > 0 ? d.Substring(open + 1).TrimEnd(')').Split(',') : new string[0];
-            if (d == "integer" || d.StartsWith("decimal") || d.StartsWith("numeric"))
+            if (d == "integer" || d.StartsWith("decimal"))
                 c.SetDecimal(args.Length > 0 ? byte.Parse(args[0]) : (byte)18, args.Length > 1 ? byte.Parse(args[1]) : (byte)0);
-            else if (d.StartsWith("int") || d.EndsWith("int") || d == "bit") { c.Type = 0x26; c.Len = 4; }
-            else if (d.StartsWith("float") || d == "real") { c.Type = 0x6D; c.Len = 8; }
-            else if (d.StartsWith("datetime") || d == "date") { c.Type = 0x6F; c.Len = 8; }
+            else if (d.StartsWith("int")) { c.Type = 0x26; c.Len = 4; }
+            else if (d.StartsWith("float")) { c.Type = 0x6D; c.Len = 8; }
+            else if (d.StartsWith("datetime")) { c.Type = 0x6F; c.Len = 8; }
             else if (d.Contains("char") || d.Contains("text"))
             {
                 int n;
@@ -138,14 +136,12 @@ namespace SqlServerStub
             {
                 // An expression (count(*) as c): typed from its values.
                 var v = rows.Select(r => r[i]).FirstOrDefault(x => x != null && !(x is DBNull));
-                if (v is long || v is int)
+                if (v is long)
                 {
                     c.Type = 0x26;
                     c.Len = rows.All(r => !(r[i] is long) || (long)r[i] >= int.MinValue && (long)r[i] <= int.MaxValue) ? 4 : 8;
                 }
-                else if (v is double || v is float) { c.Type = 0x6D; c.Len = 8; }
-                else if (v is decimal) c.SetDecimal(38, 0);
-                else if (v is DateTime) { c.Type = 0x6F; c.Len = 8; }
+                else if (v is double) { c.Type = 0x6D; c.Len = 8; }
                 else { c.Type = 0xE7; c.Len = 0xFFFF; }
             }
             return c;
@@ -327,7 +323,7 @@ namespace SqlServerStub
             }
             catch (Exception e) when (!(e is IOException))
             {
-                t.Error(50000, e.Message);
+                t.Error(e.Message);
                 t.Done(0xFD, 2, 0, 0);
             }
             Send(t);
@@ -384,7 +380,7 @@ namespace SqlServerStub
             while (o < m.Length && m[o] != 0x80 && m[o] != 0xFF) ps.Add(Param(m, ref o));
             if (proc != 10 || ps.Count < 1)
             {
-                t.Error(2812, "Could not find stored procedure.");
+                t.Error("Could not find stored procedure.");
                 t.Done(0xFE, 2, 0, 0);
                 return;
             }
@@ -463,10 +459,10 @@ namespace SqlServerStub
             {
                 switch (s.Kind)
                 {
-                    case StmtKind.Error: throw new SqlError(s.ErrorNumber, s.Error);
+                    case StmtKind.Error: throw new SqlError(s.Error);
                     case StmtKind.None: return 0;
                     case StmtKind.IdentityInsert:
-                        if (Columns(s.Table) == null) throw new SqlError(208, "Invalid object name '" + s.Table + "'.");
+                        if (Columns(s.Table) == null) throw new SqlError("Invalid object name '" + s.Table + "'.");
                         if (s.On) identityInsert.Add(s.Table); else identityInsert.Remove(s.Table);
                         return 0;
                     case StmtKind.Identity:
@@ -479,7 +475,7 @@ namespace SqlServerStub
                         return 0x10;
                 }
                 if (s.ExplicitId && !identityInsert.Contains(s.Table))
-                    throw new SqlError(544, "Cannot insert explicit value for identity column in table '" + s.Table + "' when IDENTITY_INSERT is set to OFF.");
+                    throw new SqlError("Cannot insert explicit value for identity column in table '" + s.Table + "' when IDENTITY_INSERT is set to OFF.");
                 using (var cmd = new SqliteCommand(s.Sql, db))
                 {
                     if (ps != null)
@@ -499,25 +495,20 @@ namespace SqlServerStub
             }
             catch (SqlError e)
             {
-                Fail(r, e.Number, e.Message);
+                Fail(r, e.Message);
             }
             catch (SqliteException e)
             {
-                string msg = e.Message.Split('\n').Last().Trim(), name = msg.Substring(msg.IndexOf(':') + 1).Trim();
-                if (msg.StartsWith("no such table")) Fail(r, 208, "Invalid object name '" + name + "'.");
-                else if (msg.StartsWith("no such column")) Fail(r, 207, "Invalid column name '" + name + "'.");
-                else if (msg.StartsWith("table ") && msg.EndsWith("already exists"))
-                    Fail(r, 2714, "There is already an object named '" + msg.Split(' ')[1].Trim('[', ']') + "' in the database.");
-                else Fail(r, msg.Contains("syntax error") ? 102 : msg.Contains("already exists") ? 1913 : msg.Contains("NOT NULL") ? 515 : 50000, msg);
+                Fail(r, e.Message.Split('\n').Last().Trim());
             }
             return 2;
         }
 
         // A failed statement sends only its error (nothing it had written before).
-        void Fail(Tds r, int number, string msg)
+        void Fail(Tds r, string msg)
         {
             r.M.SetLength(0);
-            r.Error(number, msg);
+            r.Error(msg);
             Count = 0;
         }
 

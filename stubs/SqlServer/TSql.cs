@@ -1,5 +1,5 @@
 // SQL Server stand-in: turns the T-SQL batches the site sends into SQLite statements.
-// It rewrites only what the site sends and SQLite lacks (see the stand-in's notes in shared/gaps/sql.md):
+// It rewrites only what the site sends and SQLite lacks:
 // statements run together, TOP at every level, the DBN CREATE TABLE / CREATE INDEX scripts,
 // DateDiff, set identity_insert, select @@identity, and values written into typed columns.
 using System;
@@ -17,19 +17,12 @@ namespace SqlServerStub
     {
         public StmtKind Kind;
         public string Sql, Table, Error;
-        public int ErrorNumber;
         public bool On, ExplicitId, HasIdentity;
-        public override string ToString()
-        {
-            return Kind == StmtKind.Error ? "error " + ErrorNumber + ": " + Error : Kind == StmtKind.Identity ? "select @@identity"
-                : Kind == StmtKind.IdentityInsert ? "set identity_insert " + Table + (On ? " on" : " off") : Kind == StmtKind.None ? "" : Sql;
-        }
     }
 
     public class SqlError : Exception
     {
-        public int Number;
-        public SqlError(int number, string msg) : base(msg) { Number = number; }
+        public SqlError(string msg) : base(msg) { }
     }
 
     public static class TSql
@@ -51,22 +44,15 @@ namespace SqlServerStub
         /// only when reached, so it sees tables made by the statements before it. columns(table) gives a
         /// table's column name -> declared type (lower case, "identity" for the identity column) or null.
         /// </summary>
-        public static IEnumerable<Stmt> Rewrite(string batch, Func<string, Dictionary<string, string>> columns = null)
+        public static IEnumerable<Stmt> Rewrite(string batch, Func<string, Dictionary<string, string>> columns)
         {
-            var cols = columns ?? (t => null);
             List<List<string>> parts;
             try { parts = Split(Tokens(batch)); }
             catch (SqlError e) { return new[] { Fail(e) }; }
-            return parts.Select(p => { try { return One(p, cols); } catch (SqlError e) { return Fail(e); } });
+            return parts.Select(p => { try { return One(p, columns); } catch (SqlError e) { return Fail(e); } });
         }
 
-        /// <summary>The statements of a batch as SQLite text (tests and diagnostics).</summary>
-        public static List<string> RewriteText(string batch, Func<string, Dictionary<string, string>> columns = null)
-        {
-            return Rewrite(batch, columns).Select(s => s.ToString()).ToList();
-        }
-
-        static Stmt Fail(SqlError e) { return new Stmt { Kind = StmtKind.Error, Error = e.Message, ErrorNumber = e.Number }; }
+        static Stmt Fail(SqlError e) { return new Stmt { Kind = StmtKind.Error, Error = e.Message }; }
 
         static List<string> Tokens(string s)
         {
@@ -81,7 +67,7 @@ namespace SqlServerStub
                 {
                     while (true)
                     {
-                        if (j >= n) throw new SqlError(105, "Unclosed quotation mark after the character string '" + s.Substring(i + 1) + "'.");
+                        if (j >= n) throw new SqlError("Unclosed quotation mark after the character string '" + s.Substring(i + 1) + "'.");
                         if (s[j] != '\'') j++;
                         else if (j + 1 < n && s[j + 1] == '\'') j += 2;
                         else { j++; break; }
@@ -90,7 +76,7 @@ namespace SqlServerStub
                 else if (c == '[' || c == '"')
                 {
                     j = s.IndexOf(c == '[' ? ']' : '"', i + 1) + 1;
-                    if (j == 0) throw new SqlError(105, "Unclosed quotation mark after the character string '" + s.Substring(i + 1) + "'.");
+                    if (j == 0) throw new SqlError("Unclosed quotation mark after the character string '" + s.Substring(i + 1) + "'.");
                 }
                 else if (char.IsDigit(c)) while (j < n && (char.IsDigit(s[j]) || s[j] == '.')) j++;
                 else if (char.IsLetter(c) || c == '_' || c == '@' || c == '#')
@@ -122,10 +108,10 @@ namespace SqlServerStub
                 if (w == ";" && depth == 0) { cur = null; continue; }
                 if (cur == null) { cur = new List<string>(); res.Add(cur); }
                 if (w == "(") depth++;
-                else if (w == ")" && --depth < 0) throw new SqlError(102, "Incorrect syntax near ')'.");
+                else if (w == ")" && --depth < 0) throw new SqlError("Incorrect syntax near ')'.");
                 cur.Add(t[i]);
             }
-            if (depth != 0) throw new SqlError(102, "Incorrect syntax near '" + t[t.Count - 1] + "'.");
+            if (depth != 0) throw new SqlError("Incorrect syntax near '" + t[t.Count - 1] + "'.");
             return res;
         }
 
@@ -210,7 +196,7 @@ namespace SqlServerStub
                 if (update && w == "set") assign = true;
                 else if (w == "where") assign = false;
                 bool group = i + 1 < l.Count && l[i + 1].G;
-                if (w == "in" && group && l[i + 1].K.Count == 0) throw new SqlError(102, "Incorrect syntax near ')'.");
+                if (w == "in" && group && l[i + 1].K.Count == 0) throw new SqlError("Incorrect syntax near ')'.");
                 // DateDiff("d", a, b): the date part becomes a string for the DateDiff function.
                 if (w == "datediff" && group && l[i + 1].K.Count > 0 && !l[i + 1].K[0].G)
                     l[i + 1].K[0].T = "'" + Name(l[i + 1].K[0].T).ToLowerInvariant() + "'";
@@ -274,7 +260,7 @@ namespace SqlServerStub
             var names = Items(l[i + 1].K);
             var vals = Items(l[i + 3].K);
             if (names.Count != vals.Count)
-                throw new SqlError(names.Count > vals.Count ? 109 : 110, "There are " + (names.Count > vals.Count ? "more" : "fewer")
+                throw new SqlError("There are " + (names.Count > vals.Count ? "more" : "fewer")
                     + " columns in the INSERT statement than values specified in the VALUES clause. The number of values in the VALUES clause must match the number of columns specified in the INSERT statement.");
             for (int k = 0; k < names.Count; k++)
             {
@@ -287,8 +273,7 @@ namespace SqlServerStub
 
         static bool IsNumber(string type)
         {
-            return type == "identity" || type.StartsWith("int") || type.StartsWith("decimal") || type.StartsWith("numeric")
-                || type.StartsWith("float") || type == "real" || type == "bigint" || type == "smallint" || type == "tinyint" || type == "bit";
+            return type == "identity" || type.StartsWith("int") || type.StartsWith("decimal") || type.StartsWith("float");
         }
 
         // A quoted value written into (or compared with) a column of the given declared type,
@@ -301,20 +286,20 @@ namespace SqlServerStub
             {
                 // '' is 0 for int and float; a decimal (and any other text) is refused, as SQL Server does.
                 v = v.Trim();
-                bool whole = type.StartsWith("int") || type.EndsWith("int") || type == "bit", fl = type.StartsWith("float") || type == "real";
+                bool whole = type.StartsWith("int"), fl = type.StartsWith("float");
                 long n;
                 decimal d;
                 if (v == "" && (whole || fl)) return "0";
                 if (whole && long.TryParse(v, NumberStyles.Integer, Inv, out n)) return n.ToString(Inv);
                 if (!whole && decimal.TryParse(v, NumberStyles.Float, Inv, out d)) return d.ToString(Inv);
-                if (whole) throw new SqlError(245, "Conversion failed when converting the nvarchar value '" + v + "' to data type int.");
-                throw new SqlError(8114, "Error converting data type nvarchar to " + (fl ? "float." : "numeric."));
+                if (whole) throw new SqlError("Conversion failed when converting the nvarchar value '" + v + "' to data type int.");
+                throw new SqlError("Error converting data type nvarchar to " + (fl ? "float." : "numeric."));
             }
             if (assign)
             {
                 int open = type.IndexOf('('), len;
                 if (open > 0 && int.TryParse(type.Substring(open + 1).TrimEnd(')'), out len) && v.Length > len)
-                    throw new SqlError(8152, "String or binary data would be truncated.");
+                    throw new SqlError("String or binary data would be truncated.");
                 return lit;
             }
             // Comparisons ignore trailing spaces, as SQL Server pads the shorter side.
@@ -328,7 +313,7 @@ namespace SqlServerStub
             if (v == "") return new DateTime(1900, 1, 1);
             DateTime d;
             if (DateTime.TryParse(v, Us, DateTimeStyles.AllowWhiteSpaces, out d)) return d;
-            throw new SqlError(241, "Conversion failed when converting date and/or time from character string.");
+            throw new SqlError("Conversion failed when converting date and/or time from character string.");
         }
 
         public static string ToDate(string v) { return ParseDate(v).ToString("yyyy-MM-dd HH:mm:ss.fff", Inv); }
@@ -342,34 +327,30 @@ namespace SqlServerStub
                 var defs = new List<string>();
                 foreach (var d in Items(l[3].K))
                 {
-                    if (d.Count < 2) throw new SqlError(102, "Incorrect syntax near ','.");
+                    if (d.Count < 2) throw new SqlError("Incorrect syntax near ','.");
                     string type = Name(d[1].T).ToLowerInvariant();
                     int j = 2;
                     if (j < d.Count && d[j].G) type += "(" + string.Join(",", d[j++].K.Where(x => x.T != ",").Select(x => x.L)) + ")";
-                    bool ident = false, notNull = false, cs = false;
+                    bool ident = false, notNull = false;
                     for (; j < d.Count; j++)
                     {
                         if (d[j].L == "identity") ident = true;
                         else if (d[j].L == "not") notNull = true;
-                        else if (d[j].L == "collate" && j + 1 < d.Count) cs = d[j + 1].L.Contains("_cs");
                     }
                     bool text = type.Contains("char") || type.Contains("text");
-                    defs.Add(d[0].T + " " + (ident ? "INTEGER PRIMARY KEY AUTOINCREMENT" : type + (text && !cs ? " COLLATE NOCASE" : ""))
+                    defs.Add(d[0].T + " " + (ident ? "INTEGER PRIMARY KEY AUTOINCREMENT" : type + (text ? " COLLATE NOCASE" : ""))
                         + (notNull ? " NOT NULL" : ""));
                 }
                 return new Stmt { Kind = StmtKind.Sql, Sql = "CREATE TABLE " + l[2].T + " (" + string.Join(", ", defs) + ")" };
             }
-            int i = 1;
-            bool unique = false;
-            for (; i < l.Count && (l[i].L == "unique" || l[i].L == "clustered" || l[i].L == "nonclustered"); i++)
-                if (l[i].L == "unique") unique = true;
+            int i = l.Count > 1 && l[1].L == "clustered" ? 2 : 1;
             if (i + 4 < l.Count && l[i].L == "index" && l[i + 2].L == "on" && l[i + 4].G)
             {
                 string table = Name(l[i + 3].T);
-                return new Stmt { Kind = StmtKind.Sql, Sql = "CREATE " + (unique ? "UNIQUE " : "") + "INDEX [" + table + "__" + Name(l[i + 1].T)
+                return new Stmt { Kind = StmtKind.Sql, Sql = "CREATE INDEX [" + table + "__" + Name(l[i + 1].T)
                     + "] ON [" + table + "] (" + Out(l[i + 4].K) + ")" };
             }
-            throw new SqlError(102, "Incorrect syntax near 'create'.");
+            throw new SqlError("Incorrect syntax near 'create'.");
         }
     }
 }
