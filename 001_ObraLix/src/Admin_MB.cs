@@ -1549,9 +1549,9 @@ public class Admin_MB
    DB DB=new DB();
    MB MB=new MB();
 		   strSQL="select * from QuaroLin_Code1 where Code1_ID="+SafeID(Code1_ID);
-		   string NB1_ID=DB.Read( strSQL,"QuaroLin_Code1", "NB1_ID");
-		   string[] C1={"",""};
-		   DB.Read(strSQL,"QuaroLin_Code1","Code1_1,Code1_2",ref C1);
+		   string[] C1={"","",""};
+		   DB.Read(strSQL,"QuaroLin_Code1","NB1_ID,Code1_1,Code1_2",ref C1);
+		   string NB1_ID=C1[0];
 		   Check(NB1_ID);
        strSQL="select * from "+tbn+" where Code2_ID="+SafeID(Code2_ID); 
        DB.Read(strSQL, tbn, "Code2_6,Code2_7", ref arr);
@@ -1562,10 +1562,10 @@ public class Admin_MB
        strSQL= "update QuaroLin_Code2 set Code2_2='9' where Code2_ID="+SafeID(Code2_ID); 
        DB.Write(strSQL,tbn);
      	 MB.Clear(Code1_ID);
-	   if(C1[0]=="1")	//杂页：清除QuaroLin_Diy.cs的页面缓存
+	   if(C1[1]=="1")	//杂页：清除QuaroLin_Diy.cs的页面缓存
 	   {
         App   App=new App();
-	    App.Del("DIY_"+C1[0]+"_"+C1[1]+"_"+(lanType)Convert.ToInt32(Code2_6)+"_"+Style);
+	    App.Del("DIY_"+C1[1]+"_"+C1[2]+"_"+(lanType)Convert.ToInt32(Code2_6)+"_"+Style);
 	   }
    }
 
