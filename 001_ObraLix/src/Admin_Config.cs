@@ -93,6 +93,7 @@ namespace ObraLix
             if(!a1.Url_Check())
             {
                 web.Write("<script>alert('网址来源不合法！')</script>");
+                web.WriteEnd();
             }
         }
 
