@@ -1,4 +1,5 @@
 using System;
+using System.Web;
 using EvviTor;
 using System.Data.SqlClient;
 using System.Data.OleDb;
@@ -102,6 +103,7 @@ namespace ObraLix
 			if (Safe.Url_Check()==false)
             {
 				web.Write("<script>alert('网址来源不合法！')</script>");
+				web.WriteEnd();
 			}
 		}
 		#endregion
@@ -295,8 +297,8 @@ namespace ObraLix
 			web.Write("<tr class=bg5>");
 			web.Write("<td colspan=8 align=center>");
             web.Write("<input type=hidden name=A value='D1_4'>");
-			web.Write("<input type=hidden name=We value='"+web.ck("We")+"'>");
-			web.Write("<input type=hidden name=M value='"+web.ck("M")+"'>");
+			web.Write("<input type=hidden name=We value='"+HtmlAttr(web.ck("We"))+"'>");
+			web.Write("<input type=hidden name=M value='"+HtmlAttr(web.ck("M"))+"'>");
 			web.Write("<input type=submit value=' 确 定 '>");
 			web.Write("</td>");
 			web.Write("</tr>");
@@ -369,6 +371,7 @@ namespace ObraLix
 		}
 		void D1_4()
 		{
+            Url_Check();
             M = web.ck("M");
             We = web.ck("We");
             Sel = web.ck("Sel");	
@@ -657,8 +660,8 @@ namespace ObraLix
 			web.Write("<tr class=bg5>");
 			web.Write("<td colspan=8 align=center>");
             web.Write("<input type=hidden name=A value='D1_2_Post'>");
-			web.Write("<input type=hidden name=We value='"+web.ck("We")+"'>");
-			web.Write("<input type=hidden name=M value='"+web.ck("M")+"'>");
+			web.Write("<input type=hidden name=We value='"+HtmlAttr(web.ck("We"))+"'>");
+			web.Write("<input type=hidden name=M value='"+HtmlAttr(web.ck("M"))+"'>");
 			web.Write("<input type=hidden name=GoOn value=''>");
 			web.Write("<input type=button value='续转操作' onclick=Msg.location=L.GoOn.value >&nbsp;&nbsp;&nbsp;&nbsp;");
 			web.Write("<input type=submit value=' 确 定 ' onclick=OpenMsg()>");
@@ -710,6 +713,7 @@ namespace ObraLix
         }
 		void D1_2_Post()
         {
+            Url_Check();
 			ClearSession();
 
             M = web.ck("M");
@@ -816,6 +820,7 @@ namespace ObraLix
 		#region 数据转换总界面
 		void D1_2()
         {
+            Url_Check();
 
 
             M = web.ck("M");
@@ -1486,9 +1491,17 @@ namespace ObraLix
             }
 			Refresh();
 		}
+		private string HtmlAttr(string s)
+		{
+			return HttpUtility.HtmlEncode(s).Replace("'", "&#39;");
+		}
+		private string UrlPart(string s)
+		{
+			return HttpUtility.UrlEncode(s).Replace("'", "%27");
+		}
 		void Refresh()
 		{
-            string GoOn = "ObraLix.aspx?A=D1_2&We=" + We + "&M=" + M + "&Sel=" + Sel + "&dbSource=" + dbSource + "&dbTarget=" + dbTarget + "&ClearData=" + ClearData + "&dbBegin=" + dbBegin + "&dbNo=" + dbNo + "&TableNoMax=" + TableNoMax + "&Total=" + Total + "&dbMax=" + dbMax;
+            string GoOn = "ObraLix.aspx?A=D1_2&We=" + UrlPart(We) + "&M=" + UrlPart(M) + "&Sel=" + UrlPart(Sel) + "&dbSource=" + UrlPart(dbSource) + "&dbTarget=" + UrlPart(dbTarget) + "&ClearData=" + UrlPart(ClearData) + "&dbBegin=" + dbBegin + "&dbNo=" + dbNo + "&TableNoMax=" + TableNoMax + "&Total=" + Total + "&dbMax=" + dbMax;
 			web.Write("<script>");
 			web.Write("parent.document.L.GoOn.value='"+GoOn+"';");
 			web.Write("</script>");
@@ -3038,7 +3051,7 @@ namespace ObraLix
             B1_16 = B1_16.Replace("'", "''");
             string strSQL = "insert into " + TableName
                 + "(B1_ID,B1_TB,NB1_ID,SubID,U1_1,U1_1_2,B1_1,B1_2,B1_3,B1_4,B1_5,B1_6,B1_7,B1_8,B1_9,B1_10,B1_11,B1_12,B1_13,B1_14,B1_15,B1_16) values("
-                + B1_ID + "," + B1_TB + "," + NB1_ID + ",0,'" + U1_1
+                + B1_ID + "," + B1_TB + "," + NB1_ID + "," + SubID + ",'" + U1_1
                 + "','" + U1_1_2 + "','" + B1_1 + "','" + B1_2 + "'," + B1_3 + "," + B1_4 + ",'"
                 + B1_5 + "'," + B1_6 + ",'" + B1_7 + "','" + B1_8 + "','" + B1_9 + "','"
                 + B1_10 + "','" + B1_11 + "','" + B1_12 + "','" + B1_13 + "','" + B1_14 + "'," + B1_15
