@@ -385,7 +385,7 @@ namespace ObraLix
                 {
                     strName = aShow.Read3(strID, "Show3_1");
                     aShow.Read3(strID, "Show3_2");
-                    strBuilder.Append("<option value=" + strID + ">" + strName);
+                    strBuilder.Append("<option value=" + strID + ">" + System.Web.HttpUtility.JavaScriptStringEncode(HtmlText(strName)));
                 }
             }
             aBelrinia.Write("<script>parent.document.getElementById('Sel_Show3').innerHTML='<select name=Show3_ID>" + strBuilder + "</select>'</script>");
@@ -613,7 +613,7 @@ namespace ObraLix
             aBelrinia.Write("<input type=checkbox name=Show1_ID value='" + Show1_ID + "'>");
             aBelrinia.Write("</td>");
 
-            aBelrinia.Write("<td align=left><a href=ObraLix.aspx?We=Admin_Show&A=D1_6&M=" + M + "&Show1_ID=" + Show1_ID + " style=color:#f00>" + Show1_1 + "</a></td>");
+            aBelrinia.Write("<td align=left><a href=ObraLix.aspx?We=Admin_Show&A=D1_6&M=" + M + "&Show1_ID=" + Show1_ID + " style=color:#f00>" + HtmlText(Show1_1) + "</a></td>");
             aBelrinia.Write("<td>" + aNB.Read(NB1_ID, "NB1_2") + "</td>");
             aBelrinia.Write("<td>");
 
@@ -628,7 +628,7 @@ namespace ObraLix
 
             aBelrinia.Write("</td>");
 
-            aBelrinia.Write("<td>" + Show1_2 + "</td>");
+            aBelrinia.Write("<td>" + HtmlText(Show1_2) + "</td>");
             aBelrinia.Write("<td>" + Show1_3 + "</td>");
             aBelrinia.Write("<td>" + Show1_4 + "</td>");
             aBelrinia.Write("<td>");
@@ -636,7 +636,7 @@ namespace ObraLix
             aBelrinia.Write(Show1_7);
             aBelrinia.Write(" <a href=ObraLix.aspx?We=Admin_Show&A=D1_5_1&M=" + M + "&Show1_ID=" + Show1_ID + "&Show1_7=1><img src=" + @CssUrl + "/show/12/Up.gif onmouseover=this.src='" + @CssUrl + "/show/12/Up_on.gif' onmouseout=this.src='" + @CssUrl + "/show/12/Up.gif'></a>");
             aBelrinia.Write("</td>");
-            aBelrinia.Write("<td>" + Show1_5 + "</td>");
+            aBelrinia.Write("<td>" + HtmlText(Show1_5) + "</td>");
             aBelrinia.Write("<td>");
             aBelrinia.Write("<a href=ObraLix.aspx?We=Admin_Show&A=D3_0&M=" + M + "&Show1_ID=" + Show1_ID + "><img src=" + @CssUrl + "/show/18/SetAvatarZ.gif onmouseover=this.src='" + @CssUrl + "/show/18/SetAvatarZ_on.gif' onmouseout=this.src='" + @CssUrl + "/show/18/SetAvatarZ.gif'></a>");
 
@@ -689,6 +689,7 @@ namespace ObraLix
 
                 dbCmd.Connection.Open();
                 SqlDataReader aRe = dbCmd.ExecuteReader();
+                for (int k = 0; k < BeginDr; k++) { aRe.Read(); }
                 for (int i = BeginDr; i < EndDr; i++)
                 {
                     if (aRe.Read())
@@ -723,6 +724,7 @@ namespace ObraLix
 
                 dbCmd.Connection.Open();
                 System.Data.OleDb.OleDbDataReader aRe = dbCmd.ExecuteReader();
+                for (int k = 0; k < BeginDr; k++) { aRe.Read(); }
                 for (int i = BeginDr; i < EndDr; i++)
                 {
                     if (aRe.Read())
