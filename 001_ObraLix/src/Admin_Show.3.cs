@@ -28,6 +28,10 @@ namespace ObraLix
 						{
 							strSQL = "select Show1_2 from QuaroLin_Show1 where Show1_ID="+SqlNum(v_Show1_ID);
 							Show1_2 = db.Read(strSQL,dbConn,"Show1_2");
+							if (String.IsNullOrEmpty(Show1_2))
+							{
+								continue;
+							}
 							//如果型象目录下没有数据，就清除
 							strSQL = "select Show1_2 from QuaroLin_Show2 where Show1_2='"+SqlStr(Show1_2)+"'";
 							// A set is removed only when no category still refers to its code;
@@ -375,7 +379,7 @@ namespace ObraLix
 			PageBelrinia.NextPageInput = NextPageInput;
 			PageBelrinia.NextPageInputYN  = NextPageInputYN;
 			PageBelrinia.Init();
-			// Fetches only the first EndDr rows and lets the reader loops skip nothing before
+			// Fetches only the first EndDr rows and lets the reader loops skip the rows before
 			// BeginDr; the page window is cut by counting rows in List_SQL and List_MDB. Ordering
 			// by Show2_4 descending means a higher order value lists earlier, which matches the up
 			// arrow adding 1.
@@ -517,9 +521,12 @@ namespace ObraLix
 				myCommand.Connection = myConnection;
 				myCommand.Connection.Open();
 				SqlDataReader dr = myCommand.ExecuteReader();
-				// The loop runs EndDr minus BeginDr times but reads from the first row of the
-				// result, so the rows shown are the first ones returned, not rows BeginDr to
-				// EndDr. When the reader runs out early, the remaining iterations do nothing.
+				for (int i=0;i<BeginDr && dr.Read();i++)
+				{
+				}
+				// The first BeginDr rows are skipped above, then the loop runs EndDr minus
+				// BeginDr times, so the rows shown are rows BeginDr to EndDr. When the reader
+				// runs out early, the remaining iterations do nothing.
 				for (int i=BeginDr;i<EndDr;i++)
 				{
 					if (dr.Read())
@@ -566,8 +573,11 @@ namespace ObraLix
 				myCommand.Connection = myConnection;
 				myCommand.Connection.Open();
 				OleDbDataReader dr = myCommand.ExecuteReader();
+				for (int i=0;i<BeginDr && dr.Read();i++)
+				{
+				}
 				// Same row-window behaviour as the SQL Server reader: one Read per iteration,
-				// reading from the start of the result, and stopping output quietly once the
+				// starting after the skipped BeginDr rows, and stopping output quietly once the
 				// reader is exhausted.
 				for (int i=BeginDr;i<EndDr;i++)
 				{
