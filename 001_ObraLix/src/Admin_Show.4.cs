@@ -492,6 +492,10 @@ namespace ObraLix
 				GetReader=GetCommand.ExecuteReader();
 				// This runs at most EndDr-BeginDr times. It stops writing rows as soon as Read
 				// returns false, so a short last page prints fewer rows without error.
+				for(int j=0;j<BeginDr;j++)
+				{
+					GetReader.Read();
+				}
 				for(int i=BeginDr;i<EndDr;i++)
 				{
 					if(GetReader.Read()==true)
@@ -529,6 +533,10 @@ namespace ObraLix
 				GetReader=GetCommand.ExecuteReader();
 				// This uses the same row limit as List_Sub_SQL, so both database types print pages
 				// of the same size.
+				for(int j=0;j<BeginDr;j++)
+				{
+					GetReader.Read();
+				}
 				for(int i=BeginDr;i<EndDr;i++)
 				{
 					if(GetReader.Read()==true)
