@@ -54,12 +54,15 @@ namespace ObraLix
                                 Data.Write(wSql, Where);
 
                                 Path = W.Path() + "\\Show\\" + Show1_2 + "\\" + Show2_2 + "\\" + Show3_2;
-                                try
+                                if (Show1_2 != "" && Show2_2 != "" && Show3_2 != "")
                                 {
-                                    s = new DirectoryInfo(Path);
-                                    s.Delete(true);
+                                    try
+                                    {
+                                        s = new DirectoryInfo(Path);
+                                        s.Delete(true);
+                                    }
+                                    catch (Exception) { };
                                 }
-                                catch (Exception) { };
                             };
                         }
                     }
@@ -125,21 +128,21 @@ namespace ObraLix
 
             Web.Write("<tr>");
             Web.Write("<td>当前位置 > ");
-            Web.Write("<a href=ObraLix.aspx?We=Admin_Show&A=D1_3&M=" + M + ">型象列表</a> > ");
-            Web.Write("<a href=ObraLix.aspx?We=Admin_Show&A=D1_6&M=" + M + "&Show1_ID=" + Show1_ID + ">" + Show1_1 + "</a> > ");
-            Web.Write("<a href=ObraLix.aspx?We=Admin_Show&A=D2_1&M=" + M + "&Show2_ID=" + Show2_ID + ">" + Show2_1 + "</a>  ");
+            Web.Write("<a href=ObraLix.aspx?We=Admin_Show&A=D1_3&M=" + UrlPart(M) + ">型象列表</a> > ");
+            Web.Write("<a href=ObraLix.aspx?We=Admin_Show&A=D1_6&M=" + UrlPart(M) + "&Show1_ID=" + Show1_ID + ">" + Show1_1 + "</a> > ");
+            Web.Write("<a href=ObraLix.aspx?We=Admin_Show&A=D2_1&M=" + UrlPart(M) + "&Show2_ID=" + UrlPart(Show2_ID) + ">" + Show2_1 + "</a>  ");
             Web.Write("</td>");
             Web.Write("</tr>");
 
             Web.Write("<tr class=bg5><td>");
             Web.Write("<table width=100% >");
 
-            Web.Write("<tr><td align=right>小类名称</td><td><input name=Show3_1 size=30 maxlength=50 value='" + Show3_1 + "' ></td></tr>");
-            Web.Write("<tr><td align=right>备注</td><td><input name=Show3_10 size=30 maxlength=50 value='" + Show3_10 + "' ></td></tr>");
-            Web.Write("<tr><td align=right>编码</td><td>" + Show3_2 + "</td></tr>");
+            Web.Write("<tr><td align=right>小类名称</td><td><input name=Show3_1 size=30 maxlength=50 value='" + HtmlAttr(Show3_1) + "' ></td></tr>");
+            Web.Write("<tr><td align=right>备注</td><td><input name=Show3_10 size=30 maxlength=50 value='" + HtmlAttr(Show3_10) + "' ></td></tr>");
+            Web.Write("<tr><td align=right>编码</td><td>" + HtmlText(Show3_2) + "</td></tr>");
 
             Web.Write("<tr><td align=right>排拆</td><td>");
-            Web.Write("<input name=Show3_3 size=80 maxlength=250  value='" + Show3_3 + "'>");
+            Web.Write("<input name=Show3_3 size=80 maxlength=250  value='" + HtmlAttr(Show3_3) + "'>");
             Web.Write("</td></tr>");
 
             Web.Write("<tr><td align=right>层叠顺序</td><td><input name=Show3_4 size=8 maxlength=8 onKeyPress=isnum()  value='" + Show3_4 + "'></td></tr>");
@@ -165,9 +168,9 @@ namespace ObraLix
             Web.Write("<input type=hidden name=A value='D2_3'>");//指定什么动作
             Web.Write("<input type=hidden name=We value='Admin_Show'>");//指定那个公共类
 
-            Web.Write("<input type=hidden name=M value='" + M + "'>");
-            Web.Write("<input type=hidden name=Show3_ID value='" + Show3_ID + "'>");
-            Web.Write("<input type=hidden name=Show2_ID value='" + Show2_ID + "'>");
+            Web.Write("<input type=hidden name=M value='" + HtmlAttr(M) + "'>");
+            Web.Write("<input type=hidden name=Show3_ID value='" + HtmlAttr(Show3_ID) + "'>");
+            Web.Write("<input type=hidden name=Show2_ID value='" + HtmlAttr(Show2_ID) + "'>");
             Web.Write("<input type=submit value=' 确 定 '>");
             Web.Write("</td></tr>");
 
