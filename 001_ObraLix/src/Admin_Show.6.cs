@@ -348,6 +348,7 @@ namespace ObraLix
                 myCommand.Connection = objConn;
                 myCommand.Connection.Open();
                 SqlDataReader myReader = myCommand.ExecuteReader();
+                for (int ii = 0; ii < BeginDr && myReader.Read(); ii++) { }
 
                 for (int ii = BeginDr; ii < EndDr; ii++)
                 {
@@ -425,6 +426,7 @@ namespace ObraLix
                 myCommand.Connection = objConn;
                 myCommand.Connection.Open();
                 OleDbDataReader myReader = myCommand.ExecuteReader();
+                for (int ii = 0; ii < BeginDr && myReader.Read(); ii++) { }
                 for (int ii = BeginDr; ii < EndDr; ii++)
                 {
                     if (myReader.Read())
