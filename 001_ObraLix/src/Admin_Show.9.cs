@@ -105,11 +105,11 @@ namespace ObraLix
 			strX.Append(" where NB1_ID=0 and Show1_2='"+str1+"'");
 			if (Show2_ID1 != ""){
 				Show1_4 = Show.Read2(Show2_ID1,"Show2_2");
-				strX.Append(" and Show2_2='"+Show1_4+"'");
+				strX.Append(" and Show2_2='"+Show1_4.Replace("'","''")+"'");
 			}
 			if (Show3_ID1 != ""){
 				Show1_3 = Show.Read3(Show3_ID1,"Show3_2");
-				strX.Append(" and Show3_2='"+Show1_3+"'");
+				strX.Append(" and Show3_2='"+Show1_3.Replace("'","''")+"'");
 			}
 
 			string strSQLshow1;
