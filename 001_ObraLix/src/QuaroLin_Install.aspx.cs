@@ -95,9 +95,15 @@ namespace ObraLix
             FileBelrinia file = new FileBelrinia();
             System.Text.StringBuilder Road = new System.Text.StringBuilder();
 
+            string S0 = "", S1 = "", S2 = "", S3 = "", S4 = "";
+            dbType S5 = dbType.Stop;
+            new Road().ReadFromRoad(web.cfm("Road"), ref S1, ref S0, ref S2, ref S3, ref S4, ref S5);
             for (int i = 0; i < 7; i++)
             {
-                Road.Append(web.ckm("I" + i)).Append("|");
+                string v = web.ckm("I" + i);
+                if (v == "" && i == 2) v = S3;
+                if (v == "" && i == 3) v = S4;
+                Road.Append(v).Append("|");
             }
 
             //删除所有通道页面
@@ -193,8 +199,8 @@ namespace ObraLix
             web.Write("<td colspan=2>");
             web.Write("<table width=100% class=bg5 cellspacing=2 cellpadding=2>");
             web.Write("<tr><td align=right>MSSQL数据库服务器</td><td width=78% ><input type=text name=I1 value='" + I1 + "'>( MSSQL数据库服务器的IP,本机填：127.0.0.1 )</td></tr>");
-            web.Write("<tr><td align=right>MSSQL数据库登陆帐号</td><td><input type=text name=I2 value='" + I3 + "'>( MSSQL数据库用户登陆名称 )</td></tr>");
-            web.Write("<tr><td align=right>MSSQL数据库登陆密码</td><td><input type=text name=I3 value='" + I4 + "'>( MSSQL数据库用户登陆密码，密码不能为空 )</td></tr>");
+            web.Write("<tr><td align=right>MSSQL数据库登陆帐号</td><td><input type=text name=I2 value=''>( MSSQL数据库用户登陆名称 )</td></tr>");
+            web.Write("<tr><td align=right>MSSQL数据库登陆密码</td><td><input type=password name=I3 value=''>( MSSQL数据库用户登陆密码，密码不能为空 )</td></tr>");
             web.Write("<tr><td align=right>MSSQL数据库名称</td><td><input type=text name=I4 value='" + I2 + "'>( MSSQL数据库名称 )</td></tr>");
             web.Write("</table>");
             web.Write("</td>");
