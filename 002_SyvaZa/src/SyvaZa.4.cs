@@ -427,9 +427,8 @@ namespace SyvaZa
         //分页
         PageBelrinia pp = new PageBelrinia();
 		TableName = "QuaroLin_B2_" + B1_TB;
-		// Only replies with B2_6 not '0' and B2_7 = 9 are counted for the pager. The row query
-		// below does not apply that filter.
-		SQL = "select count(*) as c from " + TableName + "  where B1_ID=" + B1_ID + " and B2_6<>'0' and B2_7=9 ";
+		// Every reply of the thread is counted for the pager, matching the row query below.
+		SQL = "select count(*) as c from " + TableName + "  where B1_ID=" + B1_ID;
         int cNumDr= belrinia_DB.Max(SQL, TableName);
         pp.MaxDr = cNumDr;
         pp.Url = "D3_1&B1_ID=" + B1_ID + "&B1_TB=" + B1_TB;
