@@ -605,8 +605,10 @@ namespace SyvaZa
 					string ValueMins=W.cfm("B2_5Value_" + B2_5+"Value");
 					DateTime Datetime=DateTime.Now;
 					// A minutes value of "30" becomes "3,,30," followed by now plus 30 minutes.
-					// Convert.ToInt32 throws on non-numeric text and turns null into 0.
-					DateTime NewDT=Datetime.AddMinutes( Convert.ToInt32(ValueMins));
+					// Empty, null or non-numeric text counts as 0 minutes.
+					int Mins;
+					int.TryParse(ValueMins,out Mins);
+					DateTime NewDT=Datetime.AddMinutes(Mins);
 					B2_5=B2_5+",,"+ValueMins+","+NewDT;
 					break;
 				}
