@@ -517,7 +517,7 @@ namespace SyvaZa
                         switch (B2_5)
                         {
                             case "0":
-                                if (User.Online(LoginName, "") == false) break;
+                                if (User.Online(LoginName, "") == false) { SHOW = "<center><div align=center class=NeedMsg>阅读本贴需要先回复</div></center>"; rType = "N"; break; }
                                 Strb = "QuaroLin_B2_" + B1_TB;
                                 Code1_SQL = "select SubID from " + Strb + " where B1_ID=" + B1_ID + " and U1_1='" + (LoginName ?? "").Replace("'", "''") + "' and SubID<>0";
                                 if (DB.IsNull(Code1_SQL, Strb))
