@@ -373,7 +373,7 @@ namespace SyvaZa
 
                 if (Do == "2")//..修改
                 {
-                    L_B2_18 = JB2_[4].ToString();
+                    L_B2_18 = S.ConvertToHTM10(JB2_[4].ToString());
 
                     Code_B2_19 = Bak_Read(L_B1_TB, B2_ID);
                 }
@@ -381,7 +381,7 @@ namespace SyvaZa
 
                 if (Code_B2_19 != "")
                 {
-                    tempThreads = "[quote]以下为引用" + L_U1_1 + "于" + L_B2_1 + "时发表的言论：\n" + Code_B2_19 + "[/quote]";
+                    tempThreads = S.ConvertToHTM10("[quote]以下为引用" + L_U1_1 + "于" + L_B2_1 + "时发表的言论：\n" + Code_B2_19 + "[/quote]");
                 }
 
             }
