@@ -59,7 +59,7 @@ namespace TalvoRio
 			if(Width>cfg.Read("38",690))
 				PreUpFile+="_S";
 			PreUpFile+=".QuaroLin";
-			if(!filepnx.Exists(PreUpFile))
+			if(!IsUnderDir(PreUpFile,Server.MapPath("")) || !filepnx.Exists(PreUpFile))
 				PreUpFile=Server.MapPath("")+"\\system/wav.quarolin";
 			Page.Response.Clear();
 			filepnx.Read(UpFile,PreUpFile ,1024000);
@@ -138,6 +138,19 @@ namespace TalvoRio
                     break;
             }
 		}
+        private static bool IsUnderDir(string path, string baseDir)
+        {
+            try
+            {
+                string full = System.IO.Path.GetFullPath(path.Replace('\\', '/'));
+                string root = System.IO.Path.GetFullPath(baseDir.Replace('\\', '/')).TrimEnd('\\', '/') + System.IO.Path.DirectorySeparatorChar;
+                return full.StartsWith(root, StringComparison.OrdinalIgnoreCase);
+            }
+            catch (Exception)
+            {
+                return false;
+            }
+        }
         private static string UrlParam(string value)
         {
             return HttpUtility.HtmlAttributeEncode(HttpUtility.UrlEncode(value ?? ""));
