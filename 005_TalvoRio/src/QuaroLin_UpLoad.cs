@@ -113,6 +113,9 @@ namespace TalvoRio
 		}
 		//文件管理 上传
 		private void D1_2(){
+			//权限判断
+			EvviTor.Potence Potence=new EvviTor.Potence();
+			Potence.Check_Power(lan_Type,LoginName,"35","ObraLix.aspx");
 			//实例化EvviTor.Web
 			EvviTor.Web phpNet=new EvviTor.Web();
 			//读取当前文件夹目录
@@ -431,6 +434,7 @@ namespace TalvoRio
 			//读取城市缩写
 			string MyNB1_ID=phpNet.ck("NB1_ID");
 			if(MyNB1_ID==""){return;}
+			if(MyNB1_ID.IndexOfAny(new char[]{'\\','/',':','\'','"','<','>'})>=0){return;}
 			//权限判断
 			if(Potence.IsNull(LoginName,"68") && Potence.IsBZ(LoginName,MyNB1_ID)==false && Potence.IsAD(LoginName,MyNB1_ID)==false){return ;}
 			//上传类型
