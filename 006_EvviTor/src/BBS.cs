@@ -219,18 +219,18 @@ namespace EvviTor
                     TypeNum=Convert.ToInt16(CheckType);
                     Type=_Type[TypeNum].ToString();
                     Temp=_Check[TypeNum].ToString();
-                    // YN is reset on each pass, so after the loop it holds only the last
-                    // condition's result; an empty loop is impossible because CheckIndex is
-                    // non-empty here.
+                    // YN is reset on each pass; reaching the end of the loop means every
+                    // condition other than the black list has passed.
                     YN="N";
                     NeedTxt="";
                     NeedCheck(CheckType,Type,Temp,U3_1,U3_2,U3_3,U3_4,U3_6,U3_7,U3_8,U3_9,U3_10,U3_11,U3_12,U3_13,U3_15,U3_18,U3_22,U3_23,U3_24,U3_25,ref YN,ref NeedTxt);
                     Need1.Append(NeedTxt);
                     // "All" mode stops at the first failure, so rows for later conditions are not
                     // added to the notice.
-                    if(YN=="N")
+                    if(YN=="N"&&CheckType!="16")
                         return "N";
                 }
+                YN="Y";
             }
             else if(Check=="2")
             {
@@ -264,6 +264,7 @@ namespace EvviTor
                     if(YN=="N")
                         return "Y";
                 }
+                YN="N";
             }
             else if(Check=="4")
             {
@@ -281,6 +282,7 @@ namespace EvviTor
                     if(YN=="Y")
                         return "N";
                 }
+                YN="Y";
             }
             return YN;
         }
