@@ -964,7 +964,7 @@ namespace EvviTor
             strb.Append("[U4_12] [nvarchar] (250) COLLATE Chinese_PRC_CI_AS NULL ,");
             strb.Append("[U4_13] [datetime] NULL ,");
             strb.Append("[U4_14] [nvarchar] (250) COLLATE Chinese_PRC_CI_AS NULL ");
-            strb.Append(") ON [PRIMARY] TEXTIMAGE_ON [PRIMARY]");
+            strb.Append(") ON [PRIMARY]");
             return strb.ToString();
         }
 
