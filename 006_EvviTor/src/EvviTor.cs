@@ -649,7 +649,7 @@ namespace EvviTor
 			Encoding utf8 = Encoding.UTF8;
 			Encoding gb2312 = Encoding.GetEncoding( "gb2312" );
 
-			byte[] bytes = utf8.GetBytes( strSource );
+			byte[] bytes = gb2312.GetBytes( strSource );
 			byte[] bytes1 = Encoding.Convert( gb2312, utf8, bytes );
 			char[] chars = new char[utf8.GetCharCount( bytes1, 0, bytes1.Length )];
 			utf8.GetChars( bytes1, 0, bytes1.Length, chars, 0 );
@@ -856,7 +856,7 @@ namespace EvviTor
             int end_temp = 0;
             end_temp = m_NextPage * m_PageNum;
             m_EndDr = end_temp;
-            if ( end_temp > m_MaxDr || m_ToPageEnd == "Y" ) { m_NextPage = m_MaxPage; m_EndDr = m_MaxDr; }
+            if ( end_temp > m_MaxDr || m_ToPageEnd == "Y" ) { m_NextPage = m_MaxPage; m_EndDr = m_MaxDr; end_temp = m_MaxPage * m_PageNum; }
             m_BeginDr = m_EndDr - m_PageNum;
             if ( m_BeginDr < 0 ) m_BeginDr = 0;
             m_TopNum = m_EndDr - end_temp + m_PageNum;
