@@ -41,9 +41,8 @@ namespace EvviTor {
 			return re;
 		}
 		/// <summary>
-		/// The only method that writes all three fields. Every other lookup sets txt_GB2312 alone,
-		/// so later BIG5 or English reads get what this method last stored there, or "" if it was
-		/// never called on this instance.
+		/// The only method that writes three separate texts. The public lookups copy txt_GB2312
+		/// into the other two fields before reading; the private tables set txt_GB2312 alone.
 		/// </summary>
 		public string Name(lanType lan_Type) {
 			switch ((int)lan_Type) {
@@ -191,8 +190,8 @@ namespace EvviTor {
 		/// the field untouched, so the previous label is returned.
 		/// </summary>
 		public string Sex(string TextNo, lanType lan_Type) {//性别
-			// Only txt_GB2312 is written here. BIG5 and English callers get whatever Name last
-			// left in their fields.
+			// Only txt_GB2312 holds a label here. It is copied to the BIG5 and English fields
+			// before the read.
 			switch (TextNo) {
 				case "1":
 					txt_GB2312 = "男";
@@ -211,6 +210,7 @@ namespace EvviTor {
 
 			}
 
+			txt_BIG5 = txt_English = txt_GB2312;
 			return Txt(lan_Type);
 		}
 
@@ -232,6 +232,7 @@ namespace EvviTor {
 
 			}
 
+			txt_BIG5 = txt_English = txt_GB2312;
 			return Txt(lan_Type);
 		}
 		/// <summary>
@@ -378,6 +379,7 @@ namespace EvviTor {
 
 			}
 
+			txt_BIG5 = txt_English = txt_GB2312;
 			return Txt(lan_Type);
 		}
 
@@ -701,6 +703,7 @@ namespace EvviTor {
 
 			}
 
+			txt_BIG5 = txt_English = txt_GB2312;
 			return Txt(lan_Type);
 		}
 		/// <summary>
@@ -2100,8 +2103,9 @@ namespace EvviTor {
 					break;
 			}
 
-			// Only txt_GB2312 was set above, so BIG5 and English return what Name last stored in
-			// those fields.
+			// Only txt_GB2312 was set above, so it is copied to the BIG5 and English fields
+			// before the read.
+			txt_BIG5 = txt_English = txt_GB2312;
 			return Txt(lan_Type);
 		}
 
