@@ -229,7 +229,7 @@ namespace EvviTor
                 SqlDataReader SQLdr = SQLcmd.ExecuteReader();
                 if (SQLdr.Read())
                 {
-                    GetDB = SQLdr["c"].ToString();
+                    if (SQLdr["c"] != DBNull.Value) GetDB = SQLdr["c"].ToString();
                 }
                 SQLcmd.Connection.Close();
                 Conn.Close();
@@ -276,7 +276,7 @@ namespace EvviTor
                 SqlTransaction tx = Conn.BeginTransaction();
                 try
                 {
-                    Write(strSQL);  //如果要调用其他数据库,无法回滚数据,修改ConnSet连接即可
+                    new SqlCommand(strSQL, Conn, tx).ExecuteNonQuery();  //如果要调用其他数据库,无法回滚数据,修改ConnSet连接即可
                     tx.Commit();     //事务提交
                 }
                 catch
