@@ -153,9 +153,6 @@ namespace EvviTor
             // Read() first, so the first lookup after Clear() pays for the reload.
             if (System.Web.HttpContext.Current.Application[m_All_ID] == null)
             {
-                // Per-type lists are built by appending, so they must be emptied before a rebuild
-                // or every ID would be listed twice.
-                Del_All_ID_Type();
                 string tmpConnDB = "";
                 // If Road.Read leaves the type at Stop or anything other than Access or MSSQL, the
                 // switch reads nothing. m_All_ID then stays null and the next lookup tries again.
@@ -166,14 +163,20 @@ namespace EvviTor
                 // all rendered lists, trees and pickers.
                 string MyStr = "select * from QuaroLin_NB1 order by NB1_3";
                 System.Web.HttpContext.Current.Application.Lock();	//锁定
-                switch (tmpDBType)
+                if (System.Web.HttpContext.Current.Application[m_All_ID] == null)
                 {
-                    case dbType.Access:
-                        Read_MDB(MyStr, tmpConnDB);
-                        break;
-                    case dbType.MSSQL:
-                        Read_SQL(MyStr, tmpConnDB);
-                        break;
+                    // Per-type lists are built by appending, so they must be emptied before a rebuild
+                    // or every ID would be listed twice.
+                    Del_All_ID_Type();
+                    switch (tmpDBType)
+                    {
+                        case dbType.Access:
+                            Read_MDB(MyStr, tmpConnDB);
+                            break;
+                        case dbType.MSSQL:
+                            Read_SQL(MyStr, tmpConnDB);
+                            break;
+                    }
                 }
                 System.Web.HttpContext.Current.Application.UnLock();//解除锁定
             }
@@ -407,8 +410,10 @@ namespace EvviTor
             }
             // m_All_ID is removed after the per-row keys, so the next Read() rebuilds the whole
             // cache.
+            System.Web.HttpContext.Current.Application.Lock();	//锁定
             MyApp.Del(m_All_ID);
             this.Del_All_ID_Type();
+            System.Web.HttpContext.Current.Application.UnLock();//解除锁定
         }
 
         /// <summary>
