@@ -99,13 +99,9 @@ namespace EvviTor
       Web s_Http=new Web();
       string FileName=s_Http.Path()+"\\system\\#%23QuaroLin_Road"+Road+".aspx";
       string Road_Txt=s.ToNum(s.ToNum(r_BodyTxt,key1),key2);
-      try
-      { 
       System.IO.StreamWriter myFile = new System.IO.StreamWriter(FileName,false,System.Text.Encoding.Default);
       myFile.Write(Road_Txt);
       myFile.Close();
-      }
-      catch(Exception){}
     }
 
     /// <summary>
