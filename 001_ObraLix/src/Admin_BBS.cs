@@ -54,6 +54,7 @@ namespace ObraLix
 			if( ! safe.Url_Check() )
 			{
 				web.Write("<script>alert('网址来源不合法！')</script>");
+				web.WriteEnd();
 			}
 		}
 		private void Tools()

@@ -70,7 +70,7 @@ namespace ObraLix
             if (!Safe.Url_Check())
             {
                 web.Write("<script>alert('网址来源不合法！')</script>");
-                
+                web.WriteEnd();
             }
         }
         private bool InServerPath(string ServerPath, string FullPath)

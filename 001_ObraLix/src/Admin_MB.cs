@@ -75,6 +75,7 @@ public class Admin_MB
    Safe  Safe=new Safe();
    if(!Safe.Url_Check())
    { web.Write("<script>alert('网址来源不合法！')</script>");
+     web.WriteEnd();
    }
   }
 

@@ -123,6 +123,7 @@ namespace ObraLix
             if (safe.Url_Check() == false)
             {
                 web.Write("<script>alert('网址来源不合法！')</script>");
+                web.WriteEnd();
             }
         }
         #endregion

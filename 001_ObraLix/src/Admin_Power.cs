@@ -56,7 +56,7 @@ public class Admin_Power
 	{		
 		Web k=new Web();
 		Safe s=new Safe();
-		if(!s.Url_Check()){k.Write("<script>alert('网址来源不合法！')</script>");}
+		if(!s.Url_Check()){k.Write("<script>alert('网址来源不合法！')</script>");k.WriteEnd();}
 	}
 	void D1_1()
 	{

@@ -67,6 +67,7 @@ namespace ObraLix
 			if(thisSafe.Url_Check()==false)
 			{
 				web.Write("<script>alert('网址来源不合法！')</script>");
+				web.WriteEnd();
 			}
 		}
 		void Tools()
