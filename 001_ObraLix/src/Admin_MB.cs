@@ -1359,6 +1359,10 @@ public class Admin_MB
        Comm.Connection=Conn;
        Comm.Connection.Open();
        OleDbDataReader DR =Comm.ExecuteReader();
+       for(int i=0;i<BeginDr;i++)
+       {
+              DR.Read();
+       }
        for(int i=BeginDr;i<EndDr;i++)
        {
         if(DR.Read())

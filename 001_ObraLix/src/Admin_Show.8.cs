@@ -91,6 +91,10 @@ namespace ObraLix
                 cmd.Connection = thisConnection;
                 cmd.Connection.Open();
                 SqlDataReader thisDataReader = cmd.ExecuteReader();
+                for (int i = 0; i < BeginDr; i++)
+                {
+                    thisDataReader.Read();
+                }
                 for (int i = BeginDr; i < EndDr; i++)
                 {
                     if (thisDataReader.Read())
@@ -138,6 +142,10 @@ namespace ObraLix
                 cmd.Connection = thisConnection;
                 cmd.Connection.Open();
                 OleDbDataReader thisDataReader = cmd.ExecuteReader();
+                for (int i = 0; i < BeginDr; i++)
+                {
+                    thisDataReader.Read();
+                }
                 for (int i = BeginDr; i < EndDr; i++)
                 {
                     if (thisDataReader.Read())
