@@ -630,6 +630,10 @@ namespace ObraLix
 							db.Read(strSQL,"Dot_Show2","Show1_2,Show2_2",ref str);
 							Show1_2 = str[0].ToString();
 							Show2_2 = str[1].ToString();
+							if (String.IsNullOrEmpty(Show1_2) || String.IsNullOrEmpty(Show2_2))
+							{
+								continue;
+							}
 							//如果虚拟型象大类目录下没有数据，就清除
 							strSQL = "select Show3_ID from QuaroLin_Show3 "+
 								"where Show1_2='"+SqlStr(Show1_2)+"' "+
