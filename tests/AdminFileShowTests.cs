@@ -68,6 +68,15 @@ namespace QuaroLin.Tests
 			Assert.Contains("A=D1_2&path=%2fafu", new Browser(site).Upload("We=Admin_File&A=D1_2&path=%2fafu", "up.txt", Encoding.UTF8.GetBytes("up")));
 			Assert.Equal("up", File.ReadAllText(site.WebRoot("afu/up.txt")));
 			Assert.NotEqual("", FileId("/afu", "up.txt"));
+			string url = site.Url.TrimEnd('/');
+			try
+			{
+				// From security level Low on, a visitor without the file-manager power saves nothing.
+				site.Admin.Post("ObraLix.aspx", "A", "D1_2", "We", "Admin_Config", "RegUrl", url, "SafeSet", "1");
+				new Browser(site).Upload("We=Admin_File&A=D1_2&path=%2fafu", "guest.txt", Encoding.UTF8.GetBytes("x"));
+				Assert.False(Has("afu/guest.txt"));
+			}
+			finally { site.Admin.Post("ObraLix.aspx", "A", "D1_2", "We", "Admin_Config", "RegUrl", url, "SafeSet", "0"); }
 			// Refused: names leading out of the web root create or save nothing there.
 			F("Sel=6&path=/afu&NewFileName=../../afu-out.txt");
 			F("Sel=7&path=&NewDirName=../afu-out");
@@ -136,6 +145,8 @@ namespace QuaroLin.Tests
 			foreach (string q in new[] { "D2_2_1&Show3_4=-1", "D2_2_4&Show3_11=1", "D2_2_5&Show3_5=Y" }) Get("A=" + q + sc + sub);
 			Assert.Contains("name=A value='D2_2_3'", Get("A=D2_2_2" + sc + sub));
 			string img = Uploaded("D1_3_2" + sc + sub + "&AB=B", "Show3_14");   // the default image (female, bottom) into the page's field
+			Show("A=D2_2&SelDo=1" + sc + "999999");   // deleting an id that has no row removes no folder
+			Assert.True(Has(img));
 			Show("A=D2_2_3" + sc + sub + "&Show3_6=Show/m.gif&Show3_8=Show/f.gif&Show3_12=45&Show3_13=&Show3_14=" + img + "&Show3_7=gif");
 			Assert.Equal("帽子|39|31|Y|2|Show/m.gif|1|45", Row("Show3_1||'|'||Show3_4||'|'||Show3_11||'|'||Show3_5||'|'||Show3_9||'|'||Show3_6||'|'||Show3_7||'|'||Show3_12", "Show3", "Show3_ID=" + sub));
 			Assert.Contains("name=Show3_14 size=80 value='" + img + "'", Get("A=D2_2_2" + sc + sub));

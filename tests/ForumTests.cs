@@ -136,6 +136,8 @@ namespace QuaroLin.Tests
 			ann.Post("SyvaZa.aspx", "A", "D3_3", "B1_ID", B1(s), "B2_ID", s, "B2_ID_Do4", s, "B1_TB", "0", "U1_1_Do4", "ftben");
 			Assert.Equal("47", U3("ftben", "U3_3"));
 			Assert.Contains("累积赏出积分 : 2", Read(ben, s));
+			string r = Post(site, ann, board, "ft-replyfirst", "回复后可见", "", "", "B2_5", "0");
+			Assert.DoesNotContain("回复后可见", Read(new Browser(site), r));   // a guest cannot reply, so the post stays hidden
 		}
 
 		[Fact]
