@@ -10,7 +10,7 @@ PORT=${PORT:-8080}; SQL_PORT=${SQL_PORT:-14330}; SMTP_PORT=${SMTP_PORT:-2525}; F
 DATA=$(mkdir -p "${DATA_DIR:-$ROOT/data}" && cd "${DATA_DIR:-$ROOT/data}" && pwd)
 
 if [ ! -f site/bin/TalvoRio.dll ] || [ ! -f stubs/SqlServer/bin/SqlServerStub.exe ] ||
-   [ -n "$(find [0-9]*/src stubs db -newer site/bin/TalvoRio.dll -type f 2>/dev/null | head -1)" ]; then
+   [ -n "$(find */src stubs db -newer site/bin/TalvoRio.dll -type f 2>/dev/null | head -1)" ]; then
 	dotnet build QuaroLin.slnx -nologo -v q
 fi
 

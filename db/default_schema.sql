@@ -1,4 +1,4 @@
--- Default database, schema: every table the SQL Server scripts in 006_EvviTor/src/DBN.cs create
+-- Default database, schema: every table the SQL Server scripts in EvviTor/src/DBN.cs create
 -- (the ones Admin_DB "create tables" runs), as SQLite DDL with the same table and column names.
 -- Numbered families appear as their "_0" table (QuaroLin_U2_0, QuaroLin_B1_0 ...), which the
 -- Access kind copies to make table n (DBN: select top 1 * into X_n from X_0 ...).
