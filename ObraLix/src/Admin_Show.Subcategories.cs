@@ -490,12 +490,12 @@ namespace ObraLix
 				GetCommand.Connection.Open();
 				SqlDataReader	GetReader;
 				GetReader=GetCommand.ExecuteReader();
-				// This runs at most EndDr-BeginDr times. It stops writing rows as soon as Read
-				// returns false, so a short last page prints fewer rows without error.
 				for(int j=0;j<BeginDr;j++)
 				{
 					GetReader.Read();
 				}
+				// This runs at most EndDr-BeginDr times. It stops writing rows as soon as Read
+				// returns false, so a short last page prints fewer rows without error.
 				for(int i=BeginDr;i<EndDr;i++)
 				{
 					if(GetReader.Read()==true)
@@ -531,12 +531,12 @@ namespace ObraLix
 				GetCommand.Connection.Open();
 				OleDbDataReader	GetReader;
 				GetReader=GetCommand.ExecuteReader();
-				// This uses the same row limit as List_Sub_SQL, so both database types print pages
-				// of the same size.
 				for(int j=0;j<BeginDr;j++)
 				{
 					GetReader.Read();
 				}
+				// This uses the same row limit as List_Sub_SQL, so both database types print pages
+				// of the same size.
 				for(int i=BeginDr;i<EndDr;i++)
 				{
 					if(GetReader.Read()==true)
