@@ -95,14 +95,14 @@ namespace ObraLix
             FileBelrinia file = new FileBelrinia();
             System.Text.StringBuilder Road = new System.Text.StringBuilder();
 
-            string S0 = "", S1 = "", S2 = "", S3 = "", S4 = "";
-            dbType S5 = dbType.Stop;
-            new Road().ReadFromRoad(web.cfm("Road"), ref S1, ref S0, ref S2, ref S3, ref S4, ref S5);
+            string savedFile = "", savedServer = "", savedDatabase = "", savedUser = "", savedPassword = "";
+            dbType savedKind = dbType.Stop;
+            new Road().ReadFromRoad(web.cfm("Road"), ref savedServer, ref savedFile, ref savedDatabase, ref savedUser, ref savedPassword, ref savedKind);
             for (int i = 0; i < 7; i++)
             {
                 string v = web.ckm("I" + i);
-                if (v == "" && i == 2) v = S3;
-                if (v == "" && i == 3) v = S4;
+                if (v == "" && i == 2) v = savedUser;
+                if (v == "" && i == 3) v = savedPassword;
                 Road.Append(v).Append("|");
             }
 
