@@ -5,18 +5,18 @@ namespace EvviTor
 	//按表名由Road取得数据库类型和连接串，转给MDB(Access)或MS_SQL(MSSQL)；类型为Stop时什么也不做
 	public class DB
 	{
-		private MDB m = new MDB();
-		private MS_SQL s = new MS_SQL();
+		private MDB Access = new MDB();
+		private MS_SQL SqlServer = new MS_SQL();
 
-		//按表名取得数据库类型，连接串交给m和s
+		//按表名取得数据库类型，连接串交给Access和SqlServer
 		private dbType Kind( string TableName )
 		{
 			Road r = new Road();
 			dbType t = dbType.Stop;
 			string Conn = "";
 			r.Read( TableName, ref t, ref Conn );
-			m.ConnSet = Conn;
-			s.ConnSet = Conn;
+			Access.ConnSet = Conn;
+			SqlServer.ConnSet = Conn;
 			return t;
 		}
 
@@ -25,8 +25,8 @@ namespace EvviTor
 		{
 			switch ( Kind( TableName ) )
 			{
-				case dbType.Access: m.Write( strSQL ); break;
-				case dbType.MSSQL: s.Write( strSQL ); break;
+				case dbType.Access: Access.Write( strSQL ); break;
+				case dbType.MSSQL: SqlServer.Write( strSQL ); break;
 			}
 		}
 
@@ -35,8 +35,8 @@ namespace EvviTor
 		{
 			switch ( Kind( TableName ) )
 			{
-				case dbType.Access: m.Read( strSQL, strGet, ref GetDB ); break;
-				case dbType.MSSQL: s.Read( strSQL, strGet, ref GetDB ); break;
+				case dbType.Access: Access.Read( strSQL, strGet, ref GetDB ); break;
+				case dbType.MSSQL: SqlServer.Read( strSQL, strGet, ref GetDB ); break;
 			}
 		}
 
@@ -45,8 +45,8 @@ namespace EvviTor
 		{
 			switch ( Kind( TableName ) )
 			{
-				case dbType.Access: return m.Read( strSQL, FieldName );
-				case dbType.MSSQL: return s.Read( strSQL, FieldName );
+				case dbType.Access: return Access.Read( strSQL, FieldName );
+				case dbType.MSSQL: return SqlServer.Read( strSQL, FieldName );
 			}
 			return "";
 		}
@@ -56,8 +56,8 @@ namespace EvviTor
 		{
 			switch ( Kind( TableName ) )
 			{
-				case dbType.Access: return m.IsNull( strSQL );
-				case dbType.MSSQL: return s.IsNull( strSQL );
+				case dbType.Access: return Access.IsNull( strSQL );
+				case dbType.MSSQL: return SqlServer.IsNull( strSQL );
 			}
 			return true;
 		}
@@ -67,8 +67,8 @@ namespace EvviTor
 		{
 			switch ( Kind( TableName ) )
 			{
-				case dbType.Access: return m.Max( strSQL );
-				case dbType.MSSQL: return s.Max( strSQL );
+				case dbType.Access: return Access.Max( strSQL );
+				case dbType.MSSQL: return SqlServer.Max( strSQL );
 			}
 			return 0;
 		}
