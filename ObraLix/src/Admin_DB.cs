@@ -13,6 +13,7 @@ namespace ObraLix
 		string m_LoginName;
         EvviTor.lanType lan_Type;//前台模版语言
 		EvviTor.Web web=new EvviTor.Web();
+		EvviTor.Str str=new EvviTor.Str();
 		EvviTor.Config cfg=new EvviTor.Config();
 		string We="";
 		string M="";
@@ -297,8 +298,8 @@ namespace ObraLix
 			web.Write("<tr class=bg5>");
 			web.Write("<td colspan=8 align=center>");
             web.Write("<input type=hidden name=A value='D1_4'>");
-			web.Write("<input type=hidden name=We value='"+HtmlAttr(web.ck("We"))+"'>");
-			web.Write("<input type=hidden name=M value='"+HtmlAttr(web.ck("M"))+"'>");
+			web.Write("<input type=hidden name=We value='"+str.ConvertToHTM10(web.ck("We"))+"'>");
+			web.Write("<input type=hidden name=M value='"+str.ConvertToHTM10(web.ck("M"))+"'>");
 			web.Write("<input type=submit value=' 确 定 '>");
 			web.Write("</td>");
 			web.Write("</tr>");
@@ -660,8 +661,8 @@ namespace ObraLix
 			web.Write("<tr class=bg5>");
 			web.Write("<td colspan=8 align=center>");
             web.Write("<input type=hidden name=A value='D1_2_Post'>");
-			web.Write("<input type=hidden name=We value='"+HtmlAttr(web.ck("We"))+"'>");
-			web.Write("<input type=hidden name=M value='"+HtmlAttr(web.ck("M"))+"'>");
+			web.Write("<input type=hidden name=We value='"+str.ConvertToHTM10(web.ck("We"))+"'>");
+			web.Write("<input type=hidden name=M value='"+str.ConvertToHTM10(web.ck("M"))+"'>");
 			web.Write("<input type=hidden name=GoOn value=''>");
 			web.Write("<input type=button value='续转操作' onclick=Msg.location=L.GoOn.value >&nbsp;&nbsp;&nbsp;&nbsp;");
 			web.Write("<input type=submit value=' 确 定 ' onclick=OpenMsg()>");
@@ -1490,10 +1491,6 @@ namespace ObraLix
                 ClearSession();
             }
 			Refresh();
-		}
-		private string HtmlAttr(string s)
-		{
-			return HttpUtility.HtmlEncode(s).Replace("'", "&#39;");
 		}
 		private string UrlPart(string s)
 		{
