@@ -102,6 +102,10 @@ namespace QuaroLin.Tests
 				string refused = site.Register("asec_mb", "secret9", "asec_mb@example.com", "员").Get(list);
 				Assert.Contains("alert('需要", refused);
 				Assert.DoesNotContain("value='asec_ed'", refused);
+				site.Install(new Browser(site), "2");   // from level Low on, only a super administrator saves the install page
+				Assert.Equal("1", File.ReadAllLines(site.WebRoot("system/#%23MySet.aspx"))[2]);
+				site.Install(site.Admin, "2");
+				Assert.Equal("0", File.ReadAllLines(site.WebRoot("system/#%23MySet.aspx"))[2]);
 			}
 			finally { P("A", "D1_2", "We", "Admin_Config", "RegUrl", url, "SafeSet", "0"); }
 			Assert.Equal("0", File.ReadAllLines(site.WebRoot("system/#%23MySet.aspx"))[2]);

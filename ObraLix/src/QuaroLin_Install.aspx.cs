@@ -89,6 +89,16 @@ namespace ObraLix
 
 
             Safe safe = new Safe();
+            string OldUrl = "";
+            SafeType OldType = SafeType.None;
+            safe.Read(ref OldUrl, ref OldType);
+            //安全级别为“无”以上时，只有超管可以重新设置
+            if (OldType != SafeType.None)
+            {
+                string Hidden = "", Guest = "";
+                new User().Login(mbType.Share, ref LoginName, ref Hidden, ref Guest);
+                new Potence().Check_Power(lanType.GB2312, LoginName, "0", "QuaroLin_Install.aspx");
+            }
             SafeType safe_Type = (SafeType)safe.ConvertToType(SafeSet);
             safe.Write(RegUrl, safe_Type);
 
