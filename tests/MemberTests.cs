@@ -84,7 +84,7 @@ namespace QuaroLin.Tests
 		{
 			var b = New("mcprof");
 			Assert.Contains("name=U2_7 value=1 checked", b.Get("TalvoRio.aspx?A=D1_7"));
-			b.Post("TalvoRio.aspx?A=D1_8", "U1_1", "mcprof", "CName", "新昵称", "U2_4", "face/2.gif", "U2_5", "", "U2_7", "1", "U2_8", "我的签名", "U2_10", "1", "U3_2", "2");
+			b.Post("TalvoRio.aspx?A=D1_8", "U1_1", "mcprof", "CName", "新<昵称>", "U2_4", "face/2.gif", "U2_5", "", "U2_7", "1", "U2_8", "我的签名", "U2_10", "1", "U3_2", "2");
 			Assert.Equal("新昵称|我的签名|2", site.Db("select U2_2||'|'||U2_8||'|'||U3_2 from QuaroLin_U2_0 a join QuaroLin_U3_0 b on a.U1_1=b.U1_1 where a.U1_1='mcprof'"));
 			Assert.Contains("<img src=face/2.gif border=0><br>认证:1 隐藏:N 签名:我的签名", Card(b, "mcprof"));
 			Assert.Contains("你没有权限", b.Post("TalvoRio.aspx?A=D1_8", "U1_1", "member2", "CName", "x", "U2_7", "1"));
@@ -95,9 +95,13 @@ namespace QuaroLin.Tests
 		public void ChangePasswordChecksTheOldOne()
 		{
 			var b = New("mcpwd");
+			var other = new Browser(site);
+			Assert.Contains("登陆成功", other.Post("TalvoRio.aspx?A=Login", "LoginName", "mcpwd", "LoginPwd", "pw1", "Cook", "30"));
 			Assert.Contains("name=LoginPwd_OLD", b.Get("TalvoRio.aspx?A=D1_9"));
 			Assert.Contains("密码错误", b.Post("TalvoRio.aspx?A=D2_0", "LoginPwd_OLD", "bad", "LoginPwd", "pw2", "LoginPwd2", "pw2"));
 			Assert.Contains("密码修改成功", b.Post("TalvoRio.aspx?A=D2_0", "LoginPwd_OLD", "pw1", "LoginPwd", "pw2", "LoginPwd2", "pw2"));
+			Assert.Contains("帐号:mcpwd", b.Get("TalvoRio.aspx?A=D1_4"));
+			Assert.Contains("请先登陆", other.Get("TalvoRio.aspx?A=D1_4"));   // a login remembered with the old password ends
 			Assert.Contains("登陆成功", new Browser(site).Post("TalvoRio.aspx?A=Login", "LoginName", "mcpwd", "LoginPwd", "pw2", "Cook", "0"));
 			Assert.Contains("密码错误", new Browser(site).Post("TalvoRio.aspx?A=Login", "LoginName", "mcpwd", "LoginPwd", "pw1", "Cook", "0"));
 		}
@@ -130,6 +134,8 @@ namespace QuaroLin.Tests
 			Assert.Contains("name=U4_10", g.Get("TalvoRio.aspx?A=D2_3"));
 			Assert.Contains("资料错误", g.Post("TalvoRio.aspx?A=D2_4", "U1_1", "mcrecover", "U4_9", "问题", "U4_10", "错", "Sel", "0"));
 			Assert.Contains("您的密码是: pw1", g.Post("TalvoRio.aspx?A=D2_4", "U1_1", "mcrecover", "U4_9", "问题", "U4_10", "答案", "Sel", "0"));
+			New("mcnoanswer");   // no question and answer set: nothing to match
+			Assert.Contains("资料错误", g.Post("TalvoRio.aspx?A=D2_4", "U1_1", "mcnoanswer", "U4_9", "", "U4_10", "", "Sel", "0"));
 		}
 
 		[Fact]

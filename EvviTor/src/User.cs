@@ -602,7 +602,7 @@ namespace EvviTor
                     int x; string s, s1;
                     //以下为 Session
                     x = Cfg.Read("5", 30);
-                    s = LoginName + "," + Gs.MD5(LoginPwd) + "," + Hidden + "," + Hack_IP;
+                    s = LoginName + "," + Gs.MD5(Ruler) + "," + Hidden + "," + Hack_IP;
                     s1 = Gs.ToNum(s, x);
                     Sa.SessionWrite("belrinia_4", s1);
                     //以下为清除Cookies
@@ -684,7 +684,8 @@ namespace EvviTor
             else
             {
                 if (Gs.IsIn(LoginName, Cfg.Read("90"))) { Sa.WriteEnd(); }
-                if (IsOnline(LoginName) == true)
+                //Cookies 或 Session 中的密码须与会员的密码一致
+                if (IsOnline(LoginName) == true && LoginPwd == Gs.MD5(ReadCache(LoginName, "U2_1")))
                 {
                     string UBT; int minutes; DateTime dStart, dPerson;
                     UBT = "QuaroLin_U3"; dStart = DateTime.Now;
@@ -701,14 +702,14 @@ namespace EvviTor
                 else
                 {
                     string U1_TB = TableNo(LoginName);
-                    if (U1_TB == "")
+                    if (U1_TB == "" || LoginPwd != Gs.MD5(ReadCache(LoginName, "U2_1")))
                     {//当Cookies或Session不属于
                         Guest = "Y";
                         LoginOut();
                         LoginName = Hack_IP;
                     }
                     Add_Online(LoginName, temp_U3_20, Guest, mb_Type, Hidden);
-                    CookiesWrite(LoginName, LoginPwd, Hidden, 365, Guest);
+                    CookiesWrite(LoginName, Guest == "Y" ? LoginPwd : ReadCache(LoginName, "U2_1"), Hidden, 365, Guest);
                 }
             }
             #endregion

@@ -270,7 +270,7 @@ namespace TalvoRio
             U.Add(LN, LP, CN, Email, Sex);
 
             Guest = "";
-            U.CookiesWrite(LN, LP, Hidden, 1, Guest); //自动跳转登陆
+            U.CookiesWrite(LN, S.MD5(LP), Hidden, 1, Guest); //自动跳转登陆
 
             W.Write("<script>parent.window.location='TalvoRio.aspx?A=D1_4'; </script>");//跳转结束界面
         }
@@ -552,7 +552,7 @@ namespace TalvoRio
                 if (Cook.ToString() == "0")//免费使用SESSION
                 {
                     int CKInt = C.Read("5", 30);
-                    Key = LN + "," + S.MD5(LP) + "," + Hidden + "," + T2;
+                    Key = LN + "," + S.MD5(MD5) + "," + Hidden + "," + T2;
                     string JiaMi = S.ToNum(Key, CKInt);
                     W.SessionWrite("belrinia_4", JiaMi);
                     W.CookiesWriteMinute("belrinia_4", "", 0);
@@ -764,7 +764,7 @@ namespace TalvoRio
             string Tb;
             
             Tb="QuaroLin_U2";            
-            U.Update(U1_1, "U2_2", CN, Tb);
+            U.Update(U1_1, "U2_2", S.CheckCName(CN), Tb);
             U.Update(U1_1, "U2_4", Touxiang, Tb);
             U.Update(U1_1, "U2_5", S.ConvertToHTM(Url), Tb);
             U.Update(U1_1, "U2_7", Hidden, Tb);
@@ -868,6 +868,7 @@ namespace TalvoRio
             Tb="QuaroLin_U2";
             LP_ReadDB = S.MD5(LP);
             U.Update(LN, "U2_1", LP_ReadDB, Tb);
+            U.CookiesWrite(LN, LP_ReadDB, Hidden, 365, Guest); //新密码保持登陆
 
             Tb = "QuaroLin_U4";
             //============临时密码
@@ -1216,7 +1217,7 @@ namespace TalvoRio
 
 
            
-            if ((U4_9 != U4_9DB) | (U4_10 != U4_10DB))
+            if ((U4_9DB + U4_10DB == "") | (U4_9 != U4_9DB) | (U4_10 != U4_10DB))
             {
                 W.Write("<script>alert('资料错误！')</script>");
                 W.GoTo("TalvoRio.aspx?A=D2_3");
