@@ -315,7 +315,7 @@ namespace ObraLix
             web.Write("<input type=hidden name=A value='D1_3'>");
             web.Write("<input type=hidden name=We value='Admin_File'>");
             web.Write("<input type=hidden name=Sel value=''>");
-            web.Write("<input type=hidden name=path value='" + PathDir + "'>");
+            web.Write("<input type=hidden name=path value='" + Str.ConvertToHTM10(PathDir) + "'>");
             web.Write("<input type=hidden name=PathName value=''>");
             web.Write("<input type=hidden name=FileName valiue=''>");
             web.Write("<input type=hidden name=NewFileName valiue=''>");
@@ -596,8 +596,8 @@ namespace ObraLix
                 web.Write("<form name=P method=post action='ObraLix.aspx'>");
                 web.Write("<input type=hidden name=A value='" + Post + "'>");
                 web.Write("<input type=hidden name=We value='Admin_File'>");
-                web.Write("<input type=hidden name=path value='" + path + "'>");
-                web.Write("<input type=hidden name=CutToPath value='" + path + "'>");
+                web.Write("<input type=hidden name=path value='" + Str.ConvertToHTM10(path) + "'>");
+                web.Write("<input type=hidden name=CutToPath value='" + Str.ConvertToHTM10(path) + "'>");
                 web.Write("</form>");
                 web.Write("<tr class=bgtr>");
                 web.Write("<td>");
@@ -859,7 +859,7 @@ namespace ObraLix
             web.Write("<iframe name=temp target=temp src=temp.aspx marginwidth=0 marginheight=0 scrolling=no width=1 height=1 frameborder=0></iframe>");
             web.Write("<tr>");
             web.Write("<td>");
-            web.Write("路径：<a href=ObraLix.aspx?We=Admin_File&A=D1_2&M=0&path=" + web.UrlEncode(path) + ">" + path + "</a>");
+            web.Write("路径：<a href=ObraLix.aspx?We=Admin_File&A=D1_2&M=0&path=" + web.UrlEncode(path) + ">" + Str.ConvertToHTM(path) + "</a>");
             web.Write("&nbsp;&nbsp;文件名：");
             web.Write(FileName +" &nbsp;&nbsp;&nbsp;&nbsp;Ctrl + S 存盘&nbsp;&nbsp;&nbsp;&nbsp;<span ID=MSG style=color:red></span>");
             web.Write("</td>");
@@ -874,7 +874,7 @@ namespace ObraLix
             web.Write("<input type=hidden name=A value='D1_7'>");
             web.Write("<input type=hidden name=We value='Admin_File'>");
             web.Write("<input type=hidden name=Save value=''>");
-            web.Write("<input type=hidden name=path value='" + path + "'>");
+            web.Write("<input type=hidden name=path value='" + Str.ConvertToHTM10(path) + "'>");
             web.Write("<input type=hidden name=FileName value='" + FileName + "'>");
             web.Write("<input type=submit value=' 存 盘 '>");
             web.Write("</td>");

@@ -292,7 +292,7 @@ public class Admin_MB
 
    string strSQL,NB1_ID;
    DB DB=new DB();
-   strSQL="select * from QuaroLin_Code1 where Code1_ID="+SafeID(Code1_ID);
+   strSQL="select * from QuaroLin_Code1 where Code1_ID=(select Code1_ID from QuaroLin_Code2 where Code2_ID="+SafeID(Code2_ID)+")";
    NB1_ID= DB.Read(strSQL,"QuaroLin_Code1", "NB1_ID");
    Check(NB1_ID);
  
@@ -1553,7 +1553,7 @@ public class Admin_MB
    for(int i=0;i<3;i++){arr[i]="";}
    DB DB=new DB();
    MB MB=new MB();
-		   strSQL="select * from QuaroLin_Code1 where Code1_ID="+SafeID(Code1_ID);
+		   strSQL="select * from QuaroLin_Code1 where Code1_ID=(select Code1_ID from QuaroLin_Code2 where Code2_ID="+SafeID(Code2_ID)+")";
 		   string[] C1={"","",""};
 		   DB.Read(strSQL,"QuaroLin_Code1","NB1_ID,Code1_1,Code1_2",ref C1);
 		   string NB1_ID=C1[0];
