@@ -45,6 +45,7 @@ namespace QuaroLin.Tests
 			Act(mod, b1, "7");
 			Assert.Equal("4", site.Db("select B1_5 from QuaroLin_B1_0 where B1_ID=" + b1));
 			Assert.Contains("name=MoveID value=\"" + b1b + "\"", Act(mod, b1b, "9"));
+			Assert.Contains("name=MoveID value=\"" + b1b + "\"", Act(mod, b1b, "11"));   // to a sub-board
 			mod.Post("SyvaZa.aspx", "A", "D5_3", "NB1_ID", board, "MoveID", b1b, "MoveTB", "0", "SystemID", board2);
 			Assert.Equal(board2, site.Db("select NB1_ID from QuaroLin_B1_0 where B1_ID=" + b1b));
 		}
@@ -101,16 +102,17 @@ namespace QuaroLin.Tests
 		{
 			string b2 = ForumTests.Post(site, poster, board, "rp-post", "text");
 			string gold = site.Db("select U3_4 from QuaroLin_U3_0 where U1_1='fposter'");
-			Assert.Contains("请等待管理员审批", mod.Post("SyvaZa.aspx", "A", "D6_6", "B2_ID", b2, "B1_TB", "0", "Sel", "5", "MoneyType", "3", "Money", "10", "MoneyTxt", "rp-good"));
+			Assert.Contains("请等待管理员审批", mod.Post("SyvaZa.aspx", "A", "D6_6", "B2_ID", b2, "B1_TB", "0", "Sel", "5", "MoneyType", "3", "Money", "40000", "MoneyTxt", "rp-good"));
 			string b3 = site.Db("select B3_ID from QuaroLin_B3 where B3_7='rp-good'");
 			Assert.Equal("0", site.Db("select B3_4 from QuaroLin_B3 where B3_ID=" + b3));
 			Assert.Contains("A=D6_8&Sel=1&B3_ID=" + b3, site.Admin.Get("SyvaZa.aspx?A=D6_7&Where=1"));
 			site.Admin.Get("SyvaZa.aspx?A=D6_8&Sel=1&B3_ID=" + b3);
 			Assert.Equal("1", site.Db("select B3_4 from QuaroLin_B3 where B3_ID=" + b3));
-			Assert.Equal((int.Parse(gold) + 10).ToString(), site.Db("select U3_4 from QuaroLin_U3_0 where U1_1='fposter'"));
+			Assert.Equal((int.Parse(gold) + 40000).ToString(), site.Db("select U3_4 from QuaroLin_U3_0 where U1_1='fposter'"));
 			Assert.Contains("操作成功！", site.Admin.Post("SyvaZa.aspx", "A", "D6_6", "B2_ID", b2, "B1_TB", "0", "Sel", "6", "MoneyType", "3", "Money", "4", "MoneyTxt", "rp-bad"));
-			Assert.Equal((int.Parse(gold) + 6).ToString(), site.Db("select U3_4 from QuaroLin_U3_0 where U1_1='fposter'"));
+			Assert.Equal((int.Parse(gold) + 39996).ToString(), site.Db("select U3_4 from QuaroLin_U3_0 where U1_1='fposter'"));
 			site.Admin.Post("SyvaZa.aspx", "A", "D6_9", "B3_ID", b3 + ",x", "Sel", "1");   // refused by IsIdList
+			mod.Post("SyvaZa.aspx", "A", "D6_9", "B3_ID", b3, "Sel", "1");   // refused: deleting needs forum power 68
 			Assert.Equal("1", site.Db("select count(*) from QuaroLin_B3 where B3_ID=" + b3));
 			site.Admin.Post("SyvaZa.aspx", "A", "D6_9", "B3_ID", b3, "Sel", "1");
 			Assert.Equal("0", site.Db("select count(*) from QuaroLin_B3 where B3_ID=" + b3));

@@ -97,9 +97,10 @@ namespace QuaroLin.Tests
 		[Fact]
 		public void VoteAndVoterList()
 		{
-			string t = Post(site, ann, board, "ft-vote", "投吧", "", "", "VoteI", "Y", "T1_2", "水果", "T1_3", "苹果,香蕉", "T1_1", "0", "T1_10", "7", "T1_8", "0", "T1_9", "1", "T1_6", "0");
+			string t = Post(site, ann, board, "ft-vote", "投吧", "", "", "VoteI", "Y", "T1_2", "水果", "T1_3", "苹果,A<B", "T1_1", "0", "T1_10", "7", "T1_8", "0", "T1_9", "1", "T1_6", "0");
 			string t1 = site.Db("select T1_ID from QuaroLin_B2_0 where B2_ID=" + t);
 			Assert.Contains("name=VoteNo value=1", Read(ben, t));
+			Assert.Contains("A&lt;B", Read(ben, t));
 			ben.Post("SyvaZa.aspx", "A", "D2_6", "NB1_ID", board, "B1_ID", B1(t), "B1_TB", "0", "T1_ID", t1, "T1_TB", "0", "VoteNo", "1");
 			Assert.Equal("1,ftben", site.Db("select T1_4 from QuaroLin_T1_0 where T1_ID=" + t1));
 			Assert.Contains("<td>ftben</td>", ann.Post("SyvaZa.aspx?A=D2_7", "T1_ID", t1, "T1_TB", "0", "VoteNo", "1"));
@@ -125,11 +126,14 @@ namespace QuaroLin.Tests
 			string t = Post(site, ann, board, "ft-pay", "付费内容", "", "", "B2_5", "1", "B2_5Value_1", "0", "B2_5Value_1Value_0", "5");
 			Assert.Contains("累积收入积分 : 0", Read(ann, t));
 			Assert.DoesNotContain("付费内容", Read(ben, t));
-			ann.Get("SyvaZa.aspx");   // the author is online
+			ann.Get("TalvoRio.aspx?A=LoginOut");   // the author is offline: the pay still reaches her
+			string points = U3("ftann", "U3_3");
 			ben.Post("SyvaZa.aspx", "A", "D3_2", "B1_ID", B1(t), "B2_ID", t, "B1_TB", "0");
 			Assert.Contains("付费内容", Read(ben, t));
 			Assert.Contains("累积收入积分 : 5", Read(ben, t));
 			Assert.Equal("45", U3("ftben", "U3_3"));
+			Assert.Equal((int.Parse(points) + 5).ToString(), U3("ftann", "U3_3"));
+			ann.Post("TalvoRio.aspx?A=Login", "LoginName", "ftann", "LoginPwd", "secret7", "Cook", "30");
 			string s = Post(site, ann, board, "ft-reward", "回复有奖", "", "", "B2_5", "2", "B2_5Value_2", "0", "B2_5Value_2Value_0", "2");
 			Post(site, ben, board, "ft-reward-re", "我来了", "4", s, "B2_ID_Do4", s);
 			Assert.Contains("name=U1_1_Do4 value=\"ftben\"", Read(ann, s));
@@ -149,6 +153,10 @@ namespace QuaroLin.Tests
 			Assert.Contains("name=SystemID value=" + board + " checked", ben.Get("SyvaZa.aspx?A=D3_4"));
 			site.Admin.Post("ObraLix.aspx", "A", "D1_4", "We", "Admin_Road");   // a restart empties the member cache: U2_13 is read back
 			Assert.Contains("name=SystemID value=" + board + " checked", ben.Get("SyvaZa.aspx?A=D3_4"));
+			// The forum home is cached for all, but each visitor's own boards are his alone.
+			Func<Browser, string> mine = b => Regex.Match(b.Get("SyvaZa.aspx?A=Index_1"), "ID=ListMyID.*?</table>", RegexOptions.Singleline).Value;
+			Assert.Contains("NB1_ID=" + board + "&", mine(ben));
+			Assert.DoesNotContain("NB1_ID=" + board + "&", mine(new Browser(site)));
 		}
 
 		[Fact]

@@ -380,7 +380,10 @@ namespace SyvaZa
 			{
 				app.Write("Index_1", this.Index_1_Code2_3(web, templateLoader, stringBuilder, cssUrl, text3));
 			}
-			web.Write(app.Read("Index_1"));
+			//IP 与“我的版块”因人而异，不进缓存
+			string text4 = app.Read("Index_1").Replace("{--IP--}", web.IP());
+			text4 = text4.Replace("{--ListMyID--}", new NB().ListMyNB("1", new User().ReadCache(this.LoginName, "U2_13"), "SyvaZa.aspx?A=D2_3", "MyID", this.CssUrl).ToString());
+			web.Write(text4);
 			web.Write(web.End(this.BeginTime));
 		}
 
@@ -476,12 +479,6 @@ namespace SyvaZa
 					break;
 				case "TopOnlineDate":
 					Code2_3 = Code2_3.Replace("{--TopOnlineDate--}", config.Read("61"));
-					break;
-				case "IP":
-					Code2_3 = Code2_3.Replace("{--IP--}", web.IP());
-					break;
-				case "ListMyID":
-					Code2_3 = Code2_3.Replace("{--ListMyID--}", nB.ListMyNB(text3, user.ReadCache(this.LoginName, "U2_13"), actionUrl, "MyID", this.CssUrl).ToString());
 					break;
 				}
 			}

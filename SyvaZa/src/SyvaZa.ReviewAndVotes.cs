@@ -318,7 +318,7 @@ namespace SyvaZa
 			string T1_2=P.cfm("T1_2");
 			T1_2=Str.ConvertToHTM(T1_2);
 			T1_2=Str.Sub(T1_2,250);
-			string T1_3=P.cfm("T1_3");
+			string T1_3=Str.ConvertToHTM(P.cfm("T1_3"));
 			//处理多余空间
 			string[] NewStr=T1_3.Split(',');
 			int LengthMax=NewStr.Length;

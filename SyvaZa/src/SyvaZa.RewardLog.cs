@@ -429,7 +429,7 @@ namespace SyvaZa
             int Num3_3, Num, i;
             int iAB = 1;
             if (B3_1 == "6") { iAB = -1; }
-            Num3_3 = Convert.ToInt16(B3_3) * iAB;
+            Num3_3 = Convert.ToInt32(B3_3) * iAB;
 
             if ((B3_1 == "5") || (B3_1 == "6"))
             {
@@ -477,6 +477,7 @@ namespace SyvaZa
         {
             if ((B3_ID == "") || (Sel == "")) { return; }
             if (!IsIdList(B3_ID)) { return; }
+            if (new Potence().IsNull(LoginName, "68")) { return; }
 
             DB DB = new DB();
             string SQL;

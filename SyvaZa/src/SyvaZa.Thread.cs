@@ -549,9 +549,9 @@ namespace SyvaZa
 
 
       //获取发帖者值
-      bool Author_Online = belrinia_User.Online(U1_1, "");
-      // A member who is not online keeps every value at "0".
-      if (Author_Online == true)
+      bool Author_IsUser = !belrinia_User.IsNull(U1_1);
+      // A guest author (not a member) keeps every value at "0".
+      if (Author_IsUser == true)
       {
         U1_Zi = belrinia_User.ReadCache(U1_1, "U3_3");
         U3_Zi = belrinia_User.ReadCache(U1_1, "U3_4");
@@ -608,10 +608,10 @@ namespace SyvaZa
           int U_web3 = V3 - V2;
           int I_web3 = V4 + V2;
 
-          // The author's value is only read and written while the author is online, because both
-          // come from the user cache. For an offline author, A_web3 is built from "0" and
-          // discarded. The giver is still debited and the total still raised.
-          if (Author_Online == true)
+          // The author's value is read and written for members, online or not. For a guest
+          // author, A_web3 is built from "0" and discarded. The giver is still debited and the
+          // total still raised.
+          if (Author_IsUser == true)
           { belrinia_User.Update(U1_1, "U3_3", A_web3, "QuaroLin_U3"); }
           //更新
           belrinia_User.Update(U1_Login, "U3_3", U_web3, "QuaroLin_U3");   //更新                                                       
@@ -633,7 +633,7 @@ namespace SyvaZa
           U_web3 = V3 - V2;
           I_web3 = V4 + V2;
 
-          if (Author_Online == true)
+          if (Author_IsUser == true)
           { belrinia_User.Update(U1_1, "U3_22", A_web3, "QuaroLin_U3"); }
           //更新
           belrinia_User.Update(U1_Login, "U3_22", U_web3, "QuaroLin_U3");   //更新
@@ -653,7 +653,7 @@ namespace SyvaZa
           U_web3 = V3 - V2;
           I_web3 = V4 + V2;
 
-          if (Author_Online == true)
+          if (Author_IsUser == true)
           { belrinia_User.Update(U1_1, "U3_9", A_web3, "QuaroLin_U3"); }
           //更新
           belrinia_User.Update(U1_Login, "U3_9", U_web3, "QuaroLin_U3");   //更新
@@ -673,7 +673,7 @@ namespace SyvaZa
           U_web3 = V3 - V2;
           I_web3 = V4 + V2;
 
-          if (Author_Online == true)
+          if (Author_IsUser == true)
           { belrinia_User.Update(U1_1, "U3_4", A_web3, "QuaroLin_U3"); }
           //更新
           belrinia_User.Update(U1_Login, "U3_4", U_web3, "QuaroLin_U3");   //更新
@@ -693,7 +693,7 @@ namespace SyvaZa
           U_web3 = V3 - V2;
           I_web3 = V4 + V2;
 
-          if (Author_Online == true)
+          if (Author_IsUser == true)
           { belrinia_User.Update(U1_1, "U3_10", A_web3, "QuaroLin_U3"); }
           belrinia_User.Update(U1_Login, "U3_10", U_web3, "QuaroLin_U3");   //更新
           U4 = B2_5 + "," + U2 + "," + U3 + "," + I_web3 + "," + U5 + "|" + U1_Login;
@@ -712,7 +712,7 @@ namespace SyvaZa
           U_web3 = V3 - V2;
           I_web3 = V4 + V2;
 
-          if (Author_Online == true)
+          if (Author_IsUser == true)
           { belrinia_User.Update(U1_1, "U3_12", A_web3, "QuaroLin_U3"); }
           //更新 
           belrinia_User.Update(U1_Login, "U3_12", U_web3, "QuaroLin_U3");   //更新

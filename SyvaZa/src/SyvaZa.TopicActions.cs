@@ -375,7 +375,7 @@ namespace SyvaZa
                         nWeb.Write("<script>alert('对版块ID为" + NoPower.ToString() + "下的主题操作失败！因为你没有这些版块的操作权限！')</script>");
                     }
 
-                    B1_ID = B1_ID.TrimEnd(',');
+                    B1_ID = B1_ID.TrimEnd(',').TrimStart(',');
                     if (B1_ID == "")
                     {
                         return;
@@ -412,7 +412,7 @@ namespace SyvaZa
                         nWeb.Write("<script>alert('对版块ID为" + NoPower.ToString() + "下的主题操作失败！因为你没有这些版块的操作权限！')</script>");
                     }
 
-                    B1_ID = B1_ID.TrimEnd(',');
+                    B1_ID = B1_ID.TrimEnd(',').TrimStart(',');
                     if (B1_ID == "")
                     {
                         return;
