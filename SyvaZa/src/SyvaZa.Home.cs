@@ -380,9 +380,14 @@ namespace SyvaZa
 			{
 				app.Write("Index_1", this.Index_1_Code2_3(web, templateLoader, stringBuilder, cssUrl, text3));
 			}
-			//IP 与“我的版块”因人而异，不进缓存
+			//IP 与“我的版块”因人而异，不进缓存；游客不在会员在线名单，没有“我的版块”
 			string text4 = app.Read("Index_1").Replace("{--IP--}", web.IP());
-			text4 = text4.Replace("{--ListMyID--}", new NB().ListMyNB("1", new User().ReadCache(this.LoginName, "U2_13"), "SyvaZa.aspx?A=D2_3", "MyID", this.CssUrl).ToString());
+			if (new Str().IsIn("ListMyID", text3))
+			{
+				User user = new User();
+				string myID = user.IsOnline(this.LoginName) ? user.ReadCache(this.LoginName, "U2_13") : "";
+				text4 = text4.Replace("{--ListMyID--}", new NB().ListMyNB("1", myID, "SyvaZa.aspx?A=D2_3", "MyID", this.CssUrl).ToString());
+			}
 			web.Write(text4);
 			web.Write(web.End(this.BeginTime));
 		}
