@@ -58,6 +58,17 @@ namespace QuaroLin.Tests
 		}
 
 		[Fact]
+		public void MsSqlWritesGivenIdsBetweenInsertOnAndOff()
+		{
+			var sql = new EvviTor.MS_SQL { ConnSet = "server=127.0.0.1," + site.SqlPort + "; uid=sa; pwd=quarolin; database=QuaroLin" };
+			sql.InsertOn("QuaroLin_B3");
+			sql.Write("insert into QuaroLin_B3(B3_ID,U1_1) values(900001,'ins')");
+			sql.InsertOff("QuaroLin_B3");
+			Assert.Equal("ins", site.Db("select U1_1 from QuaroLin_B3 where B3_ID=900001"));
+			Assert.ThrowsAny<Exception>(() => sql.Write("insert into QuaroLin_B3(B3_ID,U1_1) values(900002,'off')"));
+		}
+
+		[Fact]
 		public void SettingsAreSavedShownAgainAndStatisticsReset()
 		{
 			Assert.Contains("name=DB18", G("We=Admin_Config&A=D1_3&M=1,1&Sel=1"));

@@ -48,6 +48,11 @@ namespace QuaroLin.Tests
 			Assert.Contains("name=MoveID value=\"" + b1b + "\"", Act(mod, b1b, "11"));   // to a sub-board
 			mod.Post("SyvaZa.aspx", "A", "D5_3", "NB1_ID", board, "MoveID", b1b, "MoveTB", "0", "SystemID", board2);
 			Assert.Equal(board2, site.Db("select NB1_ID from QuaroLin_B1_0 where B1_ID=" + b1b));
+			// Topics of two boards moved at once: each board's last topic is read again, an emptied board's too.
+			string from = Board("ModFrom"), x = B1(ForumTests.Post(site, poster, board, "mt-x", "text"), "B1_ID"), y = B1(ForumTests.Post(site, poster, from, "mt-y", "text"), "B1_ID");
+			site.Admin.Post("SyvaZa.aspx", "A", "D5_3", "NB1_ID", board, "MoveID", x + "," + y, "MoveTB", "0,0", "SystemID", board2);
+			Assert.DoesNotContain("," + x + ",", site.Db("select NB2_4 from QuaroLin_NB2 where NB2_2='102' and NB1_ID=" + board));
+			Assert.Equal(",,", site.Db("select NB2_4 from QuaroLin_NB2 where NB2_2='102' and NB1_ID=" + from));
 		}
 
 		[Fact]
@@ -82,10 +87,14 @@ namespace QuaroLin.Tests
 			string nb = Board("ReviewBoard");
 			AdminContentTests.SetBoard(site, nb, "9", "1", "");
 			string ok = ForumTests.Post(site, poster, nb, "rq-ok", "text"), bad = ForumTests.Post(site, poster, nb, "rq-bad", "text");
+			string other = Board("ReviewOther");
+			AdminContentTests.SetBoard(site, other, "9", "1", "");
+			ForumTests.Post(site, poster, other, "rq-other", "text");
 			Assert.Equal("1", site.Db("select B2_7 from QuaroLin_B2_0 where B2_ID=" + ok));
 			string list = site.Admin.Get("SyvaZa.aspx?A=D6_3&NB1_ID=" + nb);
 			Assert.Contains("B2_ID=" + ok + "&B1_TB=0&NB1_ID=" + nb + ">rq-ok", list);
 			Assert.Contains("B2_ID=" + bad + "&B1_TB=0&NB1_ID=" + nb + ">rq-bad", list);
+			Assert.DoesNotContain(">rq-other", list);   // another board's post waiting for review
 			string view = "B2_ID=" + ok + "&B1_TB=0&B1_ID=" + B1(ok, "B1_ID") + "&SubID=0&NB1_ID=" + nb;
 			Assert.Contains("A=D6_5&" + view, site.Admin.Get("SyvaZa.aspx?A=D5_9&B2_ID=" + ok + "&B1_TB=0&NB1_ID=" + nb));
 			Assert.Contains("没有权限", site.Member.Get("SyvaZa.aspx?A=D6_5&" + view));

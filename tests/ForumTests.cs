@@ -172,6 +172,10 @@ namespace QuaroLin.Tests
 			string list = ann.Get("SyvaZa.aspx?A=D2_3&NB1_ID=" + dear);   // a board without sub-boards lists too
 			Assert.Contains("记录:", list); Assert.DoesNotContain("ft-rich", list);
 			Assert.Contains("window.location='SyvaZa.aspx'", ben.Get("SyvaZa.aspx?A=D3_1&B1_TB=0&B1_ID=1%20or%201=1"));
+			// Reading condition 22 "at least 1 day registered": members who registered today are refused.
+			AdminContentTests.SetBoard(site, dear, "11", "", "");
+			site.Admin.Post("ObraLix.aspx", "We", "Admin_BBS", "A", "D1_3", "M", "", "NB1_ID", dear, "NB2_2", "8", "NB2_3", "22", "NB2_4", "1", "NB2_3Value_22", "1", "NB2_3Dy_22", "1");
+			Assert.Contains("阅读以下内容需要满足的条件", ben.Get("SyvaZa.aspx?A=D2_3&NB1_ID=" + dear));
 		}
 	}
 }

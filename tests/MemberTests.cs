@@ -31,6 +31,15 @@ namespace QuaroLin.Tests
 			Assert.Contains("帐号:mclogin", b.Get("TalvoRio.aspx?A=D1_4"));
 			// "Remember": the cookie alone, without the session, logs the member in.
 			Assert.Contains("帐号:mclogin", WithCookieOnly(site.Url + "TalvoRio.aspx?A=D1_4", "mclogin", "pw1"));
+			// Setting 8 "0" closes member logins: the failure is reported and nobody is logged in.
+			var c = new Browser(site);
+			try
+			{
+				site.Config("8", "0");
+				Assert.Contains("登陆失败", c.Post("TalvoRio.aspx?A=Login", "LoginName", "mclogin", "LoginPwd", "pw1", "Cook", "0"));
+				Assert.DoesNotContain("帐号:mclogin", c.Get("TalvoRio.aspx?A=D1_4"));
+			}
+			finally { site.Config("8", "1"); }
 		}
 
 		// Logs in with Cook=30 and opens url with only the belrinia_4 cookie that login set.

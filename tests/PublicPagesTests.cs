@@ -116,6 +116,8 @@ namespace QuaroLin.Tests
 			try { Up(m, "A=D1_6"); }
 			finally { site.Config("41", "200000,0,1"); }
 			Assert.Equal("pubup", site.Db("select U1_1 from QuaroLin_F3_1"));
+			// Admin_DB's copy tool walks every attachment table up to setting 41's last one.
+			Assert.Contains("TableNoMax=1&", site.Admin.Post("ObraLix.aspx", "A", "D1_2_Post", "We", "Admin_DB", "M", "", "GoOn", "", "dbSource", "1", "dbTarget", "2", "dbMax", "50", "dbNo", "0", "Sel", "5_8"));
 		}
 	}
 }

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace QuaroLin.Tests
 {
-	/// <summary>The string rules every part rests on.</summary>
+	/// <summary>The string rules every part rests on, and reading a text file.</summary>
 	public class StrTests
 	{
 		readonly Str s = new Str();
@@ -43,6 +43,15 @@ namespace QuaroLin.Tests
 			Assert.False(s.IsNum("-1"));
 			Assert.Equal("中文", s.Sub("中文测试", 2));
 			Assert.Equal("ab", s.Sub("ab", 5));
+		}
+
+		[Fact]
+		public void FileReadKeepsCharactersSplitAcrossBuffers()
+		{
+			string file = System.IO.Path.GetTempFileName();
+			System.IO.File.WriteAllText(file, "a中文测试b");
+			try { Assert.Equal("a中文测试b", new FileBelrinia().Read(file, 4)); }
+			finally { System.IO.File.Delete(file); }
 		}
 	}
 }

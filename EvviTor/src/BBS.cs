@@ -508,16 +508,16 @@ namespace EvviTor
                     SetNum=Convert.ToInt32(ValueT);
                     LoginDate= System.DateTime.Now;
                     // Registration date plus N days is compared with now. For example, registered
-                    // on the 1st with N=30, code "1" passes until the 31st, and any other code
-                    // passes from then on.
+                    // on the 1st with N=30, code "1" (at least N days) passes from the 31st on, and
+                    // any other code passes until then.
                     SetDate=Convert.ToDateTime(U3_18).AddDays(SetNum);    
                     if(DY=="1")
                     {
-                        if(SetDate>=LoginDate)  T="Y";
+                        if(SetDate<=LoginDate)  T="Y";
                     }
                     else
                     {
-                        if(SetDate<=LoginDate)  T="Y";
+                        if(SetDate>=LoginDate)  T="Y";
                     }
                     break;
                 // Conditions 23 and 24 never set T, so they always count as unmet.

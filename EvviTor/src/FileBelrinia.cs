@@ -220,10 +220,12 @@ namespace EvviTor
                     long size = fs.Length;
                     Byte[] Buffer = new Byte[BufferSize];
                     UTF8Encoding temp = new UTF8Encoding(true);
+                    Decoder dec = temp.GetDecoder();
+                    Char[] Chars = new Char[temp.GetMaxCharCount(BufferSize)];
                     while (size > 0)
                     {
                         int bytes = fs.Read(Buffer, 0, Buffer.Length);
-                        fc.Append(temp.GetString(Buffer, 0, bytes));
+                        fc.Append(Chars, 0, dec.GetChars(Buffer, 0, bytes, Chars, 0));
                         size -= bytes;
                     }
                     fs.Close();

@@ -13,6 +13,7 @@ namespace EvviTor
 		private string db_UID;
 		private string db_PWD;
 		private string db_Conn;
+		private string db_Insert="";
        
 		/// <summary>
        	/// 构造函数(默认连接)
@@ -96,7 +97,7 @@ namespace EvviTor
         {  
             using (SqlConnection Conn = new SqlConnection(db_Conn))
             {
-                SqlCommand SQLcmd = new SqlCommand(strSQL);
+                SqlCommand SQLcmd = new SqlCommand(db_Insert + strSQL);
                 SQLcmd.Connection = Conn;
                 SQLcmd.Connection.Open();
                 SQLcmd.ExecuteReader();
@@ -245,8 +246,7 @@ namespace EvviTor
         #region 数据库表允许写入自增ID
         public void InsertOn(string TableName)
         {
-            try { Write("set identity_insert " + TableName + " on"); }
-            catch (Exception) { }
+            db_Insert = "set identity_insert " + TableName + " on \r\n";
         }
         #endregion 
 
@@ -257,6 +257,7 @@ namespace EvviTor
         #region 数据库表恢复ID自动编号
         public void InsertOff(string TableName)
         {
+            db_Insert = "";
             try { Write("set identity_insert " + TableName + " off"); }
             catch (Exception) { }
          } 

@@ -1222,7 +1222,7 @@ namespace EvviTor
             JiFen = JiFen + Gold * U_Ratio;
             if (JiFen < 1) return;
             x = ReadCache(U1_1, "U3_15");
-            try { U_JiFen = Convert.ToInt16(x); }
+            try { U_JiFen = Convert.ToDouble(x); }
             catch (Exception) { return; }
             U_JiFen = U_JiFen + JiFen;
             if (U_JiFen < 1) return;

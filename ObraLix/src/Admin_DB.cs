@@ -813,6 +813,10 @@ namespace ObraLix
 					dbConfig="26";
 					cfg.TableRead(dbConfig,ref dbConfig1,ref dbConfig2,ref TableNoMax);
                     break;
+                case "5_8":
+					dbConfig="41";
+					cfg.TableRead(dbConfig,ref dbConfig1,ref dbConfig2,ref TableNoMax);
+                    break;
             }
             Refresh();
         }

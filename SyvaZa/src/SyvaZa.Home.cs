@@ -137,6 +137,7 @@ namespace SyvaZa
 				string dbTable = "";
 				string text = "0";
 				string text2 = MoveID;
+				MoveID = "";
 				char[] separator = new char[]
 				{
 					','
@@ -166,7 +167,10 @@ namespace SyvaZa
 							}
 							else
 							{
-								MoveID = text4;
+								if (("," + MoveID).IndexOf("," + text4 + ",") < 0)
+								{
+									MoveID = MoveID + text4 + ",";
+								}
 								dbTable = "QuaroLin_B2_" + text;
 								sql = string.Concat(new string[]
 								{
@@ -330,31 +334,42 @@ namespace SyvaZa
 					dB.Write(sql, "QuaroLin_NB2");
 				}
 				nB.Cache2_Write(MoveToID, "102", text8, str, text9);
-				sql = "select top 1 * from QuaroLin_B1_" + text + " where NB1_ID=" + MoveID + " order by B1_1 Desc";
-				dB.Read(sql, "QuaroLin_B1_" + text, "U1_1,B1_1,B1_ID,B1_TB,B1_14", ref array);
-				text8 = array[0].ToString();
-				str = string.Concat(new string[]
+				foreach (string text10 in MoveID.Split(separator))
 				{
-					array[1].ToString(),
-					",",
-					array[2].ToString(),
-					",",
-					array[3].ToString()
-				});
-				text9 = array[4].ToString();
-				sql = string.Concat(new string[]
-				{
-					"update QuaroLin_NB2 set NB2_3='",
-					text8,
-					"',NB2_4='",
-					str,
-					"',NB2_5='",
-					text9,
-					"' where NB2_1='1' and NB2_2='102' and NB1_ID=",
-					MoveID
-				});
-				dB.Write(sql, "QuaroLin_NB2");
-				nB.Cache2_Write(MoveID, "102", text8, str, text9);
+					if (text10 == "")
+					{
+						continue;
+					}
+					for (int i = 0; i < 5; i++)
+					{
+						array[i] = "";
+					}
+					sql = "select top 1 * from QuaroLin_B1_" + text + " where NB1_ID=" + text10 + " order by B1_1 Desc";
+					dB.Read(sql, "QuaroLin_B1_" + text, "U1_1,B1_1,B1_ID,B1_TB,B1_14", ref array);
+					text8 = array[0].ToString();
+					str = string.Concat(new string[]
+					{
+						array[1].ToString(),
+						",",
+						array[2].ToString(),
+						",",
+						array[3].ToString()
+					});
+					text9 = array[4].ToString();
+					sql = string.Concat(new string[]
+					{
+						"update QuaroLin_NB2 set NB2_3='",
+						text8,
+						"',NB2_4='",
+						str,
+						"',NB2_5='",
+						text9,
+						"' where NB2_1='1' and NB2_2='102' and NB1_ID=",
+						text10
+					});
+					dB.Write(sql, "QuaroLin_NB2");
+					nB.Cache2_Write(text10, "102", text8, str, text9);
+				}
 				if (stringBuilder.Length > 1)
 				{
 					web.Write("<script>alert('对版块ID为" + stringBuilder.ToString() + "下的主题操作失败！因为你没有这些版块的操作权限！')</script>");

@@ -491,6 +491,7 @@ namespace SyvaZa
 				//子版块ID
 				string SystemID =DB1+","+oNB.SubID_All(DB1);
 				SystemID=SystemID.TrimEnd(',');
+				if(!IsIdList(SystemID)){SystemID="0";}
 
 				strHTM.Length=0;
 				strHTM.Append(strTemp[0]);
@@ -506,7 +507,7 @@ namespace SyvaZa
 				Road oRoad=new Road();
 				oRoad.Read(TB,ref DBType,ref RoadPath);
 				PageBelrinia oPageList = new PageBelrinia();
-				SELECT="select count(*) as c from "+TB+"_"+intTB+" where B2_6<>'0' and B2_7<>9 ";
+				SELECT="select count(*) as c from "+TB+"_"+intTB+" where B2_6<>'0' and B2_7<>9 and NB1_ID in("+SystemID+") ";
 				oPageList.MaxDr = oDB.Max(SELECT,TB);
 				oPageList.Url = "D6_3&NB1_ID="+DB1;
 				oPageList.PageNum = oC.Read("33",30);//每页显示条数
@@ -521,7 +522,7 @@ namespace SyvaZa
 				oPageList.NextPageInput=NextPageInput;
 				oPageList.NextPageInputYN = NextPageInputYN;
 				oPageList.Init();//初始化
-				SELECT="select top "+oPageList.EndDr+" * from "+TB+"_"+intTB+" where B2_6<>'0' and B2_7<>9 "+
+				SELECT="select top "+oPageList.EndDr+" * from "+TB+"_"+intTB+" where B2_6<>'0' and B2_7<>9 and NB1_ID in("+SystemID+") "+
 					" order by B2_ID DESC";
 				switch(DBType)
 				{

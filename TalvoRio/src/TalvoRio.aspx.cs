@@ -549,7 +549,7 @@ namespace TalvoRio
                     Title = "登陆失败";
                     Text = "原因：已经有相同的帐号在线";
                 }                
-                if (Cook.ToString() == "0")//免费使用SESSION
+                else if (Cook.ToString() == "0")//免费使用SESSION
                 {
                     int CKInt = C.Read("5", 30);
                     Key = LN + "," + S.MD5(MD5) + "," + Hidden + "," + T2;
