@@ -167,7 +167,7 @@ namespace SyvaZa
 							}
 							else
 							{
-								if (("," + MoveID).IndexOf("," + text4 + ",") < 0)
+								if (!new Str().IsIn(text4, MoveID))
 								{
 									MoveID = MoveID + text4 + ",";
 								}
